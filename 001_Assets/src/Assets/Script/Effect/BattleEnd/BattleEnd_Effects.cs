@@ -1,0 +1,13 @@
+using UnityEngine;
+using LitJson;
+using P31RestKit;
+
+/// <summary>
+/// 戦闘終了時のエフェクトです。
+/// </summary>
+public class BattleEnd_Effects : MonoBehaviour
+{
+	public BattleEnd_DispNumeron DispNumeronLogo;
+	public BattleEnd_DispWin DispWinLogo;
+	public BattleEnd_DispLose DispLoseLogo;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Shuffle_Common : MonoBehaviour {
+
+	public Shuffle_Common_DispLogo DispLogo;		//ロゴ表示
+
+}

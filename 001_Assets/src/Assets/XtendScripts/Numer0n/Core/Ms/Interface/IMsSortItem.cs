@@ -1,0 +1,10 @@
+namespace Numer0n.Core.Ms
+{
+    public interface IMsSortItem : IMsBaseItem
+    {
+        /*==================
+         * Getter Only
+         *==================*/
+        int                  Sort { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Camera_FadeIn : Camera_Fade {
+
+	protected override void InternalInitialize ()
+	{
+		base.InternalInitialize();
+
+		fadeValueInTime.startValue = 1;
+		fadeValueInTime.endValue = 0;
+
+
+	}
+	
+}

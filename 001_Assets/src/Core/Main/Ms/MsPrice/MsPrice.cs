@@ -1,0 +1,9 @@
+namespace Numer0n.Core.Ms
+{
+    public class MsPrice : MsBase<MsPriceItem>
+    {
+        public MsPrice()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+public class Sprite : IDisposable {
+
+    private SpriteBehaviour myBehaviour;
+
+    // コンストラクタ
+    public Sprite() {
+        this.myBehaviour = new GameObject().AddComponent<SpriteBehaviour>();
+    }
+
+    // 破棄
+    public void Dispose() {
+        UnityEngine.Object.Destroy(this.myBehaviour);
+    }
+
+}

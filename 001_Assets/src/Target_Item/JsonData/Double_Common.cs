@@ -1,0 +1,4 @@
+public class Double_Common : UnityEngine.MonoBehaviour
+{
+    public Double_Common_DispLogo DispLogo;
+}
