@@ -4,7 +4,6 @@ using System.Threading;
 using Numer0n.Core.Login;
 using Numer0n.Core.App;
 using Numer0n.Core.Common;
-using Numer0n.Core.Net;
 namespace Numer0n.Core.App
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Excommon.Lib.Ms;
 
 namespace Numer0n.Core.Ms
 {

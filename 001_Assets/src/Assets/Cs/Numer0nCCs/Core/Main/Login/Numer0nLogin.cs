@@ -3,7 +3,6 @@ using System.Threading;
 using Numer0n.Lib.Socket;
 using Numer0n.Lib.Msg;
 using Numer0n.Core.Msg;
-using Numer0n.Lib.Crypt;
 using Numer0n.Core.Ms;
 using System.Text.RegularExpressions;
 

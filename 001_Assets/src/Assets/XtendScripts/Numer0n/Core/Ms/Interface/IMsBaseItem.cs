@@ -1,0 +1,9 @@
+namespace Numer0n.Core.Ms
+{
+    public interface IMsBaseItem
+    {
+        /*==================
+         * 目印のみ（項目なし）
+         *==================*/
+    }
+}
