@@ -31,26 +31,22 @@ namespace UnityEngine
         // Deferred to the end of the frame. A GameObject goes with its children and components.
         public static void Destroy(Object obj) { if ((object)obj != null) Engine.QueueDestroy(obj); }
 
-        public static Object Instantiate(Object original)
+        public static Object Instantiate(Object original) { return Clone(original, null, Quaternion.identity); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
+
+        // A GameObject (or a component's GameObject) is cloned with its children; the clone is placed before its Awake.
+        static Object Clone(Object original, Vector3? position, Quaternion rotation)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (original is GameObject go) return Cloner.Clone(go);
-            if (original is Component c)
+            GameObject go = original as GameObject ?? (original as Component)?.gameObject;
+            if (go != null)
             {
-                Dictionary<Object, Object> map;
-                Cloner.Clone(c.gameObject, out map);
-                return (Object)map[c];
+                Dictionary<Object, Object> map = Cloner.Clone(go, position, rotation);
+                return (Object)map[original];
             }
             Object copy = (Object)original.MemberwiseClone();
             copy.m_name = original.m_name + "(Clone)";
             return copy;
-        }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Instantiate(original);
-            Transform t = clone is GameObject g ? g.transform : clone is Component c ? c.transform : null;
-            if (t != null) { t.position = position; t.rotation = rotation.Safe; }
-            return clone;
         }
 
         public static Object FindObjectOfType(Type type)
@@ -280,21 +276,17 @@ namespace UnityEngine
     // original's own objects, components and children (direct fields, arrays and lists) are re-pointed at the clones.
     static class Cloner
     {
-        internal static GameObject Clone(GameObject original)
+        // Returns original -> clone for the objects, transforms and components of the tree.
+        internal static Dictionary<Object, Object> Clone(GameObject original, Vector3? position, Quaternion rotation)
         {
-            Dictionary<Object, Object> map;
-            return Clone(original, out map);
-        }
-
-        internal static GameObject Clone(GameObject original, out Dictionary<Object, Object> map)
-        {
-            map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var clones = new List<Component>();
             GameObject root = CloneTree(original, null, map, clones);
             root.name = original.name + "(Clone)";
+            if (position != null) { root.transform.position = position.Value; root.transform.rotation = rotation.Safe; }
             foreach (Component c in clones) Repoint(c, map);
             foreach (Component c in clones) if (c is MonoBehaviour mb) Engine.Attach(mb);
-            return root;
+            return map;
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> clones)
