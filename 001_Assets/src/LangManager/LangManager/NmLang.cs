@@ -1,0 +1,74 @@
+//---------------------------------
+//--  言語の種類                  --
+//---------------------------------
+
+/// <summary>
+/// 言語の種類
+/// 同じ言語の別名は同じ値を持つ(ja = JA = Japanese = JAPANESE = dnsLangJP)。
+/// ToString()はリソースフォルダ名とPlayerPrefsの言語キーに使われるため、
+/// 値は昇順に、各値の最初の名前(ja/en/ko)を先頭に宣言すること。
+/// (値の順に並んでいれば、.NETのEnum.ToString()は最初に宣言した名前を返す)
+/// </summary>
+public enum NmLang
+{
+	/// <summary>
+	/// 日本語
+	/// </summary>
+	ja = 0,
+	JA = 0,
+	Japanese = 0,
+	JAPANESE = 0,
+	dnsLangJP = 0,
+
+	/// <summary>
+	/// ゴシック体:アイテム残数の数字描画に使われるフォント(BattleSelectUseItemPopup)。言語ではないので日本語のフォントを使う
+	/// </summary>
+	Gothic = 0,
+
+	/// <summary>
+	/// クエスト名・クエスト情報の描画に使われるフォント(QuestMenuScript)。言語ではないので日本語のフォントを使う
+	/// </summary>
+	MainLogo = 0,
+
+	/// <summary>
+	/// 英語
+	/// </summary>
+	en = 1,
+	EN = 1,
+	English = 1,
+	ENGLISH = 1,
+	dnsLangEN = 1,
+
+	/// <summary>
+	/// ランゲージビューアでID列(メッセージ番号・言語名)を描画するフォント(LanguageViewerScript)。言語ではないので英語のフォントを使う
+	/// </summary>
+	dnsLangID = 1,
+
+	/// <summary>
+	/// ユーザー名・数値の描画に使われる汎用フォント(opponentProfilePopup)。言語ではないので英語のフォントを使う
+	/// </summary>
+	General = 1,
+
+	/// <summary>
+	/// ショップの価格描画に使われるフォント(ShopScript2)。言語ではないので英語のフォントを使う
+	/// </summary>
+	FG = 1,
+
+	/// <summary>
+	/// 韓国語
+	/// </summary>
+	ko = 2,
+	Korean = 2,
+	KOREAN = 2,
+	dnsLangKO = 2,
+
+	/// <summary>
+	/// スペイン語(OptionMenuの言語切り替えにのみ登場。LangManagerにデータ・フォントは無い)
+	/// </summary>
+	ES = 3,
+
+	/// <summary>
+	/// 簡体字中国語(RoomScript2の位置調整表にのみ登場。LangManagerにデータ・フォントは無い)
+	/// </summary>
+	SCHINESE = 4,
+}
