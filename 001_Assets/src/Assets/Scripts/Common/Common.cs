@@ -21,12 +21,26 @@ public enum FontType
     Font12 = 12,
     Font14 = 14,
     Font20 = 20,
+    Size20 = 20,
     Font21 = 21,
+    Size21 = 21,
+    FontSize21 = 21,
     Font22 = 22,
     Font26 = 26,
+    FontSize26 = 26,
+    Type26 = 26,
+    PixelMplus_26 = 26,
     Font34 = 34,
+    Size34 = 34,
+    Type34 = 34,
+    PixelMplus_34 = 34,
+    Normal = 34,
     Font36 = 36,
-    Japanese = 37
+    Japanese = 37,
+    Type37 = 37,
+    PixelMplus_37 = 37,
+    浜瀬すみれ = 37,
+    Size21Bold = 38
 }
 
 public static class IPhoneNative
