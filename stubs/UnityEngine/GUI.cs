@@ -258,6 +258,8 @@ namespace UnityEngine
         public TextAnchor alignment { get; set; }
         public Font font { get; set; }
         public TextClipping clipping { get; set; }
+        public int fontSize { get; set; }
+        public FontStyle fontStyle { get; set; }
 
         public static GUIStyle none { get { return s_none ?? (s_none = new GUIStyle { name = "none" }); } }
 
@@ -266,6 +268,8 @@ namespace UnityEngine
 
         public override string ToString() { return "GUIStyle '" + name + "'"; }
     }
+
+    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
     public sealed class GUIContent
     {

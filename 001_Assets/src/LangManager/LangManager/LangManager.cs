@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Linq;
 using UnityEngine;
-using P31RestKit;
 using ICSharpCode.SharpZipLib.Zip;
 
 //---------------------------------
