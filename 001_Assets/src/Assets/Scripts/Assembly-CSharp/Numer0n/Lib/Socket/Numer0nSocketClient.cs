@@ -1,6 +1,8 @@
 using System;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using Numer0n.Core.App;
 using NetSocket = System.Net.Sockets.Socket;
 
 namespace Numer0n.Lib.Socket
@@ -115,6 +117,27 @@ namespace Numer0n.Lib.Socket
         /// <returns>リターンコード</returns>
         public Numer0nReturnCode Send(byte[] bytData, int intOffset, int intSize)
         {
+            // アプリのソケットなら送信電文を記録し、CPU練習・CPU代行中はアプリ内の対戦処理へ渡す
+            Numer0nApp app = AsyncReceive != null ? AsyncReceive.Target as Numer0nApp : null;
+            if (app != null)
+            {
+                string strMessage = Encoding.UTF8.GetString(bytData, intOffset, intSize);
+                app.LastSentMsgKind = strMessage.Substring(8, 4);
+                app.LastSentMsgClass = strMessage.Substring(12, 2);
+                if (app.Numer0nModeOffline || app.OnlineCPUProxyMode)
+                {
+                    app.CreateOfflineMessage(bytData, intOffset, intSize, false);
+                    if (app.Numer0nModeOffline)
+                    {
+                        return new Numer0nReturnCode(ReturnCodeType.Success);
+                    }
+                }
+                else
+                {
+                    app.UpdateGameStatus(bytData, intOffset, intSize);
+                }
+            }
+
             NetSocket socket = m_socket;
             if (socket == null)
             {
