@@ -1,0 +1,176 @@
+// A plain stand-in for the game's login, app and web servers.
+// Master data sent with every login answer: MockInfo's tables, written into MsgNumer0nLoginCf's
+// loop groups in the formats Numer0nLogin.CreateMsManager parses.
+using System;
+using Numer0n.Core;
+using Numer0n.Core.Ms;
+using Numer0n.Core.Msg;
+
+namespace Numer0n.Stubs
+{
+    public static class MasterData
+    {
+        /// <summary>
+        /// The master data: MockInfo's MsInfo, MsGold, MsPrice, MsLevel, MsRoom and MsTitle, and
+        /// game settings (MockInfo has none) with the values the client uses by default.
+        /// </summary>
+        public static MsManager Create()
+        {
+            MsManager mgr = new MockInfo().MsManager;
+            if (mgr.MsGameSetting.Items.Count == 0)
+            {
+                AddDefaultGameSettings(mgr.MsGameSetting);
+            }
+            return mgr;
+        }
+
+        /// <summary>
+        /// Category "0001": battle times in milliseconds (BattleScript.Start, RoomScript2, CPULevelScript).
+        /// Category "0002": shop upper limits and how many of each battle item a user may hold (ShopScript2.Start).
+        /// </summary>
+        private static void AddDefaultGameSettings(MsGameSetting setting)
+        {
+            DateTime start = new DateTime(2012, 1, 1, 0, 0, 0);
+            DateTime end = new DateTime(2100, 12, 23, 23, 59, 59);
+            string[,] rows = new string[,]
+            {
+                { "0001", "10001", "10000" }, // set number
+                { "0001", "10002", "10000" }, // defence-item decision
+                { "0001", "10003", "20000" }, // offence
+                { "0001", "10004", "2000" },  // EAT/BITE popup
+                { "0001", "10005", "2000" },  // turn notice
+                { "0001", "10006", "10000" }, // item thinking
+                { "0001", "10007", "40000" }, // continue wait
+                { "0002", "00001", "999999999" }, // ticket upper limit
+                { "0002", "00002", "999999999" }, // chip upper limit
+                { "0002", "00003", "999999999" }, // gold upper limit
+                { "0002", "00110", "99" }, // most High&Low a user may hold (the shop checks it)
+                { "0002", "00120", "99" }, // Double
+                { "0002", "00130", "99" }, // Target
+                { "0002", "00140", "99" }, // Time
+                { "0002", "00150", "99" }, // Shuffle
+                { "0002", "00160", "99" }, // Change
+                { "0002", "00170", "99" }, // Slash
+            };
+            for (int i = 0; i < rows.GetLength(0); i++)
+            {
+                MsGameSettingItem item = new MsGameSettingItem();
+                item.CategoryID = rows[i, 0];
+                item.SettingID = rows[i, 1];
+                item.Priority = 1;
+                item.Value = rows[i, 2];
+                item.StartDate = start;
+                item.EndDate = end;
+                setting.Items.Add(item);
+            }
+        }
+
+        /// <summary>Writes every table into the message (counters, then one Det row per item).</summary>
+        public static void Write(MsgNumer0nLoginCf msg, MsManager mgr)
+        {
+            int count = Math.Min(mgr.MsInfo.Items.Count, 50);
+            msg.SetStringValue("Body/MsInfo/MsInfoNum", Wire.Num(count, 2));
+            for (int i = 0; i < count; i++)
+            {
+                MsInfoItem item = mgr.MsInfo.Items[i];
+                string p = string.Format("Body/MsInfo/MsInfoDet/{0}/", i);
+                msg.SetStringValue(p + "FileName", item.FileName);
+                msg.SetStringValue(p + "DetFileName", item.DetFileName);
+                msg.SetStringValue(p + "StartDate", Wire.Date(item.StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(item.EndDate));
+            }
+
+            count = Math.Min(mgr.MsGold.Items.Count, 20);
+            msg.SetStringValue("Body/MsGold/MsGoldNum", Wire.Num(count, 2));
+            for (int i = 0; i < count; i++)
+            {
+                MsGoldItem item = mgr.MsGold.Items[i];
+                string p = string.Format("Body/MsGold/MsGoldDet/{0}/", i);
+                msg.SetStringValue(p + "ProductID", item.ProductID);
+                msg.SetStringValue(p + "Price", Wire.Num(item.Price, 9));
+                msg.SetStringValue(p + "Num", Wire.Num(item.Num, 9));
+                msg.SetStringValue(p + "StartDate", Wire.Date(item.StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(item.EndDate));
+            }
+
+            count = Math.Min(mgr.MsPrice.Items.Count, 300);
+            msg.SetStringValue("Body/MsPrice/MsPriceNum", Wire.Num(count, 3));
+            for (int i = 0; i < count; i++)
+            {
+                MsPriceItem item = mgr.MsPrice.Items[i];
+                string p = string.Format("Body/MsPrice/MsPriceDet/{0}/", i);
+                msg.SetStringValue(p + "ItemID", item.ItemID);
+                msg.SetStringValue(p + "SubID", item.SubID);
+                msg.SetStringValue(p + "ItemClass", item.ItemClass);
+                msg.SetStringValue(p + "Sort", Wire.Num(item.Sort, 4));
+                msg.SetStringValue(p + "Priority", Wire.Num(item.Priority, 3));
+                msg.SetStringValue(p + "MonetaryUnit", item.MonetaryUnit);
+                msg.SetStringValue(p + "Price", Wire.Num(item.Price, 9));
+                msg.SetStringValue(p + "Num", Wire.Num(item.Num, 9));
+                msg.SetStringValue(p + "StartDate", Wire.Date(item.StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(item.EndDate));
+            }
+
+            count = Math.Min(mgr.MsLevel.Items.Count, 200);
+            msg.SetStringValue("Body/MsLevel/MsLevelNum", Wire.Num(count, 3));
+            for (int i = 0; i < count; i++)
+            {
+                MsLevelItem item = mgr.MsLevel.Items[i];
+                string p = string.Format("Body/MsLevel/MsLevelDet/{0}/", i);
+                msg.SetStringValue(p + "Level", Wire.Num(item.Level, 3));
+                msg.SetStringValue(p + "Low", Wire.Num(item.Low, 9));
+                msg.SetStringValue(p + "High", Wire.Num(item.High, 9));
+            }
+
+            count = Math.Min(mgr.MsGameSetting.Items.Count, 100);
+            msg.SetStringValue("Body/MsGameSetting/MsGameSettingNum", Wire.Num(count, 3));
+            for (int i = 0; i < count; i++)
+            {
+                MsGameSettingItem item = mgr.MsGameSetting.Items[i];
+                string p = string.Format("Body/MsGameSetting/MsGameSettingDet/{0}/", i);
+                msg.SetStringValue(p + "CategoryID", item.CategoryID);
+                msg.SetStringValue(p + "SettingID", item.SettingID);
+                msg.SetStringValue(p + "Priority", Wire.Num(item.Priority, 3));
+                msg.SetStringValue(p + "Value", item.Value);
+                msg.SetStringValue(p + "StartDate", Wire.Date(item.StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(item.EndDate));
+            }
+
+            count = Math.Min(mgr.MsRoom.Items.Count, 50);
+            msg.SetStringValue("Body/MsRoom/MsRoomNum", Wire.Num(count, 3));
+            for (int i = 0; i < count; i++)
+            {
+                MsRoomItem item = mgr.MsRoom.Items[i];
+                string p = string.Format("Body/MsRoom/MsRoomDet/{0}/", i);
+                msg.SetStringValue(p + "RoomID", item.RoomID);
+                msg.SetStringValue(p + "Bet", Wire.Num(item.Bet, 9));
+                msg.SetStringValue(p + "StartDate", Wire.Date(item.StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(item.EndDate));
+            }
+
+            count = Math.Min(mgr.MsTitle.Items.Count, 512);
+            msg.SetStringValue("Body/MsTitle/MsTitleNum", Wire.Num(count, 3));
+            for (int i = 0; i < count; i++)
+            {
+                MsTitleItem item = mgr.MsTitle.Items[i];
+                string p = string.Format("Body/MsTitle/MsTitleDet/{0}/", i);
+                msg.SetStringValue(p + "TitleID", Wire.Num(item.TitleID, 3));
+                msg.SetStringValue(p + "Category", Wire.Num(item.Category, 3));
+                msg.SetStringValue(p + "StartDate", Wire.Date(item.StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(item.EndDate));
+            }
+        }
+
+        /// <summary>Sets every master-data counter to zero (for refusals).</summary>
+        public static void WriteEmpty(MsgNumer0nLoginCf msg)
+        {
+            msg.SetStringValue("Body/MsInfo/MsInfoNum", "00");
+            msg.SetStringValue("Body/MsGold/MsGoldNum", "00");
+            msg.SetStringValue("Body/MsPrice/MsPriceNum", "000");
+            msg.SetStringValue("Body/MsLevel/MsLevelNum", "000");
+            msg.SetStringValue("Body/MsGameSetting/MsGameSettingNum", "000");
+            msg.SetStringValue("Body/MsRoom/MsRoomNum", "000");
+            msg.SetStringValue("Body/MsTitle/MsTitleNum", "000");
+        }
+    }
+}
