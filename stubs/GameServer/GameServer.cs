@@ -59,6 +59,9 @@ namespace Numer0n.Stubs
 
         public int AppPort { get { return _app == null ? 0 : _app.Port; } }
 
+        /// <summary>Login connections the clients have not closed yet.</summary>
+        public int OpenLoginConnections { get { return _login == null ? 0 : _login.OpenConnections; } }
+
         /// <summary>Where log lines go (the console by default).</summary>
         public Action<string> LogSink { get; set; }
 

@@ -38,6 +38,12 @@ namespace Numer0n.Stubs
 
         public int Port { get; private set; }
 
+        /// <summary>Connections not yet closed (a client closes its login connection after the answer).</summary>
+        public int OpenConnections
+        {
+            get { lock (_open) { return _open.Count; } }
+        }
+
         private void AcceptLoop()
         {
             while (!_stopping)
