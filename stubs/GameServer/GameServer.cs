@@ -73,7 +73,14 @@ namespace Numer0n.Stubs
                 Action<string> sink = LogSink;
                 if (sink != null)
                 {
-                    sink(stamped);
+                    try
+                    {
+                        sink(stamped);
+                    }
+                    catch (Exception)
+                    {
+                        // a log sink that fails (e.g. a finished test's output) must not stop the server
+                    }
                 }
             }
         }
