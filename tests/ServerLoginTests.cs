@@ -30,7 +30,7 @@ namespace Numer0n.Tests
     {
         /// <summary>Numer0nLogin connects to "login.example", 10060; NUMER0N_HOST sends it to 127.0.0.1.</summary>
         private const int LoginPort = 10060;
-        private const int WaitMilliseconds = 10000;
+        internal const int WaitMilliseconds = 10000;
 
         private readonly ITestOutputHelper _output;
         private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
@@ -55,7 +55,7 @@ namespace Numer0n.Tests
             return GameServer.Start(LoginPort, 0, users, line => _log.Enqueue(line));
         }
 
-        private sealed class Outcome
+        internal sealed class Outcome
         {
             public bool Result;
             public string ErrorCode;
@@ -66,7 +66,7 @@ namespace Numer0n.Tests
         /// client to close its login connection: Numer0nLogin disconnects and clears its socket field
         /// only after LoginResult returns, so a login started at once would race with that.
         /// </summary>
-        private static Outcome Login(GameServer server, string account, string password)
+        internal static Outcome Login(GameServer server, string account, string password)
         {
             INumer0nLogin login = Numer0nSystem.Numer0nLogin;
             Outcome outcome = new Outcome();
@@ -88,6 +88,26 @@ namespace Numer0n.Tests
                 Thread.Sleep(10);
             }
             Thread.Sleep(100);
+            return outcome;
+        }
+
+        /// <summary>INumer0nApp.Connect to the login answer's app server, with a ConnectResult that waits.</summary>
+        internal static Outcome Connect(LoginInfo info)
+        {
+            INumer0nApp app = Numer0nSystem.Numer0nApp;
+            Outcome outcome = new Outcome();
+            using (ManualResetEventSlim done = new ManualResetEventSlim(false))
+            {
+                app.ConnectResult = (result, code) =>
+                {
+                    outcome.Result = result;
+                    outcome.ErrorCode = code;
+                    done.Set();
+                };
+                app.ServerDisconnect = null;
+                app.Connect(info.UserID, info.AppServerInfo[0], true, null);
+                Assert.True(done.Wait(WaitMilliseconds), "ConnectResult was not called");
+            }
             return outcome;
         }
 
@@ -166,24 +186,11 @@ namespace Numer0n.Tests
                 Assert.NotNull(user);
 
                 INumer0nApp app = Numer0nSystem.Numer0nApp;
-                bool connected = false;
-                string connectCode = null;
-                using (ManualResetEventSlim done = new ManualResetEventSlim(false))
-                {
-                    app.ConnectResult = (result, code) =>
-                    {
-                        connected = result;
-                        connectCode = code;
-                        done.Set();
-                    };
-                    app.ServerDisconnect = null;
-                    app.Connect(userID, info.AppServerInfo[0], true, null);
-                    Assert.True(done.Wait(WaitMilliseconds), "ConnectResult was not called");
-                }
+                Outcome connect = Connect(info);
 
                 try
                 {
-                    Assert.True(connected, "connect refused: " + connectCode);
+                    Assert.True(connect.Result, "connect refused: " + connect.ErrorCode);
                     Assert.Equal(AppStatus.Normal, app.Status);
 
                     PlayerInfo player = app.PlayerInfo;

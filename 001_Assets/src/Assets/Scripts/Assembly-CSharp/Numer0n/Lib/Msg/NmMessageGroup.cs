@@ -83,10 +83,11 @@ namespace Numer0n.Lib.Msg
         /// パスで指定したノードの値を文字列で取得します。
         /// </summary>
         /// <param name="strPath">"/"区切りのパス</param>
-        /// <returns>ノードの値</returns>
+        /// <returns>ノードの値（ノードが無い場合は空文字列）</returns>
         public string GetStringValue(string strPath)
         {
-            return GetNode(strPath).GetStringValue();
+            NmMessageNode node = GetChildNode(strPath);
+            return node != null ? node.GetStringValue() : string.Empty;
         }
 
         /// <summary>
