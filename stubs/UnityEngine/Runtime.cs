@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> s_componentTypes = new Dictionary<string, Type>();
         static int s_order;
         static string s_pendingLevel;
+        static readonly Queue<(string, string, string)> s_posted = new Queue<(string, string, string)>();
 
         /// <summary>Game seconds that one Step() advances Time by (default 1/30 s).</summary>
         public static float FrameTime = 1f / 30f;
@@ -47,6 +48,7 @@ namespace UnityEngine
         {
             Time.Advance(FrameTime);
             Input.BeginFrame();
+            DeliverPosted();
 
             // Start once, before the first Update, for enabled behaviours (also for ones added during Start).
             for (int pass = 0; pass < 8; pass++)
@@ -94,6 +96,24 @@ namespace UnityEngine
         // ---- internals used by the rest of the stand-in ----
 
         internal static void RequestLevel(string name) { s_pendingLevel = name; }
+
+        // UnitySendMessage from the Java side (any thread): delivered at the start of the next frame.
+        internal static void PostMessage(string objectName, string methodName, string message)
+        {
+            lock (s_posted) s_posted.Enqueue((objectName, methodName, message));
+        }
+
+        static void DeliverPosted()
+        {
+            List<(string, string, string)> list;
+            lock (s_posted) { list = s_posted.ToList(); s_posted.Clear(); }
+            foreach (var (objectName, methodName, message) in list)
+            {
+                GameObject go = GameObject.Find(objectName);
+                if (go == null) Debug.LogWarning("UnitySendMessage: no GameObject named " + objectName);
+                else go.SendMessage(methodName, message, SendMessageOptions.DontRequireReceiver);
+            }
+        }
 
         internal static void Register(GameObject go) { lock (s_lock) s_objects.Add(go); }
 

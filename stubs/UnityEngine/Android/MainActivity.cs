@@ -1,5 +1,5 @@
 // A stand-in for the game's Android activity (com.jpn.gemstone.numer0n.android.MainActivity), reached through
-// AndroidJavaClass/AndroidJavaObject. Its calls do nothing and return nothing, except getNetworkState.
+// AndroidJavaClass/AndroidJavaObject. Its calls do nothing and return nothing, except getNetworkState and getFacebookMediator.
 using System.Linq;
 using System.Net.NetworkInformation;
 
@@ -10,6 +10,8 @@ namespace UnityEngine.Android
         public const string JavaClassName = "com.jpn.gemstone.numer0n.android.MainActivity";
 
         public static MainActivity Instance { get; } = new MainActivity();
+
+        readonly FacebookMediator m_facebook = new FacebookMediator();
 
         // True when this machine has a network interface up (loopback counts).
         public bool getNetworkState()
@@ -22,7 +24,7 @@ namespace UnityEngine.Android
         public static string[] getRemoveStringList(string json) { return null; }
         public string getBundleCode() { return null; }
         public string getPushToken() { return null; }
-        public object getFacebookMediator() { return null; }
+        public FacebookMediator getFacebookMediator() { return m_facebook; }
         public void startDialog() { }
         public void startUpdateDialog() { }
         public void stopDialog() { }

@@ -4,7 +4,9 @@ public enum AutoLoginType
 {
 	None = 0,
 	Numer0n = 1,
-	Facebook = 2
+	Numer0nUserLogin = 1,
+	Facebook = 2,
+	FacebookLogin = 2
 }
 
 public enum EffectType
