@@ -1,0 +1,240 @@
+// The player: Unity's part and no more. Loads a scene from Scenes.Table onto one root object, fills the inspector
+// references Unity would have set, runs frames with Engine.Step(), swaps scenes on Application.LoadLevel, and
+// carries out script steps (frames, tap, type, screen, wait-scene, wait-text, quit).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Numer0n.Player
+{
+    public sealed class Player : IDisposable
+    {
+        /// <summary>Real milliseconds slept after each frame, so that socket and HTTP answers arrive while frames run.</summary>
+        public int FrameSleepMs = 5;
+
+        /// <summary>Frames a wait-scene / wait-text step runs at most when the step gives no limit.</summary>
+        public int DefaultWaitFrames = 3000;
+
+        /// <summary>The loaded scene (null before the first load).</summary>
+        public string Scene { get; private set; }
+
+        /// <summary>The scene the game last asked for with Application.LoadLevel.</summary>
+        public string RequestedScene { get; private set; }
+
+        /// <summary>The scene's root object, holding the scene's scripts.</summary>
+        public GameObject Root { get; private set; }
+
+        /// <summary>Set by quit, by Application.Quit, or by a change to a scene the table does not have.</summary>
+        public bool Stopped { get; private set; }
+
+        public Player() { Engine.LoadLevelRequested += OnLoadLevel; }
+
+        public void Dispose()
+        {
+            Engine.LoadLevelRequested -= OnLoadLevel;
+            Engine.DestroyAll();
+        }
+
+        static void Print(string line) { Engine.Log(line); }
+
+        /// <summary>Builds the scene's root object with its scripts; an unknown scene stops the player.</summary>
+        public bool Load(string scene)
+        {
+            Type[] types;
+            if (!Scenes.Table.TryGetValue(scene, out types))
+            {
+                Print("[player] unknown scene \"" + scene + "\": stopping");
+                Stopped = true;
+                return false;
+            }
+            Scene = scene;
+            Root = new GameObject(scene);
+            foreach (Type t in types) Fill(Root.AddComponent(t));
+            return true;
+        }
+
+        void OnLoadLevel(string scene)
+        {
+            RequestedScene = scene;
+            Print("[player] scene " + Scene + " -> " + scene);
+            Engine.DestroyAll();
+            Scene = null;
+            Load(scene);
+        }
+
+        // Sets each null inspector field (public, or [SerializeField]) as the scene file would have:
+        // a component of that type on the root object (added if missing), a blank asset, an empty style, list or array.
+        void Fill(Component c)
+        {
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool inspector = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), true);
+                    if (!inspector || f.IsInitOnly || (object)f.GetValue(c) != null) continue;
+                    object value = Placeholder(f.FieldType, f.Name);
+                    if (value != null) f.SetValue(c, value);
+                }
+            }
+        }
+
+        object Placeholder(Type type, string name)
+        {
+            if (typeof(Component).IsAssignableFrom(type))
+                return Root.GetComponent(type) ?? (type.IsAbstract ? null : Root.AddComponent(type));
+            if (type == typeof(GameObject) || type == typeof(Texture) || type == typeof(Texture2D) || type == typeof(Font)
+                || type == typeof(AudioClip) || type == typeof(Material))
+                return Resources.Load(name, type);
+            if (type == typeof(GUIStyle)) return new GUIStyle();
+            if (type == typeof(string)) return string.Empty;
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            return null;
+        }
+
+        /// <summary>Runs one frame.</summary>
+        public void Step()
+        {
+            if (Stopped) return;
+            Engine.Step();
+            if (Engine.QuitRequested)
+            {
+                Print("[player] Application.Quit");
+                Stopped = true;
+            }
+            if (FrameSleepMs > 0) Thread.Sleep(FrameSleepMs);
+        }
+
+        public void Frames(int n) { for (int i = 0; i < n && !Stopped; i++) Step(); }
+
+        /// <summary>Taps a screen point: pressed in the next frame, released in the one after.</summary>
+        public void Tap(float x, float y)
+        {
+            Engine.Tap(x, y);
+            Frames(2);
+        }
+
+        /// <summary>Taps the centre of the front-most control of the last frame whose text or texture name contains text (buttons and fields first).</summary>
+        public bool Tap(string text)
+        {
+            DrawnControl c = Find(text, true) ?? Find(text, false);
+            if (c == null)
+            {
+                Print("[player] nothing drawn shows \"" + text + "\"");
+                return false;
+            }
+            Tap(c.Rect.x + c.Rect.width / 2f, c.Rect.y + c.Rect.height / 2f);
+            return true;
+        }
+
+        static DrawnControl Find(string text, bool controlsOnly)
+        {
+            return Engine.Drawn.LastOrDefault(d => (!controlsOnly || d.Kind.EndsWith("Button") || d.Kind.EndsWith("Field") || d.Kind == "Toggle")
+                && ((d.Text ?? "").Contains(text) || (d.Texture ?? "").Contains(text)));
+        }
+
+        /// <summary>The text the next text field takes (the one under the last tap, or the only one).</summary>
+        public void Type(string text)
+        {
+            Engine.Type(text);
+            Frames(1);
+        }
+
+        /// <summary>What the last frame drew, one control a line.</summary>
+        public string Screen()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (DrawnControl d in Engine.Drawn)
+                sb.AppendLine(d.Kind + " \"" + d.Text + "\" " + (d.Texture ?? "-") + " " + d.Rect + (d.Enabled ? "" : " (disabled)"));
+            return sb.ToString();
+        }
+
+        public bool Shows(string text) { return Find(text, false) != null; }
+
+        /// <summary>Runs frames until the scene is loaded (false at the limit, or when the player stops first).</summary>
+        public bool WaitScene(string scene, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !Stopped && Scene != scene; i++) Step();
+            return Scene == scene;
+        }
+
+        /// <summary>Runs frames until a drawn control shows the text.</summary>
+        public bool WaitText(string text, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !Stopped && !Shows(text); i++) Step();
+            return Shows(text);
+        }
+
+        /// <summary>Ends the run as the app closing does (OnApplicationQuit, PlayerPrefs saved).</summary>
+        public void Quit()
+        {
+            if (!m_quit) Engine.ApplicationQuit();
+            m_quit = true;
+            Stopped = true;
+        }
+
+        bool m_quit;
+
+        /// <summary>Carries out one script step; false when the step is unknown or malformed.</summary>
+        public bool Run(string line)
+        {
+            List<string> a = Split(line);
+            if (a.Count == 0 || a[0].StartsWith("#")) return true;
+            int n;
+            float x, y;
+            switch (a[0])
+            {
+                case "frames":
+                    if (a.Count != 2 || !int.TryParse(a[1], out n)) break;
+                    Frames(n);
+                    return true;
+                case "tap":
+                    if (a.Count == 3 && float.TryParse(a[1], out x) && float.TryParse(a[2], out y)) { Tap(x, y); return true; }
+                    if (a.Count != 2) break;
+                    Tap(a[1]);
+                    return true;
+                case "type":
+                    if (a.Count != 2) break;
+                    Type(a[1]);
+                    return true;
+                case "screen":
+                    Print(Screen().TrimEnd());
+                    return true;
+                case "wait-scene":
+                case "wait-text":
+                    if (a.Count < 2 || a.Count > 3) break;
+                    n = DefaultWaitFrames;
+                    if (a.Count == 3 && !int.TryParse(a[2], out n)) break;
+                    bool ok = a[0] == "wait-scene" ? WaitScene(a[1], n) : WaitText(a[1], n);
+                    Print("[player] " + a[0] + " \"" + a[1] + "\": " + (ok ? "ok" : "not reached"));
+                    return true;
+                case "quit":
+                    Quit();
+                    return true;
+            }
+            Print("[player] bad step: " + line);
+            return false;
+        }
+
+        // Words split on blanks; "double quotes" keep blanks.
+        static List<string> Split(string line)
+        {
+            List<string> words = new List<string>();
+            StringBuilder w = null;
+            bool quoted = false;
+            foreach (char ch in line.Trim())
+            {
+                if (ch == '"') { quoted = !quoted; w = w ?? new StringBuilder(); }
+                else if (char.IsWhiteSpace(ch) && !quoted) { if (w != null) words.Add(w.ToString()); w = null; }
+                else (w = w ?? new StringBuilder()).Append(ch);
+            }
+            if (w != null) words.Add(w.ToString());
+            return words;
+        }
+    }
+}
