@@ -143,7 +143,7 @@ public class UserStatusChange : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(strData))
         {
-            Regex objAlphaPattern = new Regex("^[a-zA-Z0-9 \\@\\-\\_\\.\\'\\,]+$");
+            Regex objAlphaPattern = new Regex("^[a-zA-Z0-9 @_.',\\-]+$");
             if (!objAlphaPattern.IsMatch(strData))
             {
                 strData = strOld;
