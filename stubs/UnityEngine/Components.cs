@@ -66,6 +66,7 @@ namespace UnityEngine
     {
         // Nothing is simulated, so nothing is hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default(RaycastHit); return false; }
     }
 
     public class GUIElement : Behaviour { }

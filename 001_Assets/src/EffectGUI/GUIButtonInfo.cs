@@ -487,9 +487,9 @@ namespace Numer0n.Effect.GUI
         {
             Debug.Log(buttonEnabled);
             if (buttonEnabled){
-                isClick = GUI.Button(drawRect, string.Empty, guiStyle);
+                isClick = UnityEngine.GUI.Button(drawRect, string.Empty, guiStyle);
             }else{
-                GUI.DrawTexture(drawRect, (Texture2D)guiStyle.normal.background);
+                UnityEngine.GUI.DrawTexture(drawRect, (Texture2D)guiStyle.normal.background);
             }
         }
         #endregion

@@ -183,7 +183,7 @@ namespace Numer0n.Effect.GUI
 
         protected override void GUIDraw()
         {
-            GUI.Label(drawRect, guiText, guiStyle);
+            UnityEngine.GUI.Label(drawRect, guiText, guiStyle);
         }
         #endregion
     }

@@ -8,6 +8,7 @@ public class QuestInfoPopup : MonoBehaviour {
 	public enum BGWindow{
 		Blue,
 		Black,
+		MENU = Blue,
 	}
 
 	public enum WindowType{
@@ -21,6 +22,8 @@ public class QuestInfoPopup : MonoBehaviour {
 		PresentItem,
 		Title,
 		QuestPresent,
+		YES_ONLY = IconOK,
+		OK_ONLY = CenterOK,
 	}
 
 	private DateTime dtmClose = new DateTime();

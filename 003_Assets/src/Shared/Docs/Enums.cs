@@ -3,6 +3,7 @@ using System;
 // 戦闘順序.
 public enum BattleTiming
 {
+	Any = 0,		// 防御時（Defence と同じ）.
 	Defence = 0,	// 先攻.
 	Offence = 1     // 後攻.
 };

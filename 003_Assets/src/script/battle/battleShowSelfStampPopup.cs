@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using Numer0n.Core.App;
-using Numer0n.Core.Game;
 
 /// <summary>
 /// バトル画面でユーザ自身が送信したスタンプを表示するポップアップ

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Numer0n.Core.App;
-using NLang;
 
 /// <summary>
 /// バトル画面の対戦相手のプロフィールポップアップ

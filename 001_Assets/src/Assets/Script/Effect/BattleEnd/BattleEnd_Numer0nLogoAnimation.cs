@@ -1,6 +1,4 @@
 using UnityEngine;
-using LitJson;
-using P31RestKit;
 
 /// <summary>
 /// ロゴを表示するアニメーションです。

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using LitJson;
-using P31RestKit;
 
 /// <summary>
 /// 銃を構える場面でのカメラの演出です。

@@ -1,6 +1,4 @@
 using UnityEngine;
-using LitJson;
-using P31RestKit;
 
 /// <summary>
 /// 銃を構える場面でのエフェクトです。

@@ -4,10 +4,8 @@ using System.Threading;
 using Numer0n.Core;
 using Numer0n.Core.App;
 using Numer0n.Core.Ms;
-using Numer0n.Core.Util;
 using System.Collections;
 using System.Collections.Generic;
-using LitJson;
 using System.Timers;
 
 

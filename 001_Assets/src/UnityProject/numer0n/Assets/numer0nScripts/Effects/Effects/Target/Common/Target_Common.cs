@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Target_Common : MonoBehaviour {
+	public Target_Common_DispLogo DispLogo;
+}
