@@ -1,23 +1,33 @@
-// Stand-in for PlayerPrefsX (the Unify community script that stores arrays in PlayerPrefs):
-// the array members the game calls, each array kept as one JSON string under its key.
+// Stand-in for the PlayerPrefsX plug-in (ArrayPrefs2 from the Unity wiki): arrays kept in PlayerPrefs,
+// here as one string per key (ints comma-separated, strings as a JSON array). A missing key gives an empty array.
+using System;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
 public static class PlayerPrefsX
 {
-    public static string[] GetStringArray(string key) { return Get<string>(key); }
+	public static bool SetIntArray(string key, int[] intArray)
+	{
+		PlayerPrefs.SetString(key, string.Join(",", intArray));
+		return true;
+	}
 
-    public static void SetStringArray(string key, string[] value) { Set(key, value); }
+	public static int[] GetIntArray(string key)
+	{
+		string value = PlayerPrefs.GetString(key, string.Empty);
+		return value.Length == 0 ? new int[0] : value.Split(',').Select(int.Parse).ToArray();
+	}
 
-    public static int[] GetIntArray(string key) { return Get<int>(key); }
+	public static bool SetStringArray(string key, string[] stringArray)
+	{
+		PlayerPrefs.SetString(key, JsonSerializer.Serialize(stringArray));
+		return true;
+	}
 
-    public static void SetIntArray(string key, int[] value) { Set(key, value); }
-
-    static T[] Get<T>(string key)
-    {
-        string json = PlayerPrefs.GetString(key, string.Empty);
-        return string.IsNullOrEmpty(json) ? new T[0] : JsonSerializer.Deserialize<T[]>(json);
-    }
-
-    static void Set<T>(string key, T[] value) { PlayerPrefs.SetString(key, JsonSerializer.Serialize(value ?? new T[0])); }
+	public static string[] GetStringArray(string key)
+	{
+		string value = PlayerPrefs.GetString(key, string.Empty);
+		return value.Length == 0 ? new string[0] : JsonSerializer.Deserialize<string[]>(value);
+	}
 }
