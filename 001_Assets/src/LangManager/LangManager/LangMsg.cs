@@ -806,6 +806,8 @@ public enum LangMsg
 	Single_Game_Info5,
 	Single_Game_Info6,
 	Single_Game_Info7,
+	Single_Game_Info8,
+	Single_Game_Info9,
 	Single_Game_CallNumber0,
 	Single_Game_CallNumber1,
 	Single_Game_CallNumber2,

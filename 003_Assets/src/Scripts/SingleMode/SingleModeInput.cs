@@ -26,7 +26,7 @@ public class SingleModeInput : MonoBehaviour {
 	void Awake() {
 		for ( int i = 0; i < gSkin.customStyles.Length - 2; i++ ) {
 			gSkin.customStyles[i].normal.background = LangManager.GetTexture(string.Format("Single_Game_CallNumber{0}", i.ToString()), LangManager.TextureKind.Normal);
-			gSkin.customStyles[i].active.background = LangManager.GetTexture(string.Format("Single_Game_CallNumber{0}", i.ToString()), LangManager.TextureKind.Push);
+			gSkin.customStyles[i].active.background = LangManager.GetTexture(string.Format("Single_Game_CallNumber{0}", i.ToString()), LangManager.TextureKind.Active);
 		}
 
 		input_index = 0;

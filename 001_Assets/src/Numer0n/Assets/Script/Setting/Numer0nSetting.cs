@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Numer0n.Core.Numer0nException;
 using Numer0n.Core.App;
 using Numer0n.Core.Ms;
 using UnityEngine;
