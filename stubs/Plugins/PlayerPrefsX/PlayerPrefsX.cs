@@ -1,31 +1,33 @@
-// Stand-in for PlayerPrefsX (the Unify-wiki community script): the array members the game calls, kept in PlayerPrefs as one string per key.
+// Stand-in for the PlayerPrefsX plug-in (ArrayPrefs2 from the Unity wiki): arrays kept in PlayerPrefs,
+// here as one string per key (ints comma-separated, strings as a JSON array). A missing key gives an empty array.
 using System;
+using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 
 public static class PlayerPrefsX
 {
-	// Unit separator between elements; an absent key reads as an empty array.
-	const char Separator = '\u001f';
+	public static bool SetIntArray(string key, int[] intArray)
+	{
+		PlayerPrefs.SetString(key, string.Join(",", intArray));
+		return true;
+	}
+
+	public static int[] GetIntArray(string key)
+	{
+		string value = PlayerPrefs.GetString(key, string.Empty);
+		return value.Length == 0 ? new int[0] : value.Split(',').Select(int.Parse).ToArray();
+	}
 
 	public static bool SetStringArray(string key, string[] stringArray)
 	{
-		PlayerPrefs.SetString(key, string.Join(Separator.ToString(), stringArray));
+		PlayerPrefs.SetString(key, JsonSerializer.Serialize(stringArray));
 		return true;
 	}
 
 	public static string[] GetStringArray(string key)
 	{
-		string stored = PlayerPrefs.GetString(key, string.Empty);
-		return stored.Length == 0 ? new string[0] : stored.Split(Separator);
-	}
-
-	public static bool SetIntArray(string key, int[] intArray)
-	{
-		return SetStringArray(key, Array.ConvertAll(intArray, i => i.ToString()));
-	}
-
-	public static int[] GetIntArray(string key)
-	{
-		return Array.ConvertAll(GetStringArray(key), int.Parse);
+		string value = PlayerPrefs.GetString(key, string.Empty);
+		return value.Length == 0 ? new string[0] : JsonSerializer.Deserialize<string[]>(value);
 	}
 }
