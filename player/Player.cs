@@ -53,8 +53,13 @@ namespace Numer0n.Player
                 return false;
             }
             Scene = scene;
-            Root = new GameObject(scene);
+            // Built as an inactive template and then instantiated, so that each Awake sees its inspector values, as from a scene file.
+            Root = (GameObject)Resources.Load(scene, typeof(GameObject));
             foreach (Type t in types) Fill(Root.AddComponent(t));
+            Action<GameObject> inspector;
+            if (Scenes.Inspector.TryGetValue(scene, out inspector)) inspector(Root);
+            Root = (GameObject)UnityEngine.Object.Instantiate(Root);
+            Root.name = scene;
             return true;
         }
 
@@ -91,9 +96,18 @@ namespace Numer0n.Player
                 || type == typeof(AudioClip) || type == typeof(Material))
                 return Resources.Load(name, type);
             if (type == typeof(GUIStyle)) return new GUIStyle();
+            if (type == typeof(GUISkin)) return new GUISkin();
             if (type == typeof(string)) return string.Empty;
             if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            // A [Serializable] plain class is never null in the inspector; its own fields are filled likewise.
+            if (type.IsClass && type.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.GetConstructor(System.Type.EmptyTypes) != null)
+            {
+                object value = Activator.CreateInstance(type);
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                    if (f.GetValue(value) == null) f.SetValue(value, Placeholder(f.FieldType, f.Name));
+                return value;
+            }
             return null;
         }
 
