@@ -73,7 +73,7 @@ namespace Numer0n.Player
         }
 
         // Sets each null inspector field (public, or [SerializeField]) as the scene file would have:
-        // a component of that type on the root object (added if missing), a blank asset, an empty style, list or array.
+        // a component of that type in the scene (added on an object of its own if missing), a blank asset, an empty style, list or array.
         void Fill(Component c)
         {
             for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
@@ -91,7 +91,20 @@ namespace Numer0n.Player
         object Placeholder(Type type, string name)
         {
             if (typeof(Component).IsAssignableFrom(type))
-                return Root.GetComponent(type) ?? (type.IsAbstract ? null : Root.AddComponent(type));
+            {
+                Component found = Root.GetComponentInChildren(type);
+                if (found != null || type.IsAbstract) return found;
+                // any other part (an effect, a prefab) on an object of its own under the root, as the scene file kept it
+                GameObject part = (GameObject)Resources.Load(type.Name, typeof(GameObject));
+                part.transform.parent = Root.transform;
+                Type[] with;
+                if (Scenes.PartComponents.TryGetValue(type, out with)) foreach (Type w in with) part.AddComponent(w);
+                Component added = part.AddComponent(type);
+                Fill(added);
+                Action<Component> values;
+                if (Scenes.PartInspector.TryGetValue(type, out values)) values(added);
+                return added;
+            }
             if (type == typeof(GameObject) || type == typeof(Texture) || type == typeof(Texture2D) || type == typeof(Font)
                 || type == typeof(AudioClip) || type == typeof(Material))
                 return Resources.Load(name, type);

@@ -11,9 +11,21 @@ namespace Numer0n.Player
     {
         public static readonly Dictionary<string, Type[]> Table = new Dictionary<string, Type[]>
         {
-            { "Login", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
+            { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+        };
+
+        /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>
+        public static readonly Dictionary<Type, Type[]> PartComponents = new Dictionary<Type, Type[]>
+        {
+            { typeof(BaseGUITexture), new[] { typeof(GUITexture) } },
+        };
+
+        /// <summary>Inspector values of parts that their code can't run without (a timer of 0 s would never yield).</summary>
+        public static readonly Dictionary<Type, Action<Component>> PartInspector = new Dictionary<Type, Action<Component>>
+        {
+            { typeof(Camera_Root_Rotate), c => ((Camera_Root_Rotate)c).rotateSpeed = 60f },
         };
 
         /// <summary>Inspector values that a scene's layout needs (positions, skins, array sizes), set before Awake as the scene file would.</summary>

@@ -33,8 +33,8 @@ public class LoginScript : Numer0nFacebookBehaviour
     Numer0nSetting comNmSetting;
     MessageBox comMsgBox;
     UserStatusChange comUserStatusChange;
-    // public Effect EffectPrefab;   // Effect: not in the build yet (issues 8/9)
-    // Effect comEffect;
+    public Effect EffectPrefab;
+    Effect comEffect;
     bool? bolFacebookLogin = null;
     bool bolEnableGUI;
 
@@ -85,7 +85,7 @@ public class LoginScript : Numer0nFacebookBehaviour
         comNmSetting = GetComponent("Numer0nSetting") as Numer0nSetting;
         comMsgBox = GetComponent("MessageBox") as MessageBox;
         comUserStatusChange = GetComponent("UserStatusChange") as UserStatusChange;
-        // comEffect = (EffectPrefab.GetComponent("Effect") as Effect);   // Effect: not in the build yet (issues 8/9)
+        comEffect = (EffectPrefab.GetComponent("Effect") as Effect);
 
         //テクスチャ生成
         texUserNameField = new Texture2D(1, 1);
@@ -116,7 +116,7 @@ public class LoginScript : Numer0nFacebookBehaviour
         gAudio.audio.mute = !comNmSetting.EnableBGM;
 
         //カメラ回りの処理はここで一通り行う
-        // Effect.BattleStart.CameraRotate.StartEffect();   // Effect: not in the build yet (issues 8/9)
+        Effect.BattleStart.CameraRotate.StartEffect();
 
         //ユーザー状態リセットフラグ(false固定)
         bolUserStatusChange = false;
