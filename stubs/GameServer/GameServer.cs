@@ -15,12 +15,16 @@ namespace Numer0n.Stubs
         public const int DefaultLoginPort = 10060;
         public const int DefaultAppPort = 10061;
 
+        /// <summary>The web port: the game's URLs name none, so 80.</summary>
+        public const int DefaultWebPort = 80;
+
         /// <summary>ServerID of the one app server in the login answer's host list.</summary>
         public const string AppServerID = "001";
 
         private readonly object _logLock = new object();
         private LoginServer _login;
         private AppServer _app;
+        private WebServer _web;
         private int _disposed;
 
         private GameServer(UserStore users, Action<string> log)
@@ -30,23 +34,24 @@ namespace Numer0n.Stubs
         }
 
         /// <summary>
-        /// Starts both servers. Port 0 takes a free port (see LoginPort / AppPort).
+        /// Starts the three servers. Port 0 takes a free port (see LoginPort / AppPort).
         /// Pass a UserStore to keep users across a restart.
         /// </summary>
-        public static GameServer Start(int loginPort, int appPort, UserStore users = null, Action<string> log = null)
+        public static GameServer Start(int loginPort, int appPort, UserStore users = null, Action<string> log = null, int webPort = DefaultWebPort)
         {
             GameServer server = new GameServer(users, log);
             try
             {
                 server._app = new AppServer(server, appPort);
                 server._login = new LoginServer(server, loginPort);
+                server._web = new WebServer(server, webPort);
             }
             catch
             {
                 server.Dispose();
                 throw;
             }
-            server.Log(string.Format("listening on {0}: login port {1}, app port {2}", Host, server.LoginPort, server.AppPort));
+            server.Log(string.Format("listening on {0}: login port {1}, app port {2}, web port {3}", Host, server.LoginPort, server.AppPort, webPort));
             return server;
         }
 
@@ -107,6 +112,10 @@ namespace Numer0n.Stubs
             if (_app != null)
             {
                 _app.Dispose();
+            }
+            if (_web != null)
+            {
+                _web.Dispose();
             }
             Log("stopped");
         }

@@ -1,5 +1,5 @@
 // A plain stand-in for the game's login, app and web servers.
-// Usage: dotnet run --project stubs/GameServer -- [--login-port 10060] [--app-port 10061]
+// Usage: dotnet run --project stubs/GameServer -- [--login-port 10060] [--app-port 10061] [--web-port 80]
 // Listens on 127.0.0.1 only; Ctrl+C stops it.
 using System;
 using System.Threading;
@@ -12,10 +12,11 @@ namespace Numer0n.Stubs
         {
             int loginPort = GameServer.DefaultLoginPort;
             int appPort = GameServer.DefaultAppPort;
+            int webPort = GameServer.DefaultWebPort;
             for (int i = 0; i < args.Length; i++)
             {
                 string arg = args[i];
-                if ((arg == "--login-port" || arg == "--app-port") && i + 1 < args.Length)
+                if ((arg == "--login-port" || arg == "--app-port" || arg == "--web-port") && i + 1 < args.Length)
                 {
                     int value;
                     if (!int.TryParse(args[i + 1], out value) || value < 0 || value > 65535)
@@ -27,15 +28,19 @@ namespace Numer0n.Stubs
                     {
                         loginPort = value;
                     }
-                    else
+                    else if (arg == "--app-port")
                     {
                         appPort = value;
+                    }
+                    else
+                    {
+                        webPort = value;
                     }
                     i++;
                 }
                 else if (arg == "-h" || arg == "--help")
                 {
-                    Console.WriteLine("GameServer [--login-port N] [--app-port N]   (defaults 10060 and 10061, on 127.0.0.1)");
+                    Console.WriteLine("GameServer [--login-port N] [--app-port N] [--web-port N]   (defaults 10060, 10061 and 80, on 127.0.0.1)");
                     return 0;
                 }
                 else
@@ -53,7 +58,7 @@ namespace Numer0n.Stubs
             };
             AppDomain.CurrentDomain.ProcessExit += (sender, e) => stop.Set();
 
-            using (GameServer server = GameServer.Start(loginPort, appPort))
+            using (GameServer server = GameServer.Start(loginPort, appPort, null, null, webPort))
             {
                 stop.Wait();
             }

@@ -40,6 +40,7 @@ namespace Numer0n.Stubs
         public int Ranking;
         public int QuestLevel;
         public int QuestPoint;
+        public bool PlayCycleComplete;
         /// <summary>Held items by item ID ("00110" High&amp;Low ... "00170" Slash), all item class "01".</summary>
         public SortedDictionary<string, int> Items = new SortedDictionary<string, int>(StringComparer.Ordinal);
 

@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): WWW does a real HTTP GET (or reads a file:// URL) in the background.
+// With NUMER0N_HOST set, the game's web host names go to that address (as its socket client's do).
 using System;
 using System.IO;
 using System.Net;
@@ -32,6 +33,8 @@ namespace UnityEngine
                     m_bytes = await File.ReadAllBytesAsync(new Uri(address).LocalPath, token);
                 else
                 {
+                    string host = Environment.GetEnvironmentVariable("NUMER0N_HOST");
+                    if (!string.IsNullOrEmpty(host)) address = new UriBuilder(address) { Host = host }.Uri.AbsoluteUri;
                     using (HttpResponseMessage r = await s_http.GetAsync(address, token))
                     {
                         m_bytes = await r.Content.ReadAsByteArrayAsync(token);
