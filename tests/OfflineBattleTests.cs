@@ -21,7 +21,7 @@ namespace Numer0n.Tests
         private sealed class Practice : IDisposable
         {
             private readonly GameServer server;
-            public readonly INumer0nApp App;
+            public INumer0nApp App;
             public readonly BlockingCollection<Tuple<GameStatus, string, string>> Events = new BlockingCollection<Tuple<GameStatus, string, string>>();
             /// <summary>Each notification in turn: S start, O offence, D defence-item window, W waiting for the opponent's window, else the status number.</summary>
             public readonly List<string> Order = new List<string>();
@@ -31,11 +31,27 @@ namespace Numer0n.Tests
             {
                 Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
                 server = GameServer.Start(10060, 0, null, null);
+                try
+                {
+                    Start(level, cpuHasItems, items);
+                }
+                catch
+                {
+                    server.Dispose();
+                    throw;
+                }
+            }
+
+            private void Start(int level, bool cpuHasItems, string[] items)
+            {
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
-                Numer0nSystem.Numer0nApp.Numer0nModeOffline = false;    // as LoginScript does before it connects
+                // as LoginScript does before it connects
+                App = Numer0nSystem.Numer0nApp;
+                App.OnlineCPUProxyMode = false;
+                App.Numer0nQuestMode = false;
+                App.Numer0nModeOffline = false;
                 Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
 
-                App = Numer0nSystem.Numer0nApp;
                 App.AppChangeGameStatusNotify = (status, p1, p2) => Events.Add(Tuple.Create(status, p1, p2));
                 App.StartGameNotify = () => Events.Add(null);
                 App.SetOfflineNumer0nMode(level);
