@@ -22,6 +22,9 @@ namespace Numer0n.Stubs
 
         /// <summary>The user, once 1001 was answered OK; null before.</summary>
         public string UserID { get; internal set; }
+
+        /// <summary>Header/Sysdate of the last battle or friend message sent to it (BattleRelay).</summary>
+        internal DateTime LastSysdate;
     }
 
     public sealed class AppServer : IDisposable
@@ -45,10 +48,12 @@ namespace Numer0n.Stubs
         private readonly HashSet<AppSession> _sessions = new HashSet<AppSession>();
         private readonly Dictionary<string, AppSession> _byUser = new Dictionary<string, AppSession>(StringComparer.Ordinal);
         private volatile bool _stopping;
+        private readonly BattleRelay _battles;
 
         internal AppServer(GameServer owner, int port)
         {
             _owner = owner;
+            _battles = new BattleRelay(owner, this);
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -146,6 +151,10 @@ namespace Numer0n.Stubs
                 case "1002":
                     return OnDisconnect(session, header);
                 default:
+                    if (_battles.Handle(session, header, message))
+                    {
+                        return true;
+                    }
                     _owner.Log(string.Format("app: kind {0} {1} from user {2} is not handled yet; ignored",
                         header.Kind, header.Class, Show(header.UserID)));
                     return true;
@@ -279,6 +288,7 @@ namespace Numer0n.Stubs
 
         private void EndSession(AppSession session)
         {
+            _battles.Leave(session);
             string userID = session.UserID;
             lock (_sessions)
             {

@@ -43,6 +43,8 @@ namespace Numer0n.Stubs
         public bool PlayCycleComplete;
         /// <summary>Held items by item ID ("00110" High&amp;Low ... "00170" Slash), all item class "01".</summary>
         public SortedDictionary<string, int> Items = new SortedDictionary<string, int>(StringComparer.Ordinal);
+        /// <summary>User IDs this user registered as friends (1101), in order.</summary>
+        public List<string> Friends = new List<string>();
 
         public string Language;
         public string Platform;

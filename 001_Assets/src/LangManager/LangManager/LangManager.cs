@@ -107,7 +107,8 @@ public static class LangManager
     public enum ImageDrawType
     {
         Label,             //文字をラベルとして描画
-        Button             //文字をボタンとして描画
+        Button,            //文字をボタンとして描画
+        Normal = Label     //文字をラベルとして描画(部屋一覧での呼び名)
     }
 
     //FontSizeKindを決める範囲を保持するクラス
