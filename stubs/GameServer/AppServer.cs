@@ -22,6 +22,9 @@ namespace Numer0n.Stubs
 
         /// <summary>The user, once 1001 was answered OK; null before.</summary>
         public string UserID { get; internal set; }
+
+        /// <summary>Set by 1901 NT: the user's CPU battle is a quest battle.</summary>
+        public bool QuestMode { get; internal set; }
     }
 
     public sealed class AppServer : IDisposable
@@ -145,6 +148,12 @@ namespace Numer0n.Stubs
                     return OnConnect(session, header, message);
                 case "1002":
                     return OnDisconnect(session, header);
+                case "1801":
+                    return QuestService.OnPracticeDataSync(this, _owner, session, header, message);
+                case "1901":
+                    return QuestService.OnQuestMode(_owner, session, header);
+                case "2001":
+                    return QuestService.OnPlayCycleComplete(this, _owner, session, header, message);
                 default:
                     _owner.Log(string.Format("app: kind {0} {1} from user {2} is not handled yet; ignored",
                         header.Kind, header.Class, Show(header.UserID)));

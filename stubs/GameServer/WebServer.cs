@@ -22,6 +22,8 @@ namespace Numer0n.Stubs
             {
                 // QustCompleteCheckWWW: "1" once the user has finished the first-play cycle (2001)
                 { "/~game/quest/quest_complete_check.php", request => QuestComplete(request.QueryString["user_id"]) ? "1" : "0" },
+                // MsQuestJSONWWW: the quest list (QuestMenuScript.ParseQuestJSON)
+                { "/~game/quest/ms_quest_json.php", request => QuestService.QuestJson() },
             };
             Port = port;
             _listener.Prefixes.Add(string.Format("http://{0}:{1}/", GameServer.Host, port));

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Numer0n.Core;
 using Numer0n.Core.App;
-using Numer0n.Core.Numer0nSystem;
 
 public class Level_01_SetNumber : UserJoinTutorialLevelButtonEventBase { //Level_01 UserJoinTutorialLevelButtonEventBase         
 	void Awake() {

@@ -9,6 +9,9 @@ public class QuestInfoPopup : MonoBehaviour {
 		Blue,
 		Black,
 		MENU = Blue,
+		SHOW = Blue,
+		Popup = Blue,
+		Cover = Black,
 	}
 
 	public enum WindowType{
@@ -24,6 +27,12 @@ public class QuestInfoPopup : MonoBehaviour {
 		QuestPresent,
 		YES_ONLY = IconOK,
 		OK_ONLY = CenterOK,
+		NORMAL = Default,
+		NonButton = Default,
+		OnlyNext = Default,
+		QSolidOnly = Reduced,
+		YesNo = IconOK,
+		EatBite = CenterOK,
 	}
 
 	private DateTime dtmClose = new DateTime();

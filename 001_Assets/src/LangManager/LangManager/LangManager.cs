@@ -89,7 +89,9 @@ public static class LangManager
         SIZE_26	= 26,
         SIZE_34	= 34,
         SIZE_36	= 36,
-        SIZE_50	= 50
+        SIZE_50	= 50,
+        Size20	= SIZE_20,
+        medium1	= SIZE_26
     }
 
     private delegate void GeneralDelegate();                                           //汎用的なDelegate

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using Effects;
 
 public class Level_08_Stamp : UserJoinTutorialLevelButtonEventBase
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using Numer0n.Core.App;
-using Numer0n.Common;
-using Numer0n.Core.Numer0nSystem;
 
 public class QuestLevelScript : MonoBehaviour
 {
@@ -181,7 +179,7 @@ public class QuestLevelScript : MonoBehaviour
   void CompleteQuestLevel()
   {
     Effect.SkipBattleStartEffect = false;
-    Numer0nApp.Numer0nPlayCycleMode = true;
+    Numer0n.Core.Numer0nSystem.Numer0nApp.Numer0nPlayCycleMode = true;
     comNmSetting.QuestComplete = true;
 
     if ( comNmSetting.QuestUserType == QuestUserType.Facebook )
@@ -198,7 +196,7 @@ public class QuestLevelScript : MonoBehaviour
   {
     Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo.Turn = turn;
     comLog.OpponentLogVisible = oppLogVisible;
-    comLog.GameInfo = Numer0nApp.GameInfo;
+    comLog.GameInfo = Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo;
     comLog.BattleLevel = intBattleLevel;
     comLog.Visible = true;
   }
@@ -326,8 +324,8 @@ public class QuestLevelScript : MonoBehaviour
       {
         bolFullScreenButtonDrawEnabled = true;
         StartCoroutine( ShowEatBite( strOpponentPlayNumber, strPlayerCall1, 3, 2000 ) );
-        Numer0nApp.GameInfo.OpponentNumber = strOpponentPlayNumber;
-        Numer0nApp.GameInfo.PlayerCallNumber( strPlayerCall1, true );
+        Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo.OpponentNumber = strOpponentPlayNumber;
+        Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo.PlayerCallNumber( strPlayerCall1, true );
         comLog.OpponentLogVisible = false;
         comLog.Visible = true;
         comNumber.Enter = false;
@@ -391,8 +389,8 @@ public class QuestLevelScript : MonoBehaviour
 
       bolNumberSelected = true;
 
-      Numer0nApp.GameInfo.OpponentNumber = strOpponentPlayNumber;
-      Numer0nApp.GameInfo.PlayerCallNumber( strOpponentPlayNumber, true );
+      Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo.OpponentNumber = strOpponentPlayNumber;
+      Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo.PlayerCallNumber( strOpponentPlayNumber, true );
 
       StartCoroutine( ShowEatBite( strOpponentPlayNumber, strOpponentPlayNumber, 5, 2000 ) );
     }
@@ -798,7 +796,7 @@ public class QuestLevelScript : MonoBehaviour
     bolActivateBGGrey = false;
     SaveUserCallNumber( comNumber.Number );
     Effect.Card.SetMyNumbers( comNumber.Number );
-    Numer0nApp.GameInfo.PlayerNumber = comNumber.Number;
+    Numer0n.Core.Numer0nSystem.Numer0nApp.GameInfo.PlayerNumber = comNumber.Number;
 
     DisableNumberPad();
     DisableTimeBar();

@@ -1,0 +1,243 @@
+// A plain stand-in for the game's login, app and web servers.
+// Quests and the first-play cycle: the quest list the server keeps (served as the quest JSON page),
+// 2001 RQ play-cycle completion -> 2002, 1801 RQ practice results sync -> 1802, 1901 NT quest mode.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using Numer0n.Core;
+using Numer0n.Core.Msg;
+
+namespace Numer0n.Stubs
+{
+    /// <summary>One quest of the server's quest list (the fields of the quest JSON).</summary>
+    public sealed class QuestRecord
+    {
+        public int No;
+        public string Name;
+        public string Title;
+        /// <summary>What clears it: "win" (CPU battles won), "level", "chip", "item".</summary>
+        public string Metric;
+        public int Value;
+        /// <summary>Prize item ID ("00003" gold, "00001" ticket, "00110".."00170" items) -> number given.</summary>
+        public KeyValuePair<string, int>[] Bonus;
+    }
+
+    public static class QuestService
+    {
+        /// <summary>
+        /// The quest list. Quests 1-6 are the item lessons, won against the CPU (QuestMenuScript sends
+        /// them to a CPU battle in quest mode); the later ones are counted on the user's record.
+        /// </summary>
+        public static readonly QuestRecord[] Quests =
+        {
+            Quest(1, "QUEST 1", "Win against the CPU", "win", 1, "00003", 10, "00110", 1),
+            Quest(2, "QUEST 2", "Win using High&Low", "win", 1, "00003", 10, "00130", 1),
+            Quest(3, "QUEST 3", "Win using Target", "win", 1, "00003", 10, "00120", 1),
+            Quest(4, "QUEST 4", "Win using Double", "win", 1, "00003", 10, "00150", 1),
+            Quest(5, "QUEST 5", "Win using Shuffle", "win", 1, "00003", 10, "00160", 1),
+            Quest(6, "QUEST 6", "Win using Change", "win", 1, "00003", 20, "00001", 1),
+            Quest(7, "QUEST 7", "Reach level 5", "level", 5, "00003", 30, "00001", 1),
+            Quest(8, "QUEST 8", "Collect 500 chips", "chip", 500, "00003", 50, "00001", 2),
+        };
+
+        private static QuestRecord Quest(int no, string name, string title, string metric, int value, params object[] bonus)
+        {
+            List<KeyValuePair<string, int>> list = new List<KeyValuePair<string, int>>();
+            for (int i = 0; i + 1 < bonus.Length; i += 2)
+            {
+                list.Add(new KeyValuePair<string, int>((string)bonus[i], (int)bonus[i + 1]));
+            }
+            return new QuestRecord { No = no, Name = name, Title = title, Metric = metric, Value = value, Bonus = list.ToArray() };
+        }
+
+        /// <summary>
+        /// The quest JSON page (MsQuestJSONWWW), in the shape QuestMenuScript.ParseQuestJSON reads:
+        /// {"ms_quest_count":"N","quest_list":[{"quest_details":{...},"quest_bonus":[{"item_id","give_number"}]}]},
+        /// every value a string.
+        /// </summary>
+        public static string QuestJson()
+        {
+            var list = Quests.Select(q => new Dictionary<string, object>
+            {
+                { "quest_details", new Dictionary<string, string>
+                    {
+                        { "quest_no", q.No.ToString() },
+                        { "quest_name", q.Name },
+                        { "quest_title", q.Title },
+                        { "clearing_value", q.Value.ToString() },
+                        { "clearing_metric", q.Metric },
+                    }
+                },
+                { "quest_bonus", q.Bonus.Select(b => new Dictionary<string, string>
+                    {
+                        { "item_id", b.Key },
+                        { "give_number", b.Value.ToString() },
+                    }).ToArray()
+                },
+            }).ToArray();
+            return JsonSerializer.Serialize(new Dictionary<string, object>
+            {
+                { "ms_quest_count", Quests.Length.ToString() },
+                { "quest_list", list },
+            });
+        }
+
+        /// <summary>
+        /// 2001 RQ {UserID, UserName, IconID, Skipped} -> 2002: the user has finished the first-play
+        /// cycle (the quest-complete check answers "1" from now on); the name and icon chosen in it are kept.
+        /// </summary>
+        public static bool OnPlayCycleComplete(AppServer app, GameServer owner, AppSession session, MsgHeader header, byte[] message)
+        {
+            MsgAppPlayCycleCompleteRq rq = new MsgAppPlayCycleCompleteRq();
+            rq.ClearNm();
+            rq.SetByteValue(message);
+            string userID = session.UserID ?? header.UserID;
+            string name = rq.GetStringValue("Body/UserName").Trim();
+            string icon = rq.GetStringValue("Body/IconID").Trim();
+            // the client sends "0" when the cycle was skipped, "1" when it was played (Numer0nApp.AppPlayCycleComplete)
+            string skipped = rq.GetStringValue("Body/Skipped").Trim() == "0" ? "skipped" : "played";
+
+            MsgAppPlayCycleCompleteCf cf = new MsgAppPlayCycleCompleteCf();
+            bool known = owner.Users.WithUser(userID, user =>
+            {
+                if (user == null)
+                {
+                    return false;
+                }
+                user.PlayCycleComplete = true;
+                if (name.Length > 0)
+                {
+                    user.UserName = name;
+                }
+                if (icon.Length == 3)
+                {
+                    user.IconImage = icon;
+                }
+                WriteResult(cf, "2002", user, 0, 0);
+                return true;
+            });
+            if (!known)
+            {
+                owner.Log("app: 2001 from unknown user " + userID + "; ignored");
+                return true;
+            }
+            app.Send(session, "2002", "NT", userID, Wire.Finish(cf), "play cycle complete (" + skipped + ")");
+            return true;
+        }
+
+        /// <summary>
+        /// 1801 RQ {BattleInfo: yyyyMMddHHmmss + result ("1" win, "2" lost) + place in the batch} -> 1802:
+        /// one offline CPU practice battle counted on the user's record (a win +10 chips, a loss -10).
+        /// </summary>
+        public static bool OnPracticeDataSync(AppServer app, GameServer owner, AppSession session, MsgHeader header, byte[] message)
+        {
+            MsgAppPracticeDataSyncRq rq = new MsgAppPracticeDataSyncRq();
+            rq.ClearNm();
+            rq.SetByteValue(message);
+            string userID = session.UserID ?? header.UserID;
+            string info = rq.GetStringValue("Body/BattleInfo").Trim();
+            bool win = info.Length >= 15 && info[14] == '1';
+
+            MsgAppPracticeDataSyncCf cf = new MsgAppPracticeDataSyncCf();
+            bool known = owner.Users.WithUser(userID, user =>
+            {
+                if (user == null)
+                {
+                    return false;
+                }
+                user.ConfrontCount++;
+                if (win)
+                {
+                    user.WinCount++;
+                    user.Chip += PracticeChip;
+                    user.TotalChip += PracticeChip;
+                }
+                else
+                {
+                    user.LostCount++;
+                    user.Chip = Math.Max(0, user.Chip - PracticeChip);
+                }
+                WriteResult(cf, "1802", user, win ? PracticeChip : 0, win ? 0 : PracticeChip);
+                return true;
+            });
+            if (!known)
+            {
+                owner.Log("app: 1801 from unknown user " + userID + "; ignored");
+                return true;
+            }
+            app.Send(session, "1802", "NT", userID, Wire.Finish(cf), "practice " + (win ? "win" : "lost") + " synced (" + info + ")");
+            return true;
+        }
+
+        /// <summary>Chips won or lost by one CPU practice battle (as the client's offline result shows).</summary>
+        public const int PracticeChip = 10;
+
+        /// <summary>1901 NT (no body): the user's CPU battle is a quest battle.</summary>
+        public static bool OnQuestMode(GameServer owner, AppSession session, MsgHeader header)
+        {
+            session.QuestMode = true;
+            owner.Log("app: user " + (session.UserID ?? header.UserID) + " plays a quest battle (1901)");
+            return true;
+        }
+
+        /// <summary>Fills a result-family body (MsgAppGameResult) with the user's data (called under the store's lock).</summary>
+        private static void WriteResult(MsgNumer0nBase msg, string kind, UserRecord user, int getChip, int lostChip)
+        {
+            Wire.Initialize(msg, kind, user.UserID);
+            msg.SetStringValue("Body/GetTitle", new string('0', 512));
+            msg.SetStringValue("Body/BonusInfo/BonusNum", "00");
+
+            const string u = "Body/UserInfo/";
+            msg.SetStringValue(u + "UserName", user.UserName);
+            msg.SetStringValue(u + "FacebookID", user.FacebookID);
+            msg.SetStringValue(u + "Title", user.Title);
+            msg.SetStringValue(u + "ConfrontCount", Wire.Num(user.ConfrontCount, 9));
+            msg.SetStringValue(u + "WinCount", Wire.Num(user.WinCount, 9));
+            msg.SetStringValue(u + "LostCount", Wire.Num(user.LostCount, 9));
+            msg.SetStringValue(u + "Exp", Wire.Num(user.Exp, 9));
+            msg.SetStringValue(u + "AuthorityID", user.AuthorityID);
+            msg.SetStringValue(u + "InviteNum", Wire.Num(user.InviteNum, 9));
+            msg.SetStringValue(u + "TotalChip", Wire.Num(user.TotalChip, 9));
+            msg.SetStringValue(u + "Ticket", Wire.Num(user.Ticket, 9));
+            msg.SetStringValue(u + "Chip", Wire.Num(user.Chip, 9));
+            msg.SetStringValue(u + "Gold", Wire.Num(user.Gold, 9));
+            msg.SetStringValue(u + "Level", Wire.Num(user.Level, 3));
+            msg.SetStringValue(u + "IconImage", user.IconImage);
+            msg.SetStringValue(u + "LastTitle", user.LastTitle);
+            msg.SetStringValue(u + "FirstLoginFlag", "0");
+            msg.SetStringValue(u + "Ranking", Wire.Num(user.Ranking, 9));
+            msg.SetStringValue(u + "PlayerQuestLevel", Wire.Num(user.QuestLevel, 2));
+            msg.SetStringValue(u + "PlayerQuestPoint", Wire.Num(user.QuestPoint, 9));
+
+            int i = 0;
+            foreach (KeyValuePair<string, int> item in user.Items)
+            {
+                string p = string.Format("Body/ItemInfo/ItemInfoDet/{0}/", i);
+                msg.SetStringValue(p + "ItemID", item.Key);
+                msg.SetStringValue(p + "ItemClass", "01");
+                msg.SetStringValue(p + "Num", Wire.Num(item.Value, 9));
+                i++;
+            }
+            msg.SetStringValue("Body/ItemInfo/ItemNum", Wire.Num(i, 5));
+
+            msg.SetStringValue("Body/VsResultInfo/GetExp", Wire.Num(0, 9));
+            msg.SetStringValue("Body/VsResultInfo/GetChip", Wire.Num(getChip, 9));
+            msg.SetStringValue("Body/VsResultInfo/LostChip", Wire.Num(lostChip, 9));
+            msg.SetStringValue("Body/LevelUpInfo/AfterLevel", Wire.Num(user.Level, 3));
+
+            // the client replaces its room master with this list
+            Numer0n.Core.Ms.MsRoom rooms = MasterData.Create().MsRoom;
+            int count = Math.Min(rooms.Items.Count, 50);
+            msg.SetStringValue("Body/MsRoom/MsRoomNum", Wire.Num(count, 3));
+            for (int r = 0; r < count; r++)
+            {
+                string p = string.Format("Body/MsRoom/MsRoomDet/{0}/", r);
+                msg.SetStringValue(p + "RoomID", rooms.Items[r].RoomID);
+                msg.SetStringValue(p + "Bet", Wire.Num(rooms.Items[r].Bet, 9));
+                msg.SetStringValue(p + "StartDate", Wire.Date(rooms.Items[r].StartDate));
+                msg.SetStringValue(p + "EndDate", Wire.Date(rooms.Items[r].EndDate));
+            }
+        }
+    }
+}
