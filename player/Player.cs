@@ -150,6 +150,7 @@ namespace Numer0n.Player
         public bool Tap(string text)
         {
             DrawnControl c = Find(text, true) ?? Find(text, false);
+            if (c == null && TapMesh(text)) return true;
             if (c == null)
             {
                 Print("[player] nothing drawn shows \"" + text + "\"");
@@ -157,6 +158,38 @@ namespace Numer0n.Player
             }
             Tap(c.Rect.x + c.Rect.width / 2f, c.Rect.y + c.Rect.height / 2f);
             return true;
+        }
+
+        /// <summary>Taps the centre of a mesh GUI object by name (one with an enabled collider, seen by an enabled camera).</summary>
+        bool TapMesh(string name)
+        {
+            foreach (GameObject go in Engine.Objects)
+            {
+                Collider box = go.GetComponent<BoxCollider>();
+                Camera cam = ScreenCamera(go);
+                if (go.name != name || box == null || !box.enabled || cam == null || !cam.enabled) continue;
+                Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+                Tap(p.x, UnityEngine.Screen.height - p.y);
+                return true;
+            }
+            return false;
+        }
+
+        static Camera ScreenCamera(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent) if (t.GetComponent<Camera>() != null) return t.GetComponent<Camera>();
+            return null;
+        }
+
+        /// <summary>The texts of the text meshes that an enabled camera shows.</summary>
+        static IEnumerable<string> MeshTexts()
+        {
+            foreach (GameObject go in Engine.Objects)
+            {
+                TextMesh mesh = go.GetComponent<TextMesh>();
+                Camera cam = ScreenCamera(go);
+                if (mesh != null && !string.IsNullOrEmpty(mesh.text) && cam != null && cam.enabled) yield return go.name + ": " + mesh.text;
+            }
         }
 
         static DrawnControl Find(string text, bool controlsOnly)
@@ -178,10 +211,11 @@ namespace Numer0n.Player
             StringBuilder sb = new StringBuilder();
             foreach (DrawnControl d in Engine.Drawn)
                 sb.AppendLine(d.Kind + " \"" + d.Text + "\" " + (d.Texture ?? "-") + " " + d.Rect + (d.Enabled ? "" : " (disabled)"));
+            foreach (string t in MeshTexts()) sb.AppendLine("TextMesh " + t);
             return sb.ToString();
         }
 
-        public bool Shows(string text) { return Find(text, false) != null; }
+        public bool Shows(string text) { return Find(text, false) != null || MeshTexts().Any(t => t.Contains(text)); }
 
         /// <summary>Runs frames until the scene is loaded (false at the limit, or when the player stops first).</summary>
         public bool WaitScene(string scene, int maxFrames)

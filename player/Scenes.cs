@@ -15,6 +15,7 @@ namespace Numer0n.Player
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "Quest", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(QuestInfoPopup), typeof(QuestMenuScript) } },
             { "QuestLevel", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(BattleSetNumberScript), typeof(BattleTimeBar), typeof(BattlePopup), typeof(BattleLogScript), typeof(BattleSelectItemPopup), typeof(QuestInfoPopup), typeof(QuestLevelScript) } },
+            { "Tutorial", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(Camera), typeof(BattleLogScript), typeof(UserJoinTutorialScript) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
         };
 
@@ -44,6 +45,7 @@ namespace Numer0n.Player
                     gui.btn_back_pos = new Vector2(13, 830);
                 }
             },
+            { "Tutorial", TutorialLayout },
             { "SingleMode", root =>
                 {
                     SingleModeGUI gui = root.GetComponent<SingleModeGUI>();
@@ -78,5 +80,146 @@ namespace Numer0n.Player
                 }
             },
         };
+    
+        // The Tutorial scene's objects, as its scene file holds them: the level select screen on the root (its camera),
+        // the battle screen, the text window and the fade screen, each a GUI screen with its own camera, side by side
+        // in the world. Positions are screen pixels (top-left origin) on each screen; mesh buttons are tapped by raycast.
+        static void TutorialLayout(GameObject root)
+        {
+            UserJoinTutorialScript tutorial = root.GetComponent<UserJoinTutorialScript>();
+            root.transform.localPosition = new Vector3(0, 0, -100);
+            Camera rootCamera = root.GetComponent<Camera>();
+            rootCamera.orthographic = true;
+            rootCamera.orthographicSize = UnityEngine.Screen.height / 2f;
+
+            GameObject battle = GuiScreen(root, "Battle Screen", 5000, false);
+            GameObject window = GuiScreen(root, "Text Window", 10000, false);
+            GameObject fade = GuiScreen(root, "Fade Screen", 15000, true);
+            tutorial.battleGUIScreen = battle.GetComponent<GUIScreenScript>();
+            tutorial.fadeScreen = fade.GetComponent<GUIScreenScript>();
+            Mesh<GUILabelScript>(fade, "Fade Plane", 320, 480, 640, 960);
+
+            // level select
+            Mesh<GUILabelScript>(root, "Title Label", 320, 60, 400, 80);
+            Button(root, "Back Button", 320, 880, 195, 65, root, "BackButton_Clicked");
+            Type[] levels = { typeof(Level_01_SetNumber), typeof(Level_02_Eat), typeof(Level_03_Bite), typeof(Level_04_Practice),
+                typeof(Level_05_AttackItem), typeof(Level_06_DefenceItem), typeof(Level_08_Stamp), typeof(Level_07_Battle) };
+            for (int i = 0; i < levels.Length; i++)
+            {
+                int n = i + 1;
+                float y = 160 + i * 85;
+                Text(root, "Level " + n + " Level Text", 100, y);
+                GameObject titleText = Text(root, "Level " + n + " Title Text", 360, y);
+                GameObject button = Button(root, "Level " + n, 320, y, 560, 75, root, null);
+                // the stamp popup (added with the level) takes its swipe control and stamp cache from its object
+                button.AddComponent<SwipeControl>();
+                button.AddComponent<StampCacheManager>();
+                UserJoinTutorialLevelButtonEventBase level = (UserJoinTutorialLevelButtonEventBase)button.AddComponent(levels[i]);
+                level.level = n;
+                level.titleText = titleText.AddComponent<GUITextScript>();
+                level.clearLabel = Mesh<GUILabelScript>(root, "Level " + n + " Clear Label", 600, y, 60, 60);
+            }
+            Empty(root, "Target Card Point");
+            Empty(root, "Target Number Card Root");
+
+            // battle screen
+            tutorial.tutorialTitleText = Text(battle, "Title Text", 320, 40).AddComponent<GUITextScript>();
+            Mesh<GUILabelScript>(battle, "Level Label", 60, 40, 100, 50);
+            tutorial.tutorialLevelText = Text(battle, "Level Text", 120, 40).AddComponent<GUITextScript>();
+            tutorial.tutorialOpponentIcon = Mesh<GUILabelScript>(battle, "Opponent Icon", 580, 40, 80, 80);
+            tutorial.tutorialCharIcom = Mesh<GUILabelScript>(battle, "Char Icon", 60, 900, 80, 80);
+            tutorial.tutorialMenuButton = Button(battle, "Menu Button", 560, 120, 150, 60, root, "MenuButton_Clicked").GetComponent<GUIButtonScript>();
+            Mesh<GUILabelScript>(battle, "Menu Label", 560, 180, 150, 40);
+            Text(battle, "Tutorial Text", 320, 220);
+            Text(battle, "Use Text", 320, 260);
+            Text(battle, "Use Item Text", 320, 300);
+            tutorial.itemButton = Button(battle, "Item Button", 160, 900, 303, 79, root, "ItemButton_Clicked").GetComponent<GUIButtonScript>();
+            tutorial.stampButton = Button(battle, "Stamp Button", 480, 900, 303, 79, root, "StampButton_Clicked").GetComponent<GUIButtonScript>();
+            tutorial.inactiveItemButton = Mesh<GUILabelScript>(battle, "Inactive Item Button", 160, 900, 303, 79);
+            tutorial.inactiveStampButton = Mesh<GUILabelScript>(battle, "Inactive Stamp Button", 480, 900, 303, 79);
+            tutorial.arrowGroup = Empty(battle, "Arrow Group").AddComponent<GUIGroupScript>();
+            GameObject arrow = Mesh<GUILabelScript>(tutorial.arrowGroup.gameObject, "Item Arrow", 160, 800, 64, 64).gameObject;
+            arrow.AddComponent<ItemArrowScript>().vctArrowDrawPosition = new Vector2(160, 780);
+            tutorial.itemLabel = Mesh<GUILabelScript>(battle, "Item Label", 320, 400, 120, 120);
+            tutorial.itemText = Text(battle, "Item Text", 320, 480).AddComponent<GUITextScript>();
+            tutorial.itemSelectGroup = Empty(battle, "Item Select Group").AddComponent<GUIGroupScript>();
+            tutorial.itemDectionGroup = Empty(battle, "Item Decision Group").AddComponent<GUIGroupScript>();
+            string[] items = { "Double", "HighAndLow", "Target", "Slash", "Shuffle", "Change" };
+            GUIButtonScript[] itemButtons = new GUIButtonScript[6], itemIcons = new GUIButtonScript[6];
+            for (int i = 0; i < items.Length; i++)
+            {
+                itemButtons[i] = Button(tutorial.itemSelectGroup.gameObject, items[i] + " Button", 110 + (i % 3) * 210, 560 + (i / 3) * 100, 200, 90, root, "ItemSelected_Clicked").GetComponent<GUIButtonScript>();
+                itemIcons[i] = Button(tutorial.itemDectionGroup.gameObject, items[i] + " Icon", 320, 620, 160, 160, root, "ItemDecision_Clicked").GetComponent<GUIButtonScript>();
+            }
+            tutorial.doubleButton = itemButtons[0]; tutorial.highAndLowButton = itemButtons[1]; tutorial.targetButton = itemButtons[2];
+            tutorial.slashButton = itemButtons[3]; tutorial.shuffleButton = itemButtons[4]; tutorial.changeButton = itemButtons[5];
+            tutorial.doubleIcon = itemIcons[0]; tutorial.highAndLowIcon = itemIcons[1]; tutorial.targetIcon = itemIcons[2];
+            tutorial.slashIcon = itemIcons[3]; tutorial.shuffleIcon = itemIcons[4]; tutorial.changeIcon = itemIcons[5];
+            tutorial.arrowGroup.visible = false;
+            tutorial.itemSelectGroup.visible = false;
+            tutorial.itemDectionGroup.visible = false;
+
+            // text window
+            TextWindowScript text = window.AddComponent<TextWindowScript>();
+            tutorial.textWindow = text;
+            text.windowText = Text(window, "Text", 320, 500).AddComponent<GUITextScript>();
+            text.lessonLabel = Mesh<GUILabelScript>(window, "Lesson Label", 320, 380, 300, 60);
+            text.clearLabel = Mesh<GUILabelScript>(window, "Clear Label", 320, 380, 300, 60);
+            text.nextButton = Button(window, "Next Button", 320, 700, 195, 65, window, "NextButton_Clicked").GetComponent<GUIButtonScript>();
+            text.startButton = Button(window, "Start Button", 320, 700, 195, 65, window, "NextButton_Clicked").GetComponent<GUIButtonScript>();
+            text.okButton = Button(window, "OK Button", 320, 700, 195, 65, window, "NextButton_Clicked").GetComponent<GUIButtonScript>();
+        }
+
+        // A GUI screen: a group with an orthographic camera showing 640x960 pixels, at x in the world.
+        static GameObject GuiScreen(GameObject root, string name, float x, bool cameraOn)
+        {
+            GameObject go = Empty(root, name);
+            go.transform.localPosition = new Vector3(x, 0, 0);
+            go.AddComponent<GUIScreenScript>();
+            Camera camera = go.GetComponent<Camera>();
+            camera.orthographic = true;
+            camera.orthographicSize = UnityEngine.Screen.height / 2f;
+            camera.enabled = cameraOn;
+            return go;
+        }
+
+        static GameObject Empty(GameObject parent, string name)
+        {
+            GameObject go = (GameObject)Resources.Load(name, typeof(GameObject));
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+            return go;
+        }
+
+        // An object of a screen (or of a group at the screen's origin) at pixel (x, y) of it, w x h pixels, 100 in front of its camera.
+        static GameObject Place(GameObject screen, string name, float x, float y, float w, float h)
+        {
+            GameObject go = Empty(screen, name);
+            go.transform.localPosition = new Vector3(x - 320, 480 - y, 100);
+            go.transform.localScale = new Vector3(w, h, 1);
+            return go;
+        }
+
+        static T Mesh<T>(GameObject screen, string name, float x, float y, float w, float h) where T : Component
+        {
+            return Place(screen, name, x, y, w, h).AddComponent<T>();
+        }
+
+        // A text mesh object (the TextMesh and its renderer).
+        static GameObject Text(GameObject screen, string name, float x, float y)
+        {
+            GameObject go = Place(screen, name, x, y, 1, 1);
+            go.AddComponent<Renderer>();
+            go.AddComponent<TextMesh>();
+            return go;
+        }
+
+        static GameObject Button(GameObject screen, string name, float x, float y, float w, float h, GameObject parentScreen, string eventName)
+        {
+            GUIButtonScript button = Mesh<GUIButtonScript>(screen, name, x, y, w, h);
+            button.parentScreen = parentScreen;
+            button.eventName = eventName;
+            return button.gameObject;
+        }
     }
 }

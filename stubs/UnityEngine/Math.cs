@@ -324,6 +324,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
+        public float distance { get; internal set; }
     }
 
     public static class Mathf

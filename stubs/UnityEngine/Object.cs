@@ -154,7 +154,9 @@ namespace UnityEngine
                 MethodInfo m = Engine.FindMessage(c.GetType(), methodName, value == null ? -1 : 1);
                 if (m == null) continue;
                 received = true;
-                m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+                object r = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+                // a coroutine method is started, as Unity does
+                if (r is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");

@@ -37,6 +37,9 @@ namespace UnityEngine
         /// <summary>What the last OnGUI pass drew, back to front (see DrawnControl).</summary>
         public static IReadOnlyList<DrawnControl> Drawn { get { return GUI.s_lastDrawn; } }
 
+        /// <summary>The scene objects alive now (for a start program that looks at mesh GUI objects).</summary>
+        public static IReadOnlyList<GameObject> Objects { get { return LiveObjects(); } }
+
         /// <summary>Queues a tap at screen point (x, y), top-left origin as GUI sees it; it is pressed during the next frame and released the frame after.</summary>
         public static void Tap(float x, float y) { Input.QueueTap(new Vector2(x, y)); }
 
