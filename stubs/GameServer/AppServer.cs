@@ -25,6 +25,9 @@ namespace Numer0n.Stubs
 
         /// <summary>Header/Sysdate of the last battle or friend message sent to it (BattleRelay).</summary>
         internal DateTime LastSysdate;
+
+        /// <summary>Set by 1901 NT: the user's CPU battle is a quest battle.</summary>
+        public bool QuestMode { get; internal set; }
     }
 
     public sealed class AppServer : IDisposable
@@ -150,6 +153,12 @@ namespace Numer0n.Stubs
                     return OnConnect(session, header, message);
                 case "1002":
                     return OnDisconnect(session, header);
+                case "1801":
+                    return QuestService.OnPracticeDataSync(this, _owner, session, header, message);
+                case "1901":
+                    return QuestService.OnQuestMode(_owner, session, header);
+                case "2001":
+                    return QuestService.OnPlayCycleComplete(this, _owner, session, header, message);
                 default:
                     if (_battles.Handle(session, header, message))
                     {
