@@ -14,6 +14,15 @@ namespace Numer0n.Player
             { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+            { "OtherMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(LogoutPopup), typeof(OtherMenuScript) } },
+            { "OptionMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(OptionMenu) } },
+            { "Rules", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(RulesScript) } },
+            { "WebSlideShow", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(WebSlideShowScript) } },
+            { "Information", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(InformationScript) } },
+            { "Inquiry", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(InquiryScript) } },
+            { "Exit", new[] { typeof(ExitScript) } },
+            { "BBS", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(BBS) } },
+            { "News", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(NewsScript) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>

@@ -24,7 +24,7 @@ namespace Numer0n.Stubs
         public string UserID { get; internal set; }
     }
 
-    public sealed class AppServer : IDisposable
+    public sealed partial class AppServer : IDisposable
     {
         /// <summary>A client that sends nothing for this long is dropped (it keeps alive every 10 s).</summary>
         private const int IdleTimeout = 10 * 60 * 1000;
@@ -145,6 +145,16 @@ namespace Numer0n.Stubs
                     return OnConnect(session, header, message);
                 case "1002":
                     return OnDisconnect(session, header);
+                case "1081":
+                    return OnChangeIcon(session, header, message);
+                case "1082":
+                    return OnChangeUserName(session, header, message);
+                case "1083":
+                    return OnChipRanking(session, header);
+                case "1086":
+                    return OnGoldRoomRanking(session, header);
+                case "1201":
+                    return OnUnconfirmedReward(session, header);
                 default:
                     _owner.Log(string.Format("app: kind {0} {1} from user {2} is not handled yet; ignored",
                         header.Kind, header.Class, Show(header.UserID)));
@@ -220,7 +230,7 @@ namespace Numer0n.Stubs
             Wire.Initialize(cf, "1001", user.UserID);
             cf.SetStringValue("Body/Result", "OK");
             cf.SetStringValue("Body/GetTitle", new string('0', 512));
-            cf.SetStringValue("Body/BonusInfo/BonusNum", "00");
+            WriteLoginBonus(cf, user);
 
             const string u = "Body/UserInfo/";
             cf.SetStringValue(u + "UserName", user.UserName);

@@ -41,6 +41,11 @@ namespace Numer0n.Stubs
         public int QuestLevel;
         public int QuestPoint;
         public bool PlayCycleComplete;
+        /// <summary>Gold-room battles (rooms "G..."), won and played: the gold-room ranking (1086).</summary>
+        public int GoldRoomWinCount;
+        public int GoldRoomBattleCount;
+        /// <summary>The day of the last login bonus (1001 CF BonusInfo), DateTime.MinValue before the first.</summary>
+        public DateTime LoginBonusDate;
         /// <summary>Held items by item ID ("00110" High&amp;Low ... "00170" Slash), all item class "01".</summary>
         public SortedDictionary<string, int> Items = new SortedDictionary<string, int>(StringComparer.Ordinal);
 
@@ -192,6 +197,15 @@ namespace Numer0n.Stubs
                 {
                     user.Online = online;
                 }
+            }
+        }
+
+        /// <summary>Runs an action on all users under the store's lock (for reading them together).</summary>
+        public T WithAll<T>(Func<IEnumerable<UserRecord>, T> action)
+        {
+            lock (_lock)
+            {
+                return action(_byID.Values);
             }
         }
 

@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace Numer0n.Stubs
 {
-    public sealed class WebServer : IDisposable
+    public sealed partial class WebServer : IDisposable
     {
         private readonly GameServer _server;
         private readonly HttpListener _listener = new HttpListener();
@@ -22,6 +22,12 @@ namespace Numer0n.Stubs
             {
                 // QustCompleteCheckWWW: "1" once the user has finished the first-play cycle (2001)
                 { "/~game/quest/quest_complete_check.php", request => QuestComplete(request.QueryString["user_id"]) ? "1" : "0" },
+                // UserNameWWW: "1" when no user has the name yet
+                { "/~game/quest/username.php", request => NameFree(request.QueryString["user_name"]) ? "1" : "0" },
+                // GoldExchangeSyncWWW: "gold,ticket,chip" of the user
+                { "/~game/web/player_info.php", request => PlayerBalance(request.QueryString["user_id"]) },
+                // the title room the web view shows from the profile (WebPageViewManager.PageType.Title)
+                { "/~game/web/title.php", request => TitlePage(request.QueryString["user_id"]) },
             };
             Port = port;
             _listener.Prefixes.Add(string.Format("http://{0}:{1}/", GameServer.Host, port));
@@ -56,6 +62,10 @@ namespace Numer0n.Stubs
                 if (_pages.TryGetValue(path, out page))
                 {
                     body = Encoding.UTF8.GetBytes(page(context.Request));
+                }
+                else if (TryImage(path, out body))
+                {
+                    context.Response.ContentType = "image/png";
                 }
                 else
                 {

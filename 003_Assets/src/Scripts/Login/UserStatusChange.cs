@@ -4,8 +4,9 @@ using Numer0n.Core;
 using Numer0n.Core.App;
 
 /// <summary>
-/// ユーザー名変更ウィンドウ
+/// ユーザー名・アイコン変更ウィンドウ
 /// 呼び出し元と同じGameObjectに付け、Showで開く。開いている間はIsEnableがtrue
+/// 名前はWebで重複を確認してからサーバーに変更を送る(ChangeUserName)。アイコンはタップでCommonFunc.IconIDの順に切り替え、サーバーに送る(ChangeUserIcon)
 /// エラーは同じGameObjectのMessageBoxで表示する
 /// </summary>
 public class UserStatusChange : MonoBehaviour
@@ -23,6 +24,17 @@ public class UserStatusChange : MonoBehaviour
 
     //入力中の名前
     string strUserName;
+
+    //選択中のアイコン
+    int intIconIndex;
+
+    //サーバーの応答待ち(名前・アイコン)
+    bool bolWaitName;
+    bool bolWaitIcon;
+    //サーバーの応答(別スレッドから設定される)
+    volatile bool bolNameAnswered;
+    volatile bool bolIconAnswered;
+    volatile bool bolChangeFailed;
 
     GUIStyle gsUserNameField;
     Texture2D texUserNameField;
@@ -55,6 +67,10 @@ public class UserStatusChange : MonoBehaviour
     {
         strLng = LangManager.GetCurrentLanguage().ToString();
         strUserName = Numer0nSystem.Numer0nApp.PlayerInfo.UserName ?? string.Empty;
+        intIconIndex = System.Math.Max(0, System.Array.IndexOf(CommonFunc.IconID, Numer0nSystem.Numer0nApp.PlayerInfo.IconImage));
+        bolWaitName = false;
+        bolWaitIcon = false;
+        bolChangeFailed = false;
         bolEnableGUI = true;
         IsEnable = true;
     }
@@ -91,11 +107,39 @@ public class UserStatusChange : MonoBehaviour
             bolEnableGUI = true;
             if (bolSuccess)
             {
-                Numer0nSystem.Numer0nApp.PlayerInfo.UserName = strUserName;
+                //サーバーに名前の変更を送る
+                bolEnableGUI = false;
+                bolNameAnswered = false;
+                INumer0nApp app = Numer0nSystem.Numer0nApp;
+                app.ChangeUserNameResult = (bolResult, strErrorCode) => { bolChangeFailed |= !bolResult; bolNameAnswered = true; };
+                bolWaitName = app.ChangeUserName(strUserName);
+                bolChangeFailed |= !bolWaitName;
+            }
+            else
+            {
+                comMsgBox.Show(strLng, MessageBox.DUPLICATE_USERNAME_ERR);
+            }
+        }
+
+        //名前・アイコン変更の結果待ち
+        if (bolWaitName && bolNameAnswered)
+        {
+            bolWaitName = false;
+        }
+        if (bolWaitIcon && bolIconAnswered)
+        {
+            bolWaitIcon = false;
+        }
+        if (!bolEnableGUI && userNameWWW == null && !bolWaitName && !bolWaitIcon)
+        {
+            bolEnableGUI = true;
+            if (!bolChangeFailed)
+            {
                 Close();
                 return;
             }
-            comMsgBox.Show(strLng, MessageBox.DUPLICATE_USERNAME_ERR);
+            bolChangeFailed = false;
+            comMsgBox.Show(strLng, "0001");
         }
 
         if (!bolEnableGUI || comMsgBox.MessageBoxNum != 0)
@@ -105,6 +149,14 @@ public class UserStatusChange : MonoBehaviour
 
         Rect rctWindow = LangManager.GetCenter(LangMsg.MidWindow);
         LangManager.DrawLabel(LangMsg.MidWindow, (int)rctWindow.x, (int)rctWindow.y);
+
+        //アイコン(タップで次のアイコン)
+        Rect rctIcon = new Rect(rctWindow.x + 60f, rctWindow.y + 80f, 100f, 100f);
+        Texture2D texIcon = Resources.Load("profile/icon/" + CommonFunc.IconID[intIconIndex]) as Texture2D;
+        if (GUI.Button(rctIcon, texIcon, GUIStyle.none))
+        {
+            intIconIndex = (intIconIndex + 1) % CommonFunc.IconID.Length;
+        }
 
         //名前入力欄
         Rect rctName = new Rect(rctWindow.x + 60f, rctWindow.y + 200f, rctWindow.width - 120f, 60f);
@@ -124,8 +176,21 @@ public class UserStatusChange : MonoBehaviour
             {
                 strUserName = strUserName.Trim();
                 bolEnableGUI = false;
-                userNameWWW = new UserNameWWW();
-                userNameWWW.ChangeUserName(strUserName);
+                INumer0nApp app = Numer0nSystem.Numer0nApp;
+                //アイコンが変わっていればサーバーに送る
+                if (CommonFunc.IconID[intIconIndex] != app.PlayerInfo.IconImage)
+                {
+                    bolIconAnswered = false;
+                    app.ChangeUserIconResult = (bolResult, strErrorCode) => { bolChangeFailed |= !bolResult; bolIconAnswered = true; };
+                    bolWaitIcon = app.ChangeUserIcon(CommonFunc.IconID[intIconIndex]);
+                    bolChangeFailed |= !bolWaitIcon;
+                }
+                //名前が変わっていればWebで重複を確認する
+                if (strUserName != app.PlayerInfo.UserName)
+                {
+                    userNameWWW = new UserNameWWW();
+                    userNameWWW.ChangeUserName(strUserName);
+                }
             }
         }
 

@@ -35,6 +35,8 @@ namespace Numer0n.Core.App
         AppResultDelegate BuyItemResult { get; set; }
         AppResultDelegate BuyStampResult { get; set; }
         AppNotifyDelegate CancelSelectRoomNotify { get; set; }
+        AppResultDelegate ChangeUserIconResult { get; set; }
+        AppResultDelegate ChangeUserNameResult { get; set; }
         AppResultDelegate ConnectResult { get; set; }
         int CPUDifficultyLevel { get; set; }
         CPUTypeInfo CPUTypeInfo { get; }
@@ -93,6 +95,8 @@ namespace Numer0n.Core.App
         bool AppPlayCycleComplete(string username, string iconid, bool isSkipped);
         bool BuyItem(ShopItem[] item);
         bool CancelSelectRoom(BattleInfo info);
+        bool ChangeUserIcon(string strNewIconID);
+        bool ChangeUserName(string strNewUserName);
         void CleanUpPractice();
         void Connect(string strUserID, AppServerInfo srv, bool bolTutorialComplete, string[] strFacebookFriendsID);
         bool CpuGameRequest();

@@ -1,7 +1,7 @@
 using Numer0n.Core.App;
 using Numer0n.Effect.GUI;
 using UnityEngine;
-using Effects;
+using static Effects;
 
 public class OpponentProfileScript : GUIWindow
 {
@@ -56,6 +56,7 @@ public class OpponentProfileScript : GUIWindow
 				
 				// 画像系の初期化
 				windowTextureInfo 		= this.RegisterGUIInfo(new GUITextureInfo(StyleName.MidWindow) );	// ウィンドウ画像
+				profileTextureInfo		= this.RegisterGUIInfo(new GUITextureInfo(50f, 50f) );				// プロフィール画像(VSバナー)
 				thumbnailTextureInfo	= this.RegisterGUIInfo(new GUITextureInfo(15f, 5.5f, 100f, 100f,	// ユーザーのアイコン
 																			new GUIAnchor(HorizontalGUIAnchor.Left, VerticalGUIAnchor.Upper)));
 				titleIcomTextureInfo	= this.RegisterGUIInfo(new GUITextureInfo(50f, 59.5f, 150f, 150f));	// 称号アイコン
