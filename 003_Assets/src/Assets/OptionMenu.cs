@@ -45,10 +45,10 @@ public class OptionMenu : MonoBehaviour {
 				break;
 
 			case NmLang.EN:
-				runLang = NmLang.ES;
+				runLang = NmLang.ko;
 				break;
 
-			case NmLang.ES:
+			case NmLang.ko:
 				runLang = NmLang.JA;
 				break;
 			}
