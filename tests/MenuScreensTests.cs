@@ -37,6 +37,8 @@ namespace Numer0n.Tests
 
         private static void LogInAs(GameServer server, UserRecord user)
         {
+            // a fresh app, as after a logout (earlier tests may have left one connected or offline)
+            Numer0nSystem.Instance.Release();
             Assert.True(ServerLoginTests.Login(server, user.UserID, user.UserID).Result);
             Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
         }
