@@ -4,13 +4,15 @@ using Numer0n.Core.App;
 
 /// <summary>
 /// メインメニュー画面
-/// 各画面へのボタンと、ランキング・友達対戦要求のポップアップ
+/// 各画面へのボタンと、ランキング・プロフィール・ログインボーナス・友達対戦要求のポップアップ
 /// </summary>
 public class MainMenuScript : MonoBehaviour {
 	private SceneChanger comSceneChanger;
 	private Numer0nSetting comNmSetting;
 	private RankingScript comRanking;
 	private FriendBattleReceiver comFriendBattle;
+	private ProfileScript comProfile;
+	private AcquistionPopup comAcquistion;
 
 	public AudioSource gAudio;
 
@@ -19,6 +21,8 @@ public class MainMenuScript : MonoBehaviour {
 		comNmSetting = GetComponent("Numer0nSetting") as Numer0nSetting;
 		comRanking = GetComponent("RankingScript") as RankingScript;
 		comFriendBattle = GetComponent("FriendBattleReceiver") as FriendBattleReceiver;
+		comProfile = GetComponent("ProfileScript") as ProfileScript;
+		comAcquistion = GetComponent("AcquistionPopup") as AcquistionPopup;
 
 		// ボタン画像は現在の言語で読み込む
 		MngStyle.Initialize(LangManager.GetCurrentLanguage());
@@ -28,7 +32,14 @@ public class MainMenuScript : MonoBehaviour {
 		gAudio.audio.mute = !(comNmSetting.EnableBGM);
 
 		// CPU練習対戦から戻ったときはオンライン対戦に戻す
-		Numer0nSystem.Numer0nApp.Numer0nModeOffline = false;
+		INumer0nApp app = Numer0nSystem.Numer0nApp;
+		app.Numer0nModeOffline = false;
+
+		// ログインボーナスはログイン後に一度だけ表示
+		if (app.LoginBonusTitleInfo != null) {
+			comAcquistion.Show(app.LoginBonusTitleInfo, app.PlayerInfo, false);
+			app.LoginBonusTitleInfo = null;
+		}
 	}
 
 	void Update() {
@@ -43,16 +54,20 @@ public class MainMenuScript : MonoBehaviour {
 		GUI.matrix = CommonFunc.GetClientMatrix();
 
 		// ポップアップ表示中はボタンを使用不可能にする
-		GUI.enabled = !comRanking.IsEnable && !comFriendBattle.IsEnable;
+		GUI.enabled = !comRanking.IsEnable && !comFriendBattle.IsEnable && !comProfile.IsEnable && !comAcquistion.Visible;
 
 		//-------------------
-		//  ゲストはログインへ
+		//  ゲストはログインへ、ログイン済みはプロフィール
 		//-------------------
-		if (Numer0nSystem.Numer0nApp.PlayerInfo.PlayerKind == PlayerKind.Guest) {
+		PlayerKind kind = Numer0nSystem.Numer0nApp.PlayerInfo.PlayerKind;
+		if (kind == PlayerKind.Guest) {
 			MngStyle.DrawLabel(StyleName.MainMenu_LoginText, 0, 0);
 			if (MngStyle.DrawButton(StyleName.MainMenu_LoginButton, 413, 20)) {
 				comSceneChanger.Change("Login");
 			}
+		}
+		else if (MngStyle.DrawButton(kind == PlayerKind.Facebook ? StyleName.MainMenu_ProfileFacebook : StyleName.MainMenu_Profile, 413, 20)) {
+			comProfile.Show();
 		}
 
 		//-------------------

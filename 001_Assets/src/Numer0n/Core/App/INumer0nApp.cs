@@ -79,6 +79,7 @@ namespace Numer0n.Core.App
         RewardInfo RewardInfo { get; }
         RoomInfo[] RoomInfo { get; }
         int RunningQuestNo { get; set; }
+        BonusTitleInfo LoginBonusTitleInfo { get; set; }
         AppDisconnectDelegate ServerDisconnect { get; set; }
         ServerInfo ServerInfo { get; }
         AppNotifyDelegate SetNumberBeforeDisconnectNotify { get; set; }
