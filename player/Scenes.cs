@@ -14,6 +14,8 @@ namespace Numer0n.Player
             { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+            // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
+            { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>

@@ -145,6 +145,10 @@ namespace Numer0n.Stubs
                     return OnConnect(session, header, message);
                 case "1002":
                     return OnDisconnect(session, header);
+                case "1084":
+                    return Shop.BuyItem(_owner, session, header, message);
+                case "1401":
+                    return Shop.BuyStamp(_owner, session, header, message);
                 default:
                     _owner.Log(string.Format("app: kind {0} {1} from user {2} is not handled yet; ignored",
                         header.Kind, header.Class, Show(header.UserID)));
@@ -261,7 +265,8 @@ namespace Numer0n.Stubs
 
             cf.SetStringValue("Body/RewardItemKind", RewardItemKind);
             cf.SetStringValue("Body/StampShopVersion", Wire.Num(StampShopVersion, 5));
-            cf.SetStringValue("Body/StampPkgInfo/PkgNum", "00");
+            cf.SetStringValue("Body/StampPkgInfo/PkgNum", Wire.Num(user.StampPkgIDs.Count, 2));
+            cf.SetStringValue("Body/StampPkgInfo/PkgIDArray", Shop.PkgIDArray(user));
             cf.SetStringValue("Body/SpecialStampInfo/StampNum", "000");
             cf.SetStringValue("Body/MsMenuBanner/MsMenuBannerNum", "000");
             cf.SetStringValue("Body/KeepAliveInterval", Wire.Num(KeepAliveInterval, 5));

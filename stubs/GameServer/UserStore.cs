@@ -43,6 +43,8 @@ namespace Numer0n.Stubs
         public bool PlayCycleComplete;
         /// <summary>Held items by item ID ("00110" High&amp;Low ... "00170" Slash), all item class "01".</summary>
         public SortedDictionary<string, int> Items = new SortedDictionary<string, int>(StringComparer.Ordinal);
+        /// <summary>Stamp packs held (bought, or presented by a friend).</summary>
+        public List<int> StampPkgIDs = new List<int>();
 
         public string Language;
         public string Platform;

@@ -14,6 +14,8 @@ namespace Numer0n.Stubs
         private readonly GameServer _server;
         private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, Func<HttpListenerRequest, string>> _pages;
+        /// <summary>Binary pages by path (the stamp pack zips of stamp-server.example).</summary>
+        private readonly Dictionary<string, Func<byte[]>> _files;
 
         public WebServer(GameServer server, int port)
         {
@@ -22,7 +24,11 @@ namespace Numer0n.Stubs
             {
                 // QustCompleteCheckWWW: "1" once the user has finished the first-play cycle (2001)
                 { "/~game/quest/quest_complete_check.php", request => QuestComplete(request.QueryString["user_id"]) ? "1" : "0" },
+                // SyncStampLibrary: the stamp library; GoldExchangeSyncWWW: the balances after a web gold pack
+                { "/~game/stamp/stamp_shop.php", request => Shop.StampLibraryJson() },
+                { "/~game/gold/gold_exchange_sync.php", request => Shop.Balances(_server, request.QueryString["user_id"]) },
             };
+            _files = Shop.PackFiles();
             Port = port;
             _listener.Prefixes.Add(string.Format("http://{0}:{1}/", GameServer.Host, port));
             _listener.Start();
@@ -56,6 +62,10 @@ namespace Numer0n.Stubs
                 if (_pages.TryGetValue(path, out page))
                 {
                     body = Encoding.UTF8.GetBytes(page(context.Request));
+                }
+                else if (_files.ContainsKey(path))
+                {
+                    body = _files[path]();
                 }
                 else
                 {

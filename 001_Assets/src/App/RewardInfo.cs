@@ -17,7 +17,8 @@ namespace Numer0n.Core.App
 			None = -1,
 			Item = 0,
 			Gold = 1,
-			Invalid = 2
+			Invalid = 2,
+			Stamp = 3
 		}
 
 		public GaveItemKind gaveItemKind{ get; set;}

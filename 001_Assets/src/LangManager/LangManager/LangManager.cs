@@ -89,7 +89,8 @@ public static class LangManager
         SIZE_26	= 26,
         SIZE_34	= 34,
         SIZE_36	= 36,
-        SIZE_50	= 50
+        SIZE_50	= 50,
+        ShopProductNameSize = SIZE_26	//ショップの価格(ShopScript2)
     }
 
     private delegate void GeneralDelegate();                                           //汎用的なDelegate

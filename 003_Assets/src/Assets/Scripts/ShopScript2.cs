@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Numer0n.Core;
 using Numer0n.Core.App;
 using Numer0n.Core.Ms;
-using Numer0n.Core.Resource;
 using UnityEngine;
 
 public class ShopScript2 : MonoBehaviour

@@ -32,6 +32,7 @@ namespace Numer0n.Core.App
 
         AppChangeGameStatusNotifyDelegate AppChangeGameStatusNotify { get; set; }
         BattleRequestInfo[] BattleRequestInfoList { get; }
+        AppResultDelegate BuyGoldResult { get; set; }
         AppResultDelegate BuyItemResult { get; set; }
         AppResultDelegate BuyStampResult { get; set; }
         AppNotifyDelegate CancelSelectRoomNotify { get; set; }
@@ -81,7 +82,7 @@ namespace Numer0n.Core.App
         ServerInfo ServerInfo { get; }
         AppNotifyDelegate SetNumberBeforeDisconnectNotify { get; set; }
         ShopInfo ShopInfo { get; }
-        StampInfo[] StampInfo { get; }
+        StampInfo[] StampInfo { get; set; }
         AppNotifyDelegate StartGameNotify { get; set; }
         AppStatus Status { get; }
 
@@ -91,6 +92,7 @@ namespace Numer0n.Core.App
 
         bool AppBuyStamp(int pkgID, string intendedUserID);
         bool AppPlayCycleComplete(string username, string iconid, bool isSkipped);
+        void BuyGold(ShopGoldItem gold);
         bool BuyItem(ShopItem[] item);
         bool CancelSelectRoom(BattleInfo info);
         void CleanUpPractice();
@@ -125,6 +127,7 @@ namespace Numer0n.Core.App
         bool GetGoldRoomRankingInfo();
         bool GetRankingInfo();
         bool GetRegistFriendsInfo();
+        StampInfo[] GetStampLibraryInfo(string strJSON);
         bool RegistFriend(string strUserID);
         bool SelectRoom(BattleInfo info);
         void SetOfflineNumer0nMode(int level);

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 
 using Numer0n.Core.App;
-using Numer0n.Core.Util;
 
 public class ShopBuyStamp : MonoBehaviour
 {

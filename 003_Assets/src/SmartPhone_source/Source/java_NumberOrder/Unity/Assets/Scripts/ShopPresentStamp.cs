@@ -1,7 +1,5 @@
 using Numer0n.Core;
-using Numer0n.Core.Announce;
 using Numer0n.Core.App;
-using Numer0n.Core.Util;
 using UnityEngine;
 
 public class ShopPresentStamp : MonoBehaviour
