@@ -149,6 +149,10 @@ namespace Numer0n.Stubs
                     return Shop.BuyItem(_owner, session, header, message);
                 case "1401":
                     return Shop.BuyStamp(_owner, session, header, message);
+                case "1101":
+                    return Shop.RegistFriend(_owner, header, message);
+                case "1103":
+                    return Shop.FriendList(_owner, session, header);
                 default:
                     _owner.Log(string.Format("app: kind {0} {1} from user {2} is not handled yet; ignored",
                         header.Kind, header.Class, Show(header.UserID)));

@@ -166,6 +166,48 @@ namespace Numer0n.Stubs
             return true;
         }
 
+        /// <summary>1101 NT {RegistID}: the user registers a known user as a friend (no answer).</summary>
+        internal static bool RegistFriend(GameServer server, MsgHeader header, byte[] message)
+        {
+            MsgAppIdRegistNt nt = new MsgAppIdRegistNt();
+            nt.ClearNm();
+            nt.SetByteValue(message);
+            string friendID = nt.GetStringValue("Body/RegistID").Trim();
+            server.Users.WithUser(header.UserID, user =>
+            {
+                if (user != null && server.Users.Find(friendID) != null && friendID != user.UserID && !user.Friends.Contains(friendID))
+                {
+                    user.Friends.Add(friendID);
+                }
+                return 0;
+            });
+            return true;
+        }
+
+        /// <summary>1103 RQ -> 1103 CF {UserInfoNum, UserInfoDet{FacebookID, UserID, UserName, Icon, Status, ServerID, ServerAddress, Port}}.</summary>
+        internal static bool FriendList(GameServer server, AppSession session, MsgHeader header)
+        {
+            MsgAppRegistIdListCf cf = new MsgAppRegistIdListCf();
+            Wire.Initialize(cf, "1103", header.UserID);
+            List<UserRecord> friends = server.Users.WithUser(header.UserID, user =>
+                user == null ? new List<UserRecord>() : user.Friends.Select(id => server.Users.Find(id)).Where(f => f != null).Take(30).ToList());
+            for (int i = 0; i < friends.Count; i++)
+            {
+                string p = string.Format("Body/UserInfoDet/{0}/", i);
+                cf.SetStringValue(p + "FacebookID", friends[i].FacebookID);
+                cf.SetStringValue(p + "UserID", friends[i].UserID);
+                cf.SetStringValue(p + "UserName", friends[i].UserName);
+                cf.SetStringValue(p + "Icon", friends[i].IconImage);
+                cf.SetStringValue(p + "Status", friends[i].Online ? "1" : "0");
+                cf.SetStringValue(p + "ServerID", GameServer.AppServerID);
+                cf.SetStringValue(p + "ServerAddress", GameServer.Host);
+                cf.SetStringValue(p + "Port", Wire.Num(server.AppPort, 5));
+            }
+            cf.SetStringValue("Body/UserInfoNum", Wire.Num(friends.Count, 5));
+            server.App.Send(session, "1103", "CF", header.UserID, Wire.Finish(cf), friends.Count + " friend(s)");
+            return true;
+        }
+
         /// <summary>The packs a user holds, as 1001 CF's StampPkgInfo/PkgIDArray (two digits each).</summary>
         internal static string PkgIDArray(UserRecord user)
         {

@@ -45,6 +45,8 @@ namespace Numer0n.Stubs
         public SortedDictionary<string, int> Items = new SortedDictionary<string, int>(StringComparer.Ordinal);
         /// <summary>Stamp packs held (bought, or presented by a friend).</summary>
         public List<int> StampPkgIDs = new List<int>();
+        /// <summary>User IDs registered as friends (1101).</summary>
+        public List<string> Friends = new List<string>();
 
         public string Language;
         public string Platform;

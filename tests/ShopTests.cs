@@ -1,0 +1,213 @@
+using System;
+using System.IO;
+using System.Linq;
+using Numer0n.Core;
+using Numer0n.Core.App;
+using Numer0n.Stubs;
+using UnityEngine;
+using Xunit;
+
+namespace Numer0n.Tests
+{
+    /// <summary>
+    /// The shop (ShopScript2 and the windows on its object) run by the player against the stand-in server,
+    /// for a user logged in and connected through Numer0nLogin / Numer0nApp.
+    /// </summary>
+    [Collection("GameServer")]
+    public class ShopTests
+    {
+        private const int MaxFrames = 600;
+
+        public ShopTests()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("NUMER0N_DATA")))
+            {
+                Environment.SetEnvironmentVariable("NUMER0N_DATA", Path.Combine(Path.GetTempPath(), "numer0n-tests-" + Environment.ProcessId));
+            }
+            Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
+        }
+
+        /// <summary>A new user, logged in and connected; its user ID.</summary>
+        private static string LogIn(GameServer server)
+        {
+            Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
+            Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
+            return Numer0nSystem.Numer0nApp.PlayerInfo.UserID;
+        }
+
+        /// <summary>Opens the shop, picks the battle items and puts the last one the user can pay for in the basket.</summary>
+        private static void BasketOneItem(Player.Player player)
+        {
+            Assert.True(player.Load("Shop"));
+            player.Frames(3);
+            Assert.True(player.Tap("Shop_ItemButton"));
+            player.Frames(30);
+            Assert.True(player.Tap("Shop_Buy"));
+            player.Frames(1);
+            Assert.True(player.Tap("Shop_ConfirmBuyButton"));
+            player.Frames(1);
+            // Back to the shop's index; the next Back sends the basket (1084) and leaves.
+            Assert.True(player.Tap("Common_Back"));
+            player.Frames(30);
+        }
+
+        [Fact]
+        public void BuyItem_BasketSentOnBack_ServerAndClientApplyIt()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                string userID = LogIn(server);
+                INumer0nApp app = Numer0nSystem.Numer0nApp;
+                int gold = app.PlayerInfo.Gold;
+                int items = ItemCount(app.PlayerInfo.Item);
+
+                BasketOneItem(player);
+                Assert.True(player.Tap("Common_Back"));
+                Assert.True(player.WaitScene("MainMenu", MaxFrames) || player.RequestedScene == "MainMenu");
+
+                Assert.True(app.PlayerInfo.Gold < gold);
+                Assert.Equal(items + 1, ItemCount(app.PlayerInfo.Item));
+                server.Users.WithUser(userID, user =>
+                {
+                    Assert.Equal(app.PlayerInfo.Gold, user.Gold);
+                    Assert.Equal(items + 1, user.Items.Values.Sum());
+                    return 0;
+                });
+            }
+        }
+
+        [Fact]
+        public void BuyItem_GoldSpentElsewhere_ServerRefusesAndShopShowsTheError()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                string userID = LogIn(server);
+                BasketOneItem(player);
+                int items = server.Users.WithUser(userID, user => { user.Gold = 0; return user.Items.Values.Sum(); });
+
+                Assert.True(player.Tap("Common_Back"));
+
+                // 1084 CF "NG": the shop shows 0008 (purchase not complete); nothing changes on the server.
+                Assert.True(player.WaitText("0008", MaxFrames));
+                Assert.Equal(items, server.Users.WithUser(userID, user => user.Items.Values.Sum()));
+            }
+        }
+
+        [Fact]
+        public void BuyGold_EndsUnpaid()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                LogIn(server);
+                int gold = Numer0nSystem.Numer0nApp.PlayerInfo.Gold;
+                Assert.True(player.Load("Shop"));
+                player.Frames(3);
+                Assert.True(player.Tap("Shop_GoldButton"));
+                player.Frames(1);
+                Assert.True(player.Tap("Gold"));
+
+                Assert.True(player.WaitText("0008", MaxFrames));
+                Assert.False(((BuyGoldScript)player.Root.GetComponent("BuyGoldScript")).IsEnable);
+                Assert.Equal(gold, Numer0nSystem.Numer0nApp.PlayerInfo.Gold);
+            }
+        }
+
+        [Fact]
+        public void StampPack_LibraryFetchedAndUnpacked_BoughtInTheShop_ShowsInTheBattleStampList()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                string userID = LogIn(server);
+                INumer0nApp app = Numer0nSystem.Numer0nApp;
+                app.StampInfo = null;
+                string locale = LangManager.GetCurrentLanguage().ToString();
+                string cache = Path.Combine(Application.persistentDataPath, locale);
+                if (Directory.Exists(cache))
+                {
+                    Directory.Delete(cache, true);
+                }
+
+                // The library and the packs' files, as the scene before the shop loads them.
+                GameObject holder = new GameObject("StampSync");
+                holder.AddComponent<Numer0nSetting>();
+                holder.AddComponent<StampCacheManager>();
+                StampSyncScript sync = holder.AddComponent<StampSyncScript>();
+                for (int i = 0; i < MaxFrames && !sync.IsDone; i++)
+                {
+                    player.Step();
+                }
+                Assert.True(sync.IsDone);
+                StampInfo pack = app.StampInfo.First(p => p.PkgID == 3);
+                Assert.All(pack.Stamp, s => Assert.True(StampCacheManager.isStampFileExists(s.StampID, s.StampVersion, locale)));
+
+                Assert.True(player.Load("Shop"));
+                player.Frames(3);
+                Assert.True(player.Tap("Shop_StampTitle"));
+                player.Frames(30);
+                Assert.True(player.Tap(StampCacheManager.getPackFilePath(3, pack.PkgVersion, locale)));
+                player.Frames(30);
+                Assert.True(player.Tap("Shop_Buy"));
+                player.Frames(1);
+                Assert.True(player.Tap("Shop_ConfirmBuyButton"));
+                for (int i = 0; i < MaxFrames && !app.PlayerInfo.StampPkgIDList.Contains(3); i++)
+                {
+                    player.Step();
+                }
+
+                Assert.Contains(3, app.PlayerInfo.StampPkgIDList);
+                Assert.Contains(3, server.Users.WithUser(userID, user => user.StampPkgIDs));
+
+                // The battle's stamp list now holds the pack's stamps, drawn from the unpacked files.
+                GameObject battle = new GameObject("BattleStamps");
+                battle.AddComponent<SwipeControl>();
+                battle.AddComponent<StampCacheManager>();
+                BattleSelectStampPopup popup = battle.AddComponent<BattleSelectStampPopup>();
+                player.Frames(1);
+                popup.Show(app.StampInfo);
+                player.Frames(10);
+                // The placeholder window height leaves the first page empty: the stamps start on the next.
+                Assert.True(player.Tap("NavigationRight"));
+                player.Frames(30);
+                Assert.True(player.Shows(StampCacheManager.getStampFilePath(pack.Stamp[0].StampID, pack.Stamp[0].StampVersion, locale)));
+            }
+        }
+
+        [Fact]
+        public void PresentStamp_ToARegisteredFriend_FriendGetsThePack()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                string friendID = server.Users.Login(string.Empty, string.Empty, "ja", "android").User.UserID;
+                string userID = LogIn(server);
+                INumer0nApp app = Numer0nSystem.Numer0nApp;
+                Assert.True(app.RegistFriend(friendID));
+                int gold = app.PlayerInfo.Gold;
+
+                Assert.True(player.Load("Shop"));
+                player.Frames(3);
+                // Nothing in the code opens the present window: the test calls Show as its missing caller would.
+                ((ShopPresentStamp)player.Root.GetComponent("ShopPresentStamp")).Show();
+                Assert.True(player.WaitText("PresentStamp", MaxFrames));
+                Assert.True(player.Tap("PresentStamp"));
+                for (int i = 0; i < MaxFrames && app.PlayerInfo.Gold == gold; i++)
+                {
+                    player.Step();
+                }
+
+                Assert.Contains(12, server.Users.WithUser(friendID, user => user.StampPkgIDs));
+                Assert.Equal(app.PlayerInfo.Gold, server.Users.WithUser(userID, user => user.Gold));
+                Assert.True(app.PlayerInfo.Gold < gold);
+            }
+        }
+
+        private static int ItemCount(PlayerItem item)
+        {
+            return item.HighAndLow + item.Double + item.Target + item.Time + item.Shuffle + item.Change + item.Slash;
+        }
+    }
+}
