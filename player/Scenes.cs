@@ -11,9 +11,13 @@ namespace Numer0n.Player
     {
         public static readonly Dictionary<string, Type[]> Table = new Dictionary<string, Type[]>
         {
+            { "Room", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(RewardConfirmPopup), typeof(RoomScript2) } },
+            { "BattleRequest", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(BattleRequestScript) } },
             { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(MainMenuScript) } },
+            { "Exit", new[] { typeof(ExitScript) } },
             // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
             { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
         };

@@ -1,34 +1,29 @@
-// Stand-in for the Metaps offer-wall plug-in (the game's Metaps component over the metaps SDK):
-// an ad service. It shows no offer-wall button, opens no result popup and grants nothing.
+// Stand-in for the Metaps Unity plug-in (an ad service: offer wall and invitation rewards).
+// It shows nothing and grants nothing: no offer-wall button is drawn, no result popup is ever open,
+// no unconfirmed reward arrives.
 using UnityEngine;
 
 public class Metaps : MonoBehaviour
 {
-	/// <summary>The popup that would show granted rewards; kept, never shown.</summary>
-	private MonoBehaviour resultPopup;
+    /// <summary>The game passes its RewardConfirmPopup (or null); nothing is ever shown in it.</summary>
+    public void Initialize(MonoBehaviour resultPopup) { }
 
-	public void Initialize(MonoBehaviour rewardPopup)
-	{
-		resultPopup = rewardPopup;
-	}
+    public bool IsEnableResultPopup() { return false; }
 
-	public bool IsEnableResultPopup()
-	{
-		return false;
-	}
+    public void DrawOfferWallButtonRoomSelect(string userID, string option, int left, int top) { }
 
-	/// <summary>The shop's offer-wall button: not drawn.</summary>
-	public void DrawOfferWallButtonShop(string userID, string scenario, int left, int top)
-	{
-	}
+    public void DrawOfferWallButtonShop(string userID, string option, float left, float top) { }
 
-	/// <summary>True once a reward was granted: never.</summary>
-	public bool IsGetUnconfirmedResult()
-	{
-		return false;
-	}
+    public bool IsGetUnconfirmedResult() { return false; }
 
-	public void SetGetUnconfirmedResultFlag(bool flag)
-	{
-	}
+    public void SetGetUnconfirmedResultFlag(bool value) { }
+
+    public void CheckInvitation() { }
+
+    public void SendReport() { }
+}
+
+/// <summary>Receives the plug-in's callbacks; none ever come.</summary>
+public class MetapsCallback : MonoBehaviour
+{
 }
