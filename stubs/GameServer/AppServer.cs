@@ -25,9 +25,12 @@ namespace Numer0n.Stubs
 
         /// <summary>Header/Sysdate of the last battle or friend message sent to it (BattleRelay).</summary>
         internal DateTime LastSysdate;
+
+        /// <summary>Set by 1901 NT: the user's CPU battle is a quest battle.</summary>
+        public bool QuestMode { get; internal set; }
     }
 
-    public sealed class AppServer : IDisposable
+    public sealed partial class AppServer : IDisposable
     {
         /// <summary>A client that sends nothing for this long is dropped (it keeps alive every 10 s).</summary>
         private const int IdleTimeout = 10 * 60 * 1000;
@@ -150,6 +153,22 @@ namespace Numer0n.Stubs
                     return OnConnect(session, header, message);
                 case "1002":
                     return OnDisconnect(session, header);
+                case "1801":
+                    return QuestService.OnPracticeDataSync(this, _owner, session, header, message);
+                case "1901":
+                    return QuestService.OnQuestMode(_owner, session, header);
+                case "2001":
+                    return QuestService.OnPlayCycleComplete(this, _owner, session, header, message);
+                case "1081":
+                    return OnChangeIcon(session, header, message);
+                case "1082":
+                    return OnChangeUserName(session, header, message);
+                case "1083":
+                    return OnChipRanking(session, header);
+                case "1086":
+                    return OnGoldRoomRanking(session, header);
+                case "1201":
+                    return OnUnconfirmedReward(session, header);
                 case "1084":
                     return Shop.BuyItem(_owner, session, header, message);
                 case "1401":
@@ -233,7 +252,7 @@ namespace Numer0n.Stubs
             Wire.Initialize(cf, "1001", user.UserID);
             cf.SetStringValue("Body/Result", "OK");
             cf.SetStringValue("Body/GetTitle", new string('0', 512));
-            cf.SetStringValue("Body/BonusInfo/BonusNum", "00");
+            WriteLoginBonus(cf, user);
 
             const string u = "Body/UserInfo/";
             cf.SetStringValue(u + "UserName", user.UserName);

@@ -1,7 +1,7 @@
 // A plain stand-in for the game's login, app and web servers.
 // The shop: buying items (1084) and stamp packs (1401) from the user's balance, the stamp library
 // (the JSON that Numer0nApp.GetStampLibraryInfo parses), the stamp pack zips (the files StampCacheManager
-// unpacks, blank images), and the balances that GoldExchangeSyncWWW reloads.
+// unpacks, blank images).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -209,7 +209,7 @@ namespace Numer0n.Stubs
         /// </summary>
         public static byte[] PackZip(StampPack pack)
         {
-            byte[] png = BlankPng(StampPack.Size, StampPack.Size);
+            byte[] png = WebServer.BlankPng(StampPack.Size, StampPack.Size);
             using (MemoryStream ms = new MemoryStream())
             {
                 using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
@@ -230,71 +230,6 @@ namespace Numer0n.Stubs
             {
                 s.Write(bytes, 0, bytes.Length);
             }
-        }
-
-        /// <summary>A transparent RGBA PNG of the given size.</summary>
-        private static byte[] BlankPng(int width, int height)
-        {
-            using (MemoryStream ms = new MemoryStream())
-            {
-                ms.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
-                byte[] ihdr = new byte[13];
-                BigEndian(ihdr, 0, width);
-                BigEndian(ihdr, 4, height);
-                ihdr[8] = 8;   // bit depth
-                ihdr[9] = 6;   // RGBA
-                Chunk(ms, "IHDR", ihdr);
-                using (MemoryStream raw = new MemoryStream())
-                {
-                    using (ZLibStream z = new ZLibStream(raw, CompressionLevel.Optimal, true))
-                    {
-                        byte[] row = new byte[1 + width * 4];
-                        for (int y = 0; y < height; y++)
-                        {
-                            z.Write(row, 0, row.Length);
-                        }
-                    }
-                    Chunk(ms, "IDAT", raw.ToArray());
-                }
-                Chunk(ms, "IEND", new byte[0]);
-                return ms.ToArray();
-            }
-        }
-
-        private static void Chunk(Stream s, string type, byte[] data)
-        {
-            byte[] head = new byte[8];
-            BigEndian(head, 0, data.Length);
-            Encoding.ASCII.GetBytes(type, 0, 4, head, 4);
-            s.Write(head, 0, 8);
-            s.Write(data, 0, data.Length);
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in head.Skip(4).Concat(data))
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++)
-                {
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-                }
-            }
-            byte[] tail = new byte[4];
-            BigEndian(tail, 0, (int)~crc);
-            s.Write(tail, 0, 4);
-        }
-
-        private static void BigEndian(byte[] b, int at, int value)
-        {
-            b[at] = (byte)(value >> 24);
-            b[at + 1] = (byte)(value >> 16);
-            b[at + 2] = (byte)(value >> 8);
-            b[at + 3] = (byte)value;
-        }
-
-        /// <summary>gold_exchange_sync.php: the user's balances after a web gold-pack exchange, as GoldExchangeSyncWWW reads them.</summary>
-        internal static string Balances(GameServer server, string userID)
-        {
-            return server.Users.WithUser(userID, user => user == null ? "{\"result\":\"1\"}"
-                : string.Format("{{\"result\":\"0\",\"gold\":{0},\"ticket\":{1},\"chip\":{2}}}", user.Gold, user.Ticket, user.Chip));
         }
     }
 }

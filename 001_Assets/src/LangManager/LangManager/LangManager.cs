@@ -90,6 +90,8 @@ public static class LangManager
         SIZE_34	= 34,
         SIZE_36	= 36,
         SIZE_50	= 50,
+        Size20	= SIZE_20,
+        medium1	= SIZE_26,
         ShopProductNameSize = SIZE_26	//ショップの価格(ShopScript2)
     }
 

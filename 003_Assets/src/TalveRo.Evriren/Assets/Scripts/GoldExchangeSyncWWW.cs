@@ -1,62 +1,59 @@
-using System;
 using UnityEngine;
 using Numer0n.Core.App;
 
 /// <summary>
-/// Webのゴールドパック購入・交換の後、サーバーからゴールド・チケット・チップを読み直す
-/// 応答はJSON {"result":"0","gold":n,"ticket":n,"chip":n}。読めなければLoadedPlayerInfoはnull
+/// Webでのゴールドパック購入の後、ゴールド・チケット・チップの所持数をサーバーから取り直す
+/// 応答は "ゴールド,チケット,チップ"
 /// </summary>
-public class GoldExchangeSyncWWW : IDisposable
+public class GoldExchangeSyncWWW
 {
-    private WWW www = null;
-    private PlayerInfo _loadedPlayerInfo = null;
-    private bool bolWWW = false;
+	private WWW www = null;
+	private bool bolWWW = false;
 
-    public bool IsDone
-    {
-        get
-        {
-            if (www != null && www.isDone && !bolWWW)
-            {
-                Debug.Log("Gold Exchange Sync Response: " + www.text);
-                bolWWW = true;
+	/// <summary>
+	/// 取り直した所持数(Gold・Ticket・Chipのみ)。失敗した場合はnull
+	/// </summary>
+	public PlayerInfo LoadedPlayerInfo { get; private set; }
 
-                string res = www.text.Trim();
-                if (www.error == null && res.StartsWith("{") && res.EndsWith("}"))
-                {
-                    JSONObject json = new JSONObject(res);
-                    JSONObject result = json.GetField("result");
-                    if (result != null && result.ToString().Replace("\"", string.Empty).Equals("0"))
-                    {
-                        _loadedPlayerInfo = new PlayerInfo();
-                        _loadedPlayerInfo.Gold = (int)json["gold"].n;
-                        _loadedPlayerInfo.Ticket = (int)json["ticket"].n;
-                        _loadedPlayerInfo.Chip = (int)json["chip"].n;
-                    }
-                }
-            }
+	/// <summary>
+	/// 通信が終わったか
+	/// </summary>
+	public bool IsDone
+	{
+		get
+		{
+			if (www != null && www.isDone && !bolWWW)
+			{
+				Debug.Log("Gold Exchange Sync Response: " + www.text);
+				bolWWW = true;
 
-            return bolWWW;
-        }
-    }
+				string[] arrValue = www.text.Trim().Split(',');
+				int intGold, intTicket, intChip;
+				if (www.error == null && arrValue.Length == 3 &&
+					int.TryParse(arrValue[0], out intGold) &&
+					int.TryParse(arrValue[1], out intTicket) &&
+					int.TryParse(arrValue[2], out intChip))
+				{
+					PlayerInfo info = new PlayerInfo();
+					info.Gold = intGold;
+					info.Ticket = intTicket;
+					info.Chip = intChip;
+					LoadedPlayerInfo = info;
+				}
+			}
 
-    public PlayerInfo LoadedPlayerInfo
-    {
-        get { return _loadedPlayerInfo; }
-    }
+			return bolWWW;
+		}
+	}
 
-    public void LoadPlayerInfo(string userID)
-    {
-        bolWWW = false;
-        _loadedPlayerInfo = null;
-
-        www = new WWW("http://game-server.example/~game/gold/gold_exchange_sync.php?user_id="
-                            + WWW.EscapeURL(userID ?? string.Empty));
-    }
-
-    public void Dispose()
-    {
-        bolWWW = false;
-        www = null;
-    }
+	/// <summary>
+	/// 所持数を取り直す
+	/// </summary>
+	/// <param name="strUserID">ユーザーID</param>
+	public void LoadPlayerInfo(string strUserID)
+	{
+		bolWWW = false;
+		LoadedPlayerInfo = null;
+		www = new WWW("http://game-server.example/~game/web/player_info.php?user_id=" + WWW.EscapeURL(strUserID ?? string.Empty));
+	}
 }
