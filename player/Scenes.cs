@@ -19,7 +19,7 @@ namespace Numer0n.Player
             { "QuestLevel", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(BattleSetNumberScript), typeof(BattleTimeBar), typeof(BattlePopup), typeof(BattleLogScript), typeof(BattleSelectItemPopup), typeof(QuestInfoPopup), typeof(QuestLevelScript) } },
             { "Tutorial", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(Camera), typeof(BattleLogScript), typeof(UserJoinTutorialScript) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
-            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(MainMenuScript) } },
+            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(StampCacheManager), typeof(StampSyncScript), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(MainMenuScript) } },
             { "Exit", new[] { typeof(ExitScript) } },
             { "OtherMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(LogoutPopup), typeof(OtherMenuScript) } },
             { "OptionMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(OptionMenu) } },
