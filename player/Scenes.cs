@@ -19,7 +19,7 @@ namespace Numer0n.Player
             { "QuestLevel", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(BattleSetNumberScript), typeof(BattleTimeBar), typeof(BattlePopup), typeof(BattleLogScript), typeof(BattleSelectItemPopup), typeof(QuestInfoPopup), typeof(QuestLevelScript) } },
             { "Tutorial", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(Camera), typeof(BattleLogScript), typeof(UserJoinTutorialScript) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
-            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(ProfileScript), typeof(AcquistionPopup), typeof(MainMenuScript) } },
+            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(StampCacheManager), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(ProfileScript), typeof(AcquistionPopup), typeof(MainMenuScript) } },
             { "Exit", new[] { typeof(ExitScript) } },
             { "OtherMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(LogoutPopup), typeof(OtherMenuScript) } },
             { "OptionMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(OptionMenu) } },
@@ -29,6 +29,8 @@ namespace Numer0n.Player
             { "Inquiry", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(InquiryScript) } },
             { "BBS", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(BBS) } },
             { "News", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(NewsScript) } },
+            // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
+            { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>

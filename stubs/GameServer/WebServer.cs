@@ -14,6 +14,8 @@ namespace Numer0n.Stubs
         private readonly GameServer _server;
         private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, Func<HttpListenerRequest, string>> _pages;
+        /// <summary>Binary pages by path (the stamp pack zips of stamp-server.example).</summary>
+        private readonly Dictionary<string, Func<byte[]>> _files;
 
         public WebServer(GameServer server, int port)
         {
@@ -30,7 +32,10 @@ namespace Numer0n.Stubs
                 { "/~game/web/player_info.php", request => PlayerBalance(request.QueryString["user_id"]) },
                 // the title room the web view shows from the profile (WebPageViewManager.PageType.Title)
                 { "/~game/web/title.php", request => TitlePage(request.QueryString["user_id"]) },
+                // SyncStampLibrary: the stamp library
+                { "/~game/stamp/stamp_shop.php", request => Shop.StampLibraryJson() },
             };
+            _files = Shop.PackFiles();
             Port = port;
             _listener.Prefixes.Add(string.Format("http://{0}:{1}/", GameServer.Host, port));
             _listener.Start();
@@ -68,6 +73,10 @@ namespace Numer0n.Stubs
                 else if (TryImage(path, out body))
                 {
                     context.Response.ContentType = "image/png";
+                }
+                else if (_files.ContainsKey(path))
+                {
+                    body = _files[path]();
                 }
                 else
                 {

@@ -5,6 +5,7 @@ using Numer0n.Core.App;
 /// <summary>
 /// メインメニュー画面
 /// 各画面へのボタンと、ランキング・プロフィール・ログインボーナス・友達対戦要求のポップアップ
+/// スタンプライブラリの同期（StampCacheManagerと同じGameObjectに付ける）
 /// </summary>
 public class MainMenuScript : MonoBehaviour {
 	private SceneChanger comSceneChanger;
@@ -13,6 +14,8 @@ public class MainMenuScript : MonoBehaviour {
 	private FriendBattleReceiver comFriendBattle;
 	private ProfileScript comProfile;
 	private AcquistionPopup comAcquistion;
+	private StampCacheManager comStampCache;
+	private SyncStampLibrary syncStampLibrary;
 
 	public AudioSource gAudio;
 
@@ -23,6 +26,7 @@ public class MainMenuScript : MonoBehaviour {
 		comFriendBattle = GetComponent("FriendBattleReceiver") as FriendBattleReceiver;
 		comProfile = GetComponent("ProfileScript") as ProfileScript;
 		comAcquistion = GetComponent("AcquistionPopup") as AcquistionPopup;
+		comStampCache = GetComponent("StampCacheManager") as StampCacheManager;
 
 		// ボタン画像は現在の言語で読み込む
 		MngStyle.Initialize(LangManager.GetCurrentLanguage());
@@ -40,13 +44,38 @@ public class MainMenuScript : MonoBehaviour {
 			comAcquistion.Show(app.LoginBonusTitleInfo, app.PlayerInfo, false);
 			app.LoginBonusTitleInfo = null;
 		}
+
+		// スタンプショップのバージョンが変わったとき（または未取得のとき）はスタンプ一覧を取り直す
+		if (app.StampInfo == null || app.PlayerInfo.StampShopVersion != comNmSetting.StampShopVersion) {
+			syncStampLibrary = new SyncStampLibrary();
+			syncStampLibrary.DownloadStampJSON(app.PlayerInfo.UserID);
+		}
 	}
 
 	void Update() {
+		// スタンプ一覧を受け取ったら、パックのダウンロード・解凍をStampCacheManagerに任せる
+		if (syncStampLibrary != null && syncStampLibrary.IsDone) {
+			INumer0nApp app = Numer0nSystem.Numer0nApp;
+			StampInfo[] newPackList = app.GetStampLibraryInfo(syncStampLibrary.GetStampJSON);
+			syncStampLibrary.Dispose();
+			syncStampLibrary = null;
+			if (newPackList != null) {
+				comStampCache.startSync(app.StampInfo, newPackList);
+				app.StampInfo = newPackList;
+			}
+		}
+
 		// 友達からの対戦要求が届いていれば表示
 		BattleRequestInfo[] arrRequest = Numer0nSystem.Numer0nApp.BattleRequestInfoList;
 		if (!comFriendBattle.IsEnable && arrRequest != null && arrRequest.Length > 0) {
 			comFriendBattle.Show();
+		}
+	}
+
+	// StampCacheManagerからのダウンロード完了通知
+	void syncCompleted(bool syncError) {
+		if (!syncError) {
+			comNmSetting.StampShopVersion = Numer0nSystem.Numer0nApp.PlayerInfo.StampShopVersion;
 		}
 	}
 
