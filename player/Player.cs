@@ -1,6 +1,6 @@
 // The player: Unity's part and no more. Loads a scene from Scenes.Table onto one root object, fills the inspector
 // references Unity would have set, runs frames with Engine.Step(), swaps scenes on Application.LoadLevel, and
-// carries out script steps (frames, tap, type, screen, wait-scene, wait-text, quit).
+// carries out script steps (frames, tap, key, type, screen, wait-scene, wait-text, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -224,6 +224,12 @@ namespace Numer0n.Player
                     if (a.Count == 3 && float.TryParse(a[1], out x) && float.TryParse(a[2], out y)) { Tap(x, y); return true; }
                     if (a.Count != 2) break;
                     Tap(a[1]);
+                    return true;
+                case "key":
+                    KeyCode key;
+                    if (a.Count != 2 || !Enum.TryParse(a[1], out key)) break;
+                    Engine.Key(key);
+                    Frames(1);
                     return true;
                 case "type":
                     if (a.Count != 2) break;

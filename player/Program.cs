@@ -1,6 +1,6 @@
 // Usage: Player [--scene Name] [--script File] [step ...]
 // Each step argument is one script line; with neither steps nor --script, lines are read from standard input.
-// Steps: frames N | tap X Y | tap "Text" | type "text" | screen | wait-scene Name [maxFrames] | wait-text "Text" [maxFrames] | quit
+// Steps: frames N | tap X Y | tap "Text" | key Space | type "text" | screen | wait-scene Name [maxFrames] | wait-text "Text" [maxFrames] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;

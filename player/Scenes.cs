@@ -14,6 +14,13 @@ namespace Numer0n.Player
             { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+            { "EffectTest_BattleStart", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_BattleStart) } },
+            { "EffectTest_Change", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Change) } },
+            { "EffectTest_Double", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Double) } },
+            { "EffectTest_HighAndLow", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_HighAndLow) } },
+            { "EffectTest_Shuffle", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Shuffle) } },
+            { "EffectTest_Target", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Target) } },
+            { "EffectTest_Time", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Time) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): input fed by Engine.Tap instead of a device.
+// Stand-in for the Unity engine (UnityEngine): input fed by Engine.Tap and Engine.Key instead of a device.
 // A tap is one frame pressed (touch Began, mouse button down) and one frame released (touch Ended, mouse button up).
 using System.Collections.Generic;
 
@@ -26,12 +26,16 @@ namespace UnityEngine
         static Vector2 s_guiPoint;          // top-left origin
         static bool s_hasTapped;
         static Touch[] s_touches = new Touch[0];
+        static readonly Queue<KeyCode> s_keys = new Queue<KeyCode>();
+        static KeyCode s_keyDown;
 
         internal static void QueueTap(Vector2 guiPoint) { lock (s_taps) s_taps.Enqueue(guiPoint); }
+        internal static void QueueKey(KeyCode key) { lock (s_keys) s_keys.Enqueue(key); }
 
         // Called at the start of each frame: release last frame's press, or press the next queued tap.
         internal static void BeginFrame()
         {
+            lock (s_keys) s_keyDown = s_keys.Count > 0 ? s_keys.Dequeue() : KeyCode.None;
             if (s_down)
             {
                 s_down = false;
@@ -65,7 +69,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && s_down; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == s_keyDown; }
         public static int touchCount { get { return s_touches.Length; } }
         public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
         public static Touch GetTouch(int index) { return s_touches[index]; }

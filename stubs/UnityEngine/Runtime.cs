@@ -40,6 +40,9 @@ namespace UnityEngine
         /// <summary>Queues a tap at screen point (x, y), top-left origin as GUI sees it; it is pressed during the next frame and released the frame after.</summary>
         public static void Tap(float x, float y) { Input.QueueTap(new Vector2(x, y)); }
 
+        /// <summary>Queues a key press: GetKeyDown(key) is true during the next frame.</summary>
+        public static void Key(KeyCode key) { Input.QueueKey(key); }
+
         /// <summary>Sets the text that the next TextField/PasswordField drawn under the last tap (or the only field drawn) returns.</summary>
         public static void Type(string text) { GUI.s_pendingText = text; }
 
