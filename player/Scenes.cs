@@ -14,6 +14,7 @@ namespace Numer0n.Player
             { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+            { "LanguageViewer", new[] { typeof(LanguageViewerScript) } },
             { "EffectTest_BattleStart", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_BattleStart) } },
             { "EffectTest_Change", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Change) } },
             { "EffectTest_Double", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Double) } },
@@ -38,6 +39,15 @@ namespace Numer0n.Player
         /// <summary>Inspector values that a scene's layout needs (positions, skins, array sizes), set before Awake as the scene file would.</summary>
         public static readonly Dictionary<string, Action<GameObject>> Inspector = new Dictionary<string, Action<GameObject>>
         {
+            { "LanguageViewer", root =>
+                {
+                    LanguageViewerScript viewer = root.GetComponent<LanguageViewerScript>();
+                    viewer.Japanese = "日本語";
+                    viewer.English = "English";
+                    viewer.Korian = "한국어";
+                    viewer.ReadError = "Read Error";
+                }
+            },
             { "LevelChoice", root =>
                 {
                     LevelChoiceGUI gui = root.GetComponent<LevelChoiceGUI>();

@@ -90,7 +90,7 @@ public class LanguageViewerScript : MonoBehaviour {
 
 		try {
 			LangMsg lng = (LangMsg)intIndex;
-			if(LangManager.GetWordingKind(lng) == WordingDataContainer.WordingKind.Button) {
+			if(LangManager.GetWordingKind(lng) == WordingDataContainer.WordingKind.Image) {
 				Rect rc = LangManager.GetCenter(lng);		//Y座標は指定しない
 				rc.y = intPosY;
 				LangManager.DrawButton (lng, rc);

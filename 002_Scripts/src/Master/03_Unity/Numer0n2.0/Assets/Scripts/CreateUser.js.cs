@@ -88,7 +88,7 @@ public class @CreateUser : UnityEngine.MonoBehaviour
 
                 Numer0n.Core.App.INumer0nApp app = null;
                 app = Numer0n.Core.Numer0nSystem.Numer0nApp;
-                app.ConnectResult = new Numer0n.Core.App.AppResultDelegate(bolConnect => this.AppConnectResult(bolConnect));
+                app.ConnectResult = new Numer0n.Core.App.AppResultDelegate((bolConnect, strErrorCode) => this.AppConnectResult(bolConnect));
                 app.ServerDisconnect = new Numer0n.Core.App.AppDisconnectDelegate(this.AppServerDisconnect);
                 app.Connect(strID, appSrv, bolTutorialCompBonus, null);
             }
