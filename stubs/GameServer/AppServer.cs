@@ -22,9 +22,15 @@ namespace Numer0n.Stubs
 
         /// <summary>The user, once 1001 was answered OK; null before.</summary>
         public string UserID { get; internal set; }
+
+        /// <summary>Header/Sysdate of the last battle or friend message sent to it (BattleRelay).</summary>
+        internal DateTime LastSysdate;
+
+        /// <summary>Set by 1901 NT: the user's CPU battle is a quest battle.</summary>
+        public bool QuestMode { get; internal set; }
     }
 
-    public sealed class AppServer : IDisposable
+    public sealed partial class AppServer : IDisposable
     {
         /// <summary>A client that sends nothing for this long is dropped (it keeps alive every 10 s).</summary>
         private const int IdleTimeout = 10 * 60 * 1000;
@@ -45,10 +51,12 @@ namespace Numer0n.Stubs
         private readonly HashSet<AppSession> _sessions = new HashSet<AppSession>();
         private readonly Dictionary<string, AppSession> _byUser = new Dictionary<string, AppSession>(StringComparer.Ordinal);
         private volatile bool _stopping;
+        private readonly BattleRelay _battles;
 
         internal AppServer(GameServer owner, int port)
         {
             _owner = owner;
+            _battles = new BattleRelay(owner, this);
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -145,7 +153,27 @@ namespace Numer0n.Stubs
                     return OnConnect(session, header, message);
                 case "1002":
                     return OnDisconnect(session, header);
+                case "1801":
+                    return QuestService.OnPracticeDataSync(this, _owner, session, header, message);
+                case "1901":
+                    return QuestService.OnQuestMode(_owner, session, header);
+                case "2001":
+                    return QuestService.OnPlayCycleComplete(this, _owner, session, header, message);
+                case "1081":
+                    return OnChangeIcon(session, header, message);
+                case "1082":
+                    return OnChangeUserName(session, header, message);
+                case "1083":
+                    return OnChipRanking(session, header);
+                case "1086":
+                    return OnGoldRoomRanking(session, header);
+                case "1201":
+                    return OnUnconfirmedReward(session, header);
                 default:
+                    if (_battles.Handle(session, header, message))
+                    {
+                        return true;
+                    }
                     _owner.Log(string.Format("app: kind {0} {1} from user {2} is not handled yet; ignored",
                         header.Kind, header.Class, Show(header.UserID)));
                     return true;
@@ -220,7 +248,7 @@ namespace Numer0n.Stubs
             Wire.Initialize(cf, "1001", user.UserID);
             cf.SetStringValue("Body/Result", "OK");
             cf.SetStringValue("Body/GetTitle", new string('0', 512));
-            cf.SetStringValue("Body/BonusInfo/BonusNum", "00");
+            WriteLoginBonus(cf, user);
 
             const string u = "Body/UserInfo/";
             cf.SetStringValue(u + "UserName", user.UserName);
@@ -279,6 +307,7 @@ namespace Numer0n.Stubs
 
         private void EndSession(AppSession session)
         {
+            _battles.Leave(session);
             string userID = session.UserID;
             lock (_sessions)
             {
