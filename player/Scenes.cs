@@ -31,6 +31,14 @@ namespace Numer0n.Player
             { "News", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(NewsScript) } },
             // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
             { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
+            { "LanguageViewer", new[] { typeof(LanguageViewerScript) } },
+            { "EffectTest_BattleStart", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_BattleStart) } },
+            { "EffectTest_Change", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Change) } },
+            { "EffectTest_Double", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Double) } },
+            { "EffectTest_HighAndLow", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_HighAndLow) } },
+            { "EffectTest_Shuffle", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Shuffle) } },
+            { "EffectTest_Target", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Target) } },
+            { "EffectTest_Time", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Time) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>
@@ -48,6 +56,15 @@ namespace Numer0n.Player
         /// <summary>Inspector values that a scene's layout needs (positions, skins, array sizes), set before Awake as the scene file would.</summary>
         public static readonly Dictionary<string, Action<GameObject>> Inspector = new Dictionary<string, Action<GameObject>>
         {
+            { "LanguageViewer", root =>
+                {
+                    LanguageViewerScript viewer = root.GetComponent<LanguageViewerScript>();
+                    viewer.Japanese = "日本語";
+                    viewer.English = "English";
+                    viewer.Korian = "한국어";
+                    viewer.ReadError = "Read Error";
+                }
+            },
             { "LevelChoice", root =>
                 {
                     LevelChoiceGUI gui = root.GetComponent<LevelChoiceGUI>();
