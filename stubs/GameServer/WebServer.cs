@@ -81,6 +81,7 @@ namespace Numer0n.Stubs
                 else
                 {
                     context.Response.StatusCode = 404;
+                    body = new byte[0];
                 }
                 _server.Log(string.Format("web: GET {0} -> {1}", context.Request.Url.PathAndQuery, context.Response.StatusCode));
                 try
