@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using Numer0n.Core;
 using UnityEngine;
 
 namespace Numer0n.Player
@@ -32,7 +33,12 @@ namespace Numer0n.Player
         /// <summary>Set by quit, by Application.Quit, or by a change to a scene the table does not have.</summary>
         public bool Stopped { get; private set; }
 
-        public Player() { Engine.LoadLevelRequested += OnLoadLevel; }
+        /// <summary>With mock, the game runs on the mock login and app (Numer0nSystem.MockMode), set before the first scene takes the app.</summary>
+        public Player(bool mock = false)
+        {
+            if (mock) Numer0nSystem.MockMode = true;
+            Engine.LoadLevelRequested += OnLoadLevel;
+        }
 
         public void Dispose()
         {

@@ -1,4 +1,5 @@
-// Usage: Player [--scene Name] [--script File] [step ...]
+// Usage: Player [--mock] [--scene Name] [--script File] [step ...]
+// --mock: the game runs on Numer0nLoginMock/Numer0nAppMock with MockInfo's data (Numer0nSystem.MockMode), no server.
 // Each step argument is one script line; with neither steps nor --script, lines are read from standard input.
 // Steps: frames N | tap X Y | tap "Text" | key Space | type "text" | screen | wait-scene Name [maxFrames] | wait-text "Text" [maxFrames] | quit
 using System;
@@ -14,14 +15,16 @@ namespace Numer0n.Player
             string scene = "Login";
             List<string> steps = new List<string>();
             bool script = false;
+            bool mock = false;
             for (int i = 0; i < args.Length; i++)
             {
-                if (args[i] == "--scene" && i + 1 < args.Length) scene = args[++i];
+                if (args[i] == "--mock") mock = true;
+                else if (args[i] == "--scene" && i + 1 < args.Length) scene = args[++i];
                 else if (args[i] == "--script" && i + 1 < args.Length) { steps.AddRange(File.ReadAllLines(args[++i])); script = true; }
                 else steps.Add(args[i]);
             }
 
-            using (Player player = new Player())
+            using (Player player = new Player(mock))
             {
                 if (!player.Load(scene)) return 1;
                 IEnumerable<string> lines = steps.Count > 0 || script ? steps : ReadInput();

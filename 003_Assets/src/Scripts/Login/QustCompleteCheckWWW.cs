@@ -1,4 +1,5 @@
 using System;
+using Numer0n.Core;
 using UnityEngine;
 
 /// <summary>
@@ -40,6 +41,14 @@ public class QustCompleteCheckWWW : IDisposable
     {
         bolWWW = false;
         _success = false;
+
+        // モックモードはサーバーなしで動くので問い合わせない（MockInfoのプレイヤーはクリア済み）
+        if (Numer0nSystem.MockMode)
+        {
+            bolWWW = true;
+            _success = true;
+            return;
+        }
 
         www = new WWW("http://game-server.example/~game/quest/quest_complete_check.php?user_id="
                             + WWW.EscapeURL(userID ?? string.Empty));
