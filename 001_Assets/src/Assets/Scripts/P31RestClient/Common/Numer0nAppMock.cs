@@ -211,6 +211,7 @@ namespace Numer0n.Core.App
         {
             this.guestInfo = new GuestInfo();
             this.Status = AppStatus.Disconnect;
+            this.playerConnKeepAliveInterval = 10000; //10 seconds
         }
 
         /// <summary>
@@ -607,6 +608,7 @@ namespace Numer0n.Core.App
                 this.Status = AppStatus.Normal;
                 this.LoginBonusTitleInfo = Numer0nSystem.MockInfo.LoginBonusTitleInfo;
                 this.PlayerInfo = Numer0nSystem.MockInfo.PlayerInfo;
+                this.RewardInfo = new RewardInfo();
 
                 ConnectResult(true, null);
             }
