@@ -32,6 +32,10 @@ namespace Numer0n.Player
             // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
             { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
             { "LanguageViewer", new[] { typeof(LanguageViewerScript) } },
+            // No scene name for the how-to-play pages in the code (the script's back button goes to OptionMenu): "Explanation".
+            { "Explanation", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(ExplanationScript) } },
+            { "PageScrollManagerTest", new[] { typeof(PageScrollManagerTest) } },
+            { "OpponentProfileTest", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(OpponentProfileTest) } },
             { "EffectTest_BattleStart", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_BattleStart) } },
             { "EffectTest_Change", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Change) } },
             { "EffectTest_Double", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Double) } },

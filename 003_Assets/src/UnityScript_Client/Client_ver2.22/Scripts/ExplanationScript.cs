@@ -52,8 +52,8 @@ public class ExplanationScript : MonoBehaviour
 		GUI.matrix = CommonFunc.GetClientMatrix();
 
 		//画面背景表示
-		MngStyle.DrawLabel(StyleName.LANG324, 0, 0
-			, CommonFunc.ClientWidth, CommonFunc.ClientHeight + 5);
+		LangManager.DrawLabel(LangMsg.BG_COMMON_MODE, new Rect(0, 0
+			, CommonFunc.ClientWidth, CommonFunc.ClientHeight + 5));
 
 		//機能名表示
 		Rect recCenterFunctionName = MngStyle.GetCenter(StyleName.LANG336);

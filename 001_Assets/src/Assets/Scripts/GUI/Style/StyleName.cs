@@ -475,17 +475,6 @@ public enum StyleName
 	ButtonLoginNconnect,
 	Button_Title,
 	FrameBase,
-	LANG009,
-	LANG324,
-	LANG336,
-	LANG337,
-	LANG338,
-	LANG339,
-	LANG340,
-	LANG341,
-	LANG342,
-	LANG343,
-	LANG344,
 	Label_News,
 	Log_Change_Hl,
 	Log_Change_Master,
@@ -542,4 +531,19 @@ public enum StyleName
 	price6_7,
 	price6_8,
 	price6_9,
+
+	/// <summary>
+	/// 遊び方画面(ExplanationScript)が使う旧い名前。MngStyleに登録されている同じスタイルと同じ値
+	/// (戻るボタン、タイトル、ページ番号の点(現在/その他)、1～6ページ)
+	/// </summary>
+	LANG009 = BackButton,
+	LANG336 = Explanation_Title,
+	LANG337 = Explanation_PageActive,
+	LANG338 = Explanation_PageInactive,
+	LANG339 = Explanation_Page1,
+	LANG340 = Explanation_Page2,
+	LANG341 = Explanation_Page3,
+	LANG342 = Explanation_Page4,
+	LANG343 = Explanation_Page5,
+	LANG344 = Explanation_Page6,
 }
