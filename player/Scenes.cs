@@ -28,7 +28,6 @@ namespace Numer0n.Player
             { "Information", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(InformationScript) } },
             { "Inquiry", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(InquiryScript) } },
             { "BBS", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(BBS) } },
-            { "News", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(NewsScript) } },
             // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
             { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
             { "LanguageViewer", new[] { typeof(LanguageViewerScript) } },

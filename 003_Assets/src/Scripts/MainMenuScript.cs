@@ -16,6 +16,7 @@ public class MainMenuScript : MonoBehaviour {
 	private AcquistionPopup comAcquistion;
 	private StampCacheManager comStampCache;
 	private SyncStampLibrary syncStampLibrary;
+	private GUIStyle styleNewsNum;
 
 	public AudioSource gAudio;
 
@@ -27,6 +28,8 @@ public class MainMenuScript : MonoBehaviour {
 		comProfile = GetComponent("ProfileScript") as ProfileScript;
 		comAcquistion = GetComponent("AcquistionPopup") as AcquistionPopup;
 		comStampCache = GetComponent("StampCacheManager") as StampCacheManager;
+
+		styleNewsNum = FontStyleManager.Create(FontType.Font21, Color.white, TextAnchor.MiddleCenter);
 
 		// ボタン画像は現在の言語で読み込む
 		MngStyle.Initialize(LangManager.GetCurrentLanguage());
@@ -95,7 +98,7 @@ public class MainMenuScript : MonoBehaviour {
 				comSceneChanger.Change("Login");
 			}
 		}
-		else if (MngStyle.DrawButton(kind == PlayerKind.Facebook ? StyleName.MainMenu_ProfileFacebook : StyleName.MainMenu_Profile, 413, 20)) {
+		else if (MngStyle.DrawButton(kind == PlayerKind.Facebook ? StyleName.MainMenu_ProfileFacebook : StyleName.MainMenu_Profile, 0, 20)) {
 			comProfile.Show();
 		}
 
@@ -103,7 +106,16 @@ public class MainMenuScript : MonoBehaviour {
 		//  お知らせ・ランキング・ショップ・オプション
 		//-------------------
 		if (MngStyle.DrawButton(StyleName.MainMenu_News, 8, 140)) {
-			comSceneChanger.Change("News");
+			// お知らせはOtherMenuと同じくWebページで表示
+			comSceneChanger.RelayObject = new WebPageViewManager(WebPageViewManager.PageType.NEWS);
+			comNmSetting.ReadNewsDateTime = Numer0nSystem.Instance.DateTime;
+			comSceneChanger.Change("BBS");
+		}
+		NewsInfo newsInfo = Numer0nSystem.Numer0nApp.NewsInfo;
+		newsInfo.ReadNewsDateTime = comNmSetting.ReadNewsDateTime;
+		if (newsInfo.UnreadNum > 0) {
+			MngStyle.DrawLabel(StyleName.MainMenu_NewsNumIcon, 100, 130);
+			GUI.Label(new Rect(100, 130, 69, 68), newsInfo.UnreadNum.ToString(), styleNewsNum);
 		}
 		if (MngStyle.DrawButton(StyleName.MainMenu_Ranking, 166, 140)) {
 			comRanking.Show();
