@@ -14,6 +14,11 @@ namespace Numer0n.Player
             { "Login", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(LoginScript) } },
             { "LevelChoice", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(LevelChoiceGUI) } },
             { "SingleMode", new[] { typeof(Numer0nSetting), typeof(CameraFade), typeof(SingleModeInput), typeof(SingleModeInfo), typeof(SingleModeInfoScroll), typeof(SingleModeGUI) } },
+            { "CPULevel", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(QuestInfoPopup), typeof(CPULevelScript) } },
+            { "Battle", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox),
+                typeof(BattleSetNumberScript), typeof(BattleTimeBar), typeof(BattlePopup), typeof(BattleLogScript), typeof(BattleSelectItemPopup),
+                typeof(BattleSelectStampPopup), typeof(BattleShowStampPopup), typeof(BattleShowSelfStampPopup), typeof(AcquistionPopup),
+                typeof(BattleSelectUseItemPopup), typeof(OpponentProfilePopup), typeof(BattleScript) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>
@@ -73,6 +78,13 @@ namespace Numer0n.Player
                     info.tex_num_array = new Texture2D[10];
                     info.info_eat_origin.x = 420;
                     info.info_bite_origin.x = 520;
+                }
+            },
+            { "Battle", root =>
+                {
+                    // The Target effect's objects that BattleScript's Awake places by language (GameObjectEditor.SetTargetNumberPositionX)
+                    foreach (string name in new[] { "Target Card Point", "Target Number Card Root" })
+                        ((GameObject)Resources.Load(name, typeof(GameObject))).transform.parent = root.transform;
                 }
             },
         };

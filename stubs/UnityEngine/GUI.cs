@@ -188,6 +188,9 @@ namespace UnityEngine
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return BeginScrollView(position, scrollPosition, viewRect, false, false); }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
         {
+            // As Unity: the position is clamped so that the content never scrolls past its end (a short content stays at 0).
+            scrollPosition.x = System.Math.Clamp(scrollPosition.x, 0f, System.Math.Max(viewRect.width - position.width, 0f));
+            scrollPosition.y = System.Math.Clamp(scrollPosition.y, 0f, System.Math.Max(viewRect.height - position.height, 0f));
             Rect s = ToScreen(position);
             PushGroup(s, new Vector2(s_offset.x + position.x - scrollPosition.x, s_offset.y + position.y - scrollPosition.y));
             return scrollPosition;

@@ -173,6 +173,43 @@ public static class MngStyle
 		dicFormat.Add(StyleName.LowIcon,					new StyleFormat(false, "record/icon_low",  				 null,  							30, 27));
 
 		dicFormat.Add(StyleName.RecordCard,				 	new StyleFormat(false, "record/card",					 null,  							27, 36));
+
+		// ログパネル（Log_*: BattleLogScript）
+		dicFormat.Add(StyleName.Log_Slash_BG,	new StyleFormat(false, "record/log_header",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Hl_BG,	new StyleFormat(false, "record/log_header_opponent",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Number_Hl,	new StyleFormat(false, "record/record",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Number_Master,	new StyleFormat(false, "record/record_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Hl_Hl,	new StyleFormat(false, "record/highlow",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Hl_Master,	new StyleFormat(false, "record/highlow_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Hl_Hl_Lv4,	new StyleFormat(false, "record/highlow_lv4",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Hl_Master_Lv4,	new StyleFormat(false, "record/highlow_enemy_lv4",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Slash_Hl,	new StyleFormat(false, "record/slash",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Slash_Master,	new StyleFormat(false, "record/slash_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Slash_and_Slash_Hl,	new StyleFormat(false, "record/slash_and_slash",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Slash_and_Slash_Master,	new StyleFormat(false, "record/slash_and_slash_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Double_Hl,	new StyleFormat(false, "record/double",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Double_Master,	new StyleFormat(false, "record/double_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Player_Dbl_Hl,	new StyleFormat(false, "record/double_left",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Opponent_Dbl_Master,	new StyleFormat(false, "record/double_left_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Change_Hl,	new StyleFormat(false, "record/change",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Change_Master,	new StyleFormat(false, "record/change_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Power_Hl,	new StyleFormat(false, "record/power",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Power_Master,	new StyleFormat(false, "record/power_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Reveal_Hl,	new StyleFormat(false, "record/reveal",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Reveal_Master,	new StyleFormat(false, "record/reveal_enemy",	null,	294, 42));
+		dicFormat.Add(StyleName.Log_Hl_High,	new StyleFormat(false, "record/icon_high",	null,	30, 27));
+		dicFormat.Add(StyleName.Log_Hl_Low,	new StyleFormat(false, "record/icon_low",	null,	30, 27));
+		dicFormat.Add(StyleName.Log_Number_Bg0,	new StyleFormat(false, "record/card_0",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg1,	new StyleFormat(false, "record/card_1",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg2,	new StyleFormat(false, "record/card_2",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg3,	new StyleFormat(false, "record/card_3",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg4,	new StyleFormat(false, "record/card_4",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg5,	new StyleFormat(false, "record/card_5",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg6,	new StyleFormat(false, "record/card_6",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg7,	new StyleFormat(false, "record/card_7",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg8,	new StyleFormat(false, "record/card_8",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg9,	new StyleFormat(false, "record/card_9",	null,	27, 36));
+		dicFormat.Add(StyleName.Log_Number_Bg10,	new StyleFormat(false, "record/card",	null,	27, 36));
 		dicFormat.Add(StyleName.RecordNo0,					new StyleFormat(false, "record/card_0",					 null,  							27, 36));
 		dicFormat.Add(StyleName.RecordNo1,					new StyleFormat(false, "record/card_1",					 null,  							27, 36));
 		dicFormat.Add(StyleName.RecordNo2,					new StyleFormat(false, "record/card_2",					 null,  							27, 36));
