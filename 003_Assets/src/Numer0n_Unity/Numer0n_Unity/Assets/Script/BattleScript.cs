@@ -552,7 +552,7 @@ public class BattleScript : MonoBehaviour
 				break;
 
 			case GameStatus.OpponentGiveUp://相手のギブアップ
-				ChangeStatus(BattleStatus.Result, "LOSE_GIVEUP", null);
+				ChangeStatus(BattleStatus.Result, "WIN_GIVEUP", null);
 				break;
 
 			case GameStatus.PlayerLose://自分の負け
@@ -560,7 +560,7 @@ public class BattleScript : MonoBehaviour
 				break;
 
 			case GameStatus.PlayerGiveUp://自分のギブアップ
-				ChangeStatus(BattleStatus.Result, "WIN_GIVEUP", null);
+				ChangeStatus(BattleStatus.Result, "LOSE_GIVEUP", null);
 				break;
 
 			case GameStatus.CpuGame:
