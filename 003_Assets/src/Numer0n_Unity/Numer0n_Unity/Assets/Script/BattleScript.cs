@@ -788,6 +788,7 @@ public class BattleScript : MonoBehaviour
 
 		if (bolChangeStatus)
         {
+			bolChangeStatus = false;
 			switch (btlSt){
 			case BattleStatus.SelectRoom:
 				BeginSelectRoom();
@@ -924,7 +925,6 @@ public class BattleScript : MonoBehaviour
 				BeginPlayerLose();
 				break;
 			}
-			bolChangeStatus = false;
 		}
 
 		switch (btlSt){
