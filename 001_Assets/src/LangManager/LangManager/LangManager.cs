@@ -89,7 +89,9 @@ public static class LangManager
         SIZE_26	= 26,
         SIZE_34	= 34,
         SIZE_36	= 36,
-        SIZE_50	= 50
+        SIZE_50	= 50,
+        Size20	= SIZE_20,
+        medium1	= SIZE_26
     }
 
     private delegate void GeneralDelegate();                                           //汎用的なDelegate
@@ -107,7 +109,8 @@ public static class LangManager
     public enum ImageDrawType
     {
         Label,             //文字をラベルとして描画
-        Button             //文字をボタンとして描画
+        Button,            //文字をボタンとして描画
+        Normal = Label     //文字をラベルとして描画(部屋一覧での呼び名)
     }
 
     //FontSizeKindを決める範囲を保持するクラス
