@@ -24,7 +24,7 @@ namespace Numer0n.Player
                 typeof(BattleSetNumberScript), typeof(BattleTimeBar), typeof(BattlePopup), typeof(BattleLogScript), typeof(BattleSelectItemPopup),
                 typeof(BattleSelectStampPopup), typeof(BattleShowStampPopup), typeof(BattleShowSelfStampPopup), typeof(AcquistionPopup),
                 typeof(BattleSelectUseItemPopup), typeof(OpponentProfilePopup), typeof(BattleScript) } },
-            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(MainMenuScript) } },
+            { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(StampCacheManager), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(ProfileScript), typeof(AcquistionPopup), typeof(MainMenuScript) } },
             { "Exit", new[] { typeof(ExitScript) } },
             { "OtherMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(LogoutPopup), typeof(OtherMenuScript) } },
             { "OptionMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(OptionMenu) } },
@@ -33,7 +33,20 @@ namespace Numer0n.Player
             { "Information", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(InformationScript) } },
             { "Inquiry", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(InquiryScript) } },
             { "BBS", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(BBS) } },
-            { "News", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(NewsScript) } },
+            // No scene name for the shop in the code: "Shop". The stamp pack picker and the present window sit on the shop's object.
+            { "Shop", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(SwipeControl), typeof(StampCacheManager), typeof(BuyGoldScript), typeof(RewardConfirmPopup), typeof(ShopBuyStamp), typeof(ShopPresentStamp), typeof(ShopScript2) } },
+            { "LanguageViewer", new[] { typeof(LanguageViewerScript) } },
+            // No scene name for the how-to-play pages in the code (the script's back button goes to OptionMenu): "Explanation".
+            { "Explanation", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(ExplanationScript) } },
+            { "PageScrollManagerTest", new[] { typeof(PageScrollManagerTest) } },
+            { "OpponentProfileTest", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(OpponentProfileTest) } },
+            { "EffectTest_BattleStart", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_BattleStart) } },
+            { "EffectTest_Change", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Change) } },
+            { "EffectTest_Double", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Double) } },
+            { "EffectTest_HighAndLow", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_HighAndLow) } },
+            { "EffectTest_Shuffle", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Shuffle) } },
+            { "EffectTest_Target", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Target) } },
+            { "EffectTest_Time", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(EffectTest), typeof(EffectTest_Time) } },
         };
 
         /// <summary>The engine components that a part's object carries beside it (what its code takes from its own object).</summary>
@@ -51,6 +64,15 @@ namespace Numer0n.Player
         /// <summary>Inspector values that a scene's layout needs (positions, skins, array sizes), set before Awake as the scene file would.</summary>
         public static readonly Dictionary<string, Action<GameObject>> Inspector = new Dictionary<string, Action<GameObject>>
         {
+            { "LanguageViewer", root =>
+                {
+                    LanguageViewerScript viewer = root.GetComponent<LanguageViewerScript>();
+                    viewer.Japanese = "日本語";
+                    viewer.English = "English";
+                    viewer.Korian = "한국어";
+                    viewer.ReadError = "Read Error";
+                }
+            },
             { "LevelChoice", root =>
                 {
                     LevelChoiceGUI gui = root.GetComponent<LevelChoiceGUI>();

@@ -169,6 +169,10 @@ namespace Numer0n.Stubs
                     return OnGoldRoomRanking(session, header);
                 case "1201":
                     return OnUnconfirmedReward(session, header);
+                case "1084":
+                    return Shop.BuyItem(_owner, session, header, message);
+                case "1401":
+                    return Shop.BuyStamp(_owner, session, header, message);
                 default:
                     if (_battles.Handle(session, header, message))
                     {
@@ -289,7 +293,8 @@ namespace Numer0n.Stubs
 
             cf.SetStringValue("Body/RewardItemKind", RewardItemKind);
             cf.SetStringValue("Body/StampShopVersion", Wire.Num(StampShopVersion, 5));
-            cf.SetStringValue("Body/StampPkgInfo/PkgNum", "00");
+            cf.SetStringValue("Body/StampPkgInfo/PkgNum", Wire.Num(user.StampPkgIDs.Count, 2));
+            cf.SetStringValue("Body/StampPkgInfo/PkgIDArray", Shop.PkgIDArray(user));
             cf.SetStringValue("Body/SpecialStampInfo/StampNum", "000");
             cf.SetStringValue("Body/MsMenuBanner/MsMenuBannerNum", "000");
             cf.SetStringValue("Body/KeepAliveInterval", Wire.Num(KeepAliveInterval, 5));

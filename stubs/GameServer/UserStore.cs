@@ -48,6 +48,8 @@ namespace Numer0n.Stubs
         public DateTime LoginBonusDate;
         /// <summary>Held items by item ID ("00110" High&amp;Low ... "00170" Slash), all item class "01".</summary>
         public SortedDictionary<string, int> Items = new SortedDictionary<string, int>(StringComparer.Ordinal);
+        /// <summary>Stamp packs held (bought, or presented by a friend).</summary>
+        public List<int> StampPkgIDs = new List<int>();
         /// <summary>User IDs this user registered as friends (1101), in order.</summary>
         public List<string> Friends = new List<string>();
 

@@ -18,7 +18,8 @@ namespace Numer0n.Core.App
 			Item = 0,
 			Gold = 1,
 			Invalid = 2,
-			FreeCredit = 3
+			FreeCredit = 3,
+			Stamp = 4
 		}
 
 		public GaveItemKind gaveItemKind{ get; set;}

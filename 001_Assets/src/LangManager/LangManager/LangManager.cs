@@ -91,7 +91,8 @@ public static class LangManager
         SIZE_36	= 36,
         SIZE_50	= 50,
         Size20	= SIZE_20,
-        medium1	= SIZE_26
+        medium1	= SIZE_26,
+        ShopProductNameSize = SIZE_26	//ショップの価格(ShopScript2)
     }
 
     private delegate void GeneralDelegate();                                           //汎用的なDelegate

@@ -32,6 +32,7 @@ namespace Numer0n.Core.App
 
         AppChangeGameStatusNotifyDelegate AppChangeGameStatusNotify { get; set; }
         BattleRequestInfo[] BattleRequestInfoList { get; }
+        AppResultDelegate BuyGoldResult { get; set; }
         AppResultDelegate BuyItemResult { get; set; }
         AppResultDelegate BuyStampResult { get; set; }
         AppNotifyDelegate CancelSelectRoomNotify { get; set; }
@@ -79,11 +80,12 @@ namespace Numer0n.Core.App
         RewardInfo RewardInfo { get; }
         RoomInfo[] RoomInfo { get; }
         int RunningQuestNo { get; set; }
+        BonusTitleInfo LoginBonusTitleInfo { get; set; }
         AppDisconnectDelegate ServerDisconnect { get; set; }
         ServerInfo ServerInfo { get; }
         AppNotifyDelegate SetNumberBeforeDisconnectNotify { get; set; }
         ShopInfo ShopInfo { get; }
-        StampInfo[] StampInfo { get; }
+        StampInfo[] StampInfo { get; set; }
         AppNotifyDelegate StartGameNotify { get; set; }
         AppStatus Status { get; }
 
@@ -93,6 +95,7 @@ namespace Numer0n.Core.App
 
         bool AppBuyStamp(int pkgID, string intendedUserID);
         bool AppPlayCycleComplete(string username, string iconid, bool isSkipped);
+        void BuyGold(ShopGoldItem gold);
         bool BuyItem(ShopItem[] item);
         bool CancelSelectRoom(BattleInfo info);
         bool ChangeUserIcon(string strNewIconID);
@@ -129,6 +132,7 @@ namespace Numer0n.Core.App
         bool GetGoldRoomRankingInfo();
         bool GetRankingInfo();
         bool GetRegistFriendsInfo();
+        StampInfo[] GetStampLibraryInfo(string strJSON);
         bool RegistFriend(string strUserID);
         bool SelectRoom(BattleInfo info);
         void SetOfflineNumer0nMode(int level);
