@@ -45,10 +45,10 @@ public class OptionMenu : MonoBehaviour {
 				break;
 
 			case NmLang.EN:
-				runLang = NmLang.ko;
+				runLang = NmLang.ES;
 				break;
 
-			case NmLang.ko:
+			case NmLang.ES:
 				runLang = NmLang.JA;
 				break;
 			}

@@ -55,20 +55,12 @@ public enum NmLang
 	FG = 1,
 
 	/// <summary>
-	/// 韓国語
+	/// 韓国語(3番目の言語。OptionMenuの言語切り替えはES、RoomScript2の位置調整表はSCHINESEと呼ぶ)
 	/// </summary>
 	ko = 2,
 	Korean = 2,
 	KOREAN = 2,
 	dnsLangKO = 2,
-
-	/// <summary>
-	/// スペイン語(OptionMenuの言語切り替えにのみ登場。LangManagerにデータ・フォントは無い)
-	/// </summary>
-	ES = 3,
-
-	/// <summary>
-	/// 簡体字中国語(RoomScript2の位置調整表にのみ登場。LangManagerにデータ・フォントは無い)
-	/// </summary>
-	SCHINESE = 4,
+	ES = 2,
+	SCHINESE = 2,
 }
