@@ -141,40 +141,50 @@ namespace Numer0n.Tests
         [Fact]
         public void PlayerHighAndLowIsAnsweredByTheCpusShuffle()
         {
-            // the beginner CPU (type 1) holds a Shuffle and uses it once the player is close
-            using (Practice practice = new Practice(1, true, "00110"))
+            // the beginner CPU (type 1) holds a Shuffle and uses it once the player is close;
+            // it may find the player's number first: then another game
+            for (int game = 0; game < 3; game++)
             {
-                INumer0nApp app = practice.App;
-                string before = null;
-                Tuple<GameStatus, string, string> e;
-                do
+                using (Practice practice = new Practice(1, true, "00110"))
                 {
-                    e = practice.Next();
-                    if (e.Item1 == GameStatus.Offence)
+                    INumer0nApp app = practice.App;
+                    string before = null;
+                    Tuple<GameStatus, string, string> e;
+                    do
                     {
-                        // High&Low first, then a call of the CPU's digits in another order
-                        string number = app.GameInfo.OpponentNumber;
-                        before = number;
-                        if (app.GameInfo.PlayerLog.Count == 0)
+                        e = practice.Next();
+                        if (e.Item1 == GameStatus.Offence)
                         {
-                            Assert.True(app.GameUseHighAndLow());
-                            Assert.Equal(Numer0nLogType.HighAndLow, app.GameInfo.PlayerLog.Last().LogType);
+                            // High&Low first, then a call of the CPU's digits in another order
+                            string number = app.GameInfo.OpponentNumber;
+                            before = number;
+                            if (app.GameInfo.PlayerLog.Count == 0)
+                            {
+                                Assert.True(app.GameUseHighAndLow());
+                                Assert.Equal(Numer0nLogType.HighAndLow, app.GameInfo.PlayerLog.Last().LogType);
+                            }
+                            Assert.True(app.GameCallNumber(number.Substring(1) + number[0]));
                         }
-                        Assert.True(app.GameCallNumber(number.Substring(1) + number[0]));
+                        else if (e.Item1 == GameStatus.DefenceItemUse)
+                        {
+                            Assert.True(app.GameNotUseDefenceItem());
+                        }
                     }
-                    else if (e.Item1 == GameStatus.DefenceItemUse)
-                    {
-                        Assert.True(app.GameNotUseDefenceItem());
-                    }
-                }
-                while (e.Item1 != GameStatus.OpponentShuffleNumber && e.Item1 != GameStatus.Lost && practice.Order.Count < 40);
+                    while (e.Item1 != GameStatus.OpponentShuffleNumber && e.Item1 != GameStatus.Lost && practice.Order.Count < 40);
 
-                Assert.Equal(GameStatus.OpponentShuffleNumber, e.Item1);
-                Assert.Contains(((int)GameStatus.OpponentShuffle).ToString(), practice.Order);
-                string after = e.Item3;
-                Assert.NotEqual(before, after);
-                Assert.Equal(before.OrderBy(c => c), after.OrderBy(c => c));
+                    if (e.Item1 == GameStatus.Lost)
+                    {
+                        continue;
+                    }
+                    Assert.Equal(GameStatus.OpponentShuffleNumber, e.Item1);
+                    Assert.Contains(((int)GameStatus.OpponentShuffle).ToString(), practice.Order);
+                    string after = e.Item3;
+                    Assert.NotEqual(before, after);
+                    Assert.Equal(before.OrderBy(c => c), after.OrderBy(c => c));
+                    return;
+                }
             }
+            Assert.Fail("the CPU won three games before it shuffled");
         }
     }
 }
