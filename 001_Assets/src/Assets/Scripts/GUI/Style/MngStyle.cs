@@ -460,6 +460,7 @@ public static class MngStyle
 		dicFormat.Add(StyleName.Tutorial_Title,				new StyleFormat(false, "tutorial/title_tutorial",			null,								548, 81));
 		dicFormat.Add(StyleName.Tutorial_Text,				new StyleFormat(true, "tutorial/text001",					null,								414, 50, 463, 49));
 		dicFormat.Add(StyleName.Tutorial_MainMenu,			new StyleFormat(false, "tutorial/btn_mainmenu",				"tutorial/btn_mainmenu_over",		 227, 74));
+		dicFormat.Add(StyleName.QUEST_SMART_SHUFFLE_POPUP,	new StyleFormat(false, "tutorial/smart_shuffle_popup",		null,								 240, 40));
 
 		// お知らせ
 		dicFormat.Add(StyleName.Information_Logo,			new StyleFormat(false, "top/Title",							null,								600, 170));

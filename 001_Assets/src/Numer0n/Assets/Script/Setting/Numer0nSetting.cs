@@ -492,7 +492,7 @@ public class Numer0nSetting : MonoBehaviour {
 
 	public int Numer0nQuestLevel {
 		get {
-			return PlayerPrefs.GetInt ("Numer0nQuestLevel", 0);
+			return PlayerPrefs.GetInt ("Numer0nQuestLevel", 1);
 		}
 		set {
 			_Numer0nQuestLevel = value;
