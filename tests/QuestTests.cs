@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
+using Numer0n.Core;
 using Numer0n.Player;
 using Numer0n.Stubs;
 using UnityEngine;
@@ -111,6 +113,49 @@ namespace Numer0n.Tests
                     string check = http.GetStringAsync("http://127.0.0.1/~game/quest/quest_complete_check.php?user_id=" + user.UserID).Result;
                     Assert.Equal("1", check);
                 }
+            }
+        }
+
+        [Fact]
+        public void QuestBattle_WonAgainstTheCpu_ServerMovesTheQuestOn()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
+                Numer0nSystem.Numer0nApp.Numer0nModeOffline = false;
+                Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
+                foreach (var item in Numer0nSystem.Instance.MsManager.MsGameSetting.Items.Where(i => i.SettingID == "10002" || i.SettingID == "10004" || i.SettingID == "10005"))
+                {
+                    item.Value = "500";
+                }
+                int slash = server.Users.Find(Numer0nSystem.Numer0nApp.PlayerInfo.UserID).Items["00110"];
+                player.Load("Quest");
+                Assert.True(player.WaitText("QUEST 1", MaxFrames));
+                Assert.True(player.Tap("QUEST_QUESTBAR001"));
+                // The quest tip, then the battle: the quest's item (Slash) is given, the number set, and the CPU's number called.
+                player.Frames(50);
+                player.Tap(600, 750);
+                Assert.True(player.WaitScene("Battle", MaxFrames));
+                foreach (string key in new[] { "BattleSetNumber_1", "BattleSetNumber_2", "BattleSetNumber_3", "I056" })
+                {
+                    Assert.True(player.WaitText(key, MaxFrames), key + "\n" + player.Screen());
+                    player.Tap(key);
+                }
+                Assert.True(player.WaitText("BattleSetNumber_Disable", MaxFrames), player.Screen());
+                foreach (char digit in Numer0nSystem.Numer0nApp.GameInfo.OpponentNumber)
+                {
+                    player.Tap("BattleSetNumber_" + digit);
+                }
+                player.Tap("BattleSetNumber_Enter");
+                Assert.True(player.WaitText("I173", MaxFrames), player.Screen());
+
+                // Quest 1 cleared: the next quest is current on the server and in the result, with the prize given.
+                UserRecord user = server.Users.Find(Numer0nSystem.Numer0nApp.PlayerInfo.UserID);
+                Assert.Equal(2, user.QuestLevel);
+                Assert.Equal(2, Numer0nSystem.Numer0nApp.PlayerInfo.CurrentQuestLevel);
+                Assert.Equal(slash + 1, user.Items["00110"]);
+                Numer0nSystem.Numer0nApp.Disconnect();
             }
         }
     }

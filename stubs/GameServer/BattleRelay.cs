@@ -678,12 +678,16 @@ namespace Numer0n.Stubs
                     }
                 }
                 afterLevel = user.Level > before ? user.Level : 0;
+                msg.SetStringValue("Body/BonusInfo/BonusNum", "00");
+                if (seat.Session.QuestMode)
+                {
+                    QuestService.OnQuestBattleResult(seat.Session, user, msg, won);
+                }
                 WriteUser(msg, "Body/UserInfo/", user, true);
                 WriteItems(msg, "Body/ItemInfo/", user, 300);
                 return true;
             });
             msg.SetStringValue("Body/GetTitle", new string('0', 512));
-            msg.SetStringValue("Body/BonusInfo/BonusNum", "00");
             msg.SetStringValue("Body/VsResultInfo/GetExp", Wire.Num(won ? WinExp : LostExp, 9));
             msg.SetStringValue("Body/VsResultInfo/GetChip", Wire.Num(won ? room.BetChip : 0, 9));
             msg.SetStringValue("Body/VsResultInfo/LostChip", Wire.Num(won ? 0 : room.BetChip, 9));

@@ -31,10 +31,10 @@ namespace Numer0n.Stubs
         /// </summary>
         public static readonly QuestRecord[] Quests =
         {
-            Quest(1, "QUEST 1", "Win against the CPU", "win", 1, "00003", 10, "00110", 1),
+            Quest(1, "QUEST 1", "Win using Slash", "win", 1, "00003", 10, "00110", 1),
             Quest(2, "QUEST 2", "Win using High&Low", "win", 1, "00003", 10, "00130", 1),
-            Quest(3, "QUEST 3", "Win using Target", "win", 1, "00003", 10, "00120", 1),
-            Quest(4, "QUEST 4", "Win using Double", "win", 1, "00003", 10, "00150", 1),
+            Quest(3, "QUEST 3", "Win using Double", "win", 1, "00003", 10, "00120", 1),
+            Quest(4, "QUEST 4", "Win using Target", "win", 1, "00003", 10, "00150", 1),
             Quest(5, "QUEST 5", "Win using Shuffle", "win", 1, "00003", 10, "00160", 1),
             Quest(6, "QUEST 6", "Win using Change", "win", 1, "00003", 20, "00001", 1),
             Quest(7, "QUEST 7", "Reach level 5", "level", 5, "00003", 30, "00001", 1),
@@ -179,6 +179,49 @@ namespace Numer0n.Stubs
             session.QuestMode = true;
             owner.Log("app: user " + (session.UserID ?? header.UserID) + " plays a quest battle (1901)");
             return true;
+        }
+
+        /// <summary>
+        /// The result of a quest battle (one after 1901), called under the store's lock before the result's UserInfo is
+        /// written: a win counts on the user's current quest (a "win" quest); reaching its value clears it: the prize is
+        /// given, the next quest becomes current (PlayerQuestLevel), and the result carries the quest clear bonus
+        /// (BonusID 0005NN, which AcquistionPopup shows with the quest's name). The mark ends with the battle.
+        /// </summary>
+        public static void OnQuestBattleResult(AppSession session, UserRecord user, MsgNumer0nBase msg, bool won)
+        {
+            QuestRecord quest = Quests.FirstOrDefault(q => q.No == user.QuestLevel);
+            session.QuestMode = false;
+            if (!won || quest == null || quest.Metric != "win" || ++user.QuestPoint < quest.Value)
+            {
+                return;
+            }
+            const string b = "Body/BonusInfo/BonusDet/0/";
+            msg.SetStringValue("Body/BonusInfo/BonusNum", "01");
+            msg.SetStringValue(b + "BonusClass", "01");
+            msg.SetStringValue(b + "BonusID", "0005" + quest.No.ToString("00"));
+            msg.SetStringValue(b + "ItemNum", Wire.Num(quest.Bonus.Length, 2));
+            for (int i = 0; i < quest.Bonus.Length; i++)
+            {
+                KeyValuePair<string, int> prize = quest.Bonus[i];
+                msg.SetStringValue(b + "BonusItem/ItemID" + (i + 1), prize.Key);
+                msg.SetStringValue(b + "BonusItem/Num" + (i + 1), Wire.Num(prize.Value, 9));
+                if (prize.Key == "00003")
+                {
+                    user.Gold += prize.Value;
+                }
+                else if (prize.Key == "00001")
+                {
+                    user.Ticket += prize.Value;
+                }
+                else
+                {
+                    int had;
+                    user.Items.TryGetValue(prize.Key, out had);
+                    user.Items[prize.Key] = had + prize.Value;
+                }
+            }
+            user.QuestLevel++;
+            user.QuestPoint = 0;
         }
 
         /// <summary>Fills a result-family body (MsgAppGameResult) with the user's data (called under the store's lock).</summary>
