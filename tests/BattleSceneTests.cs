@@ -65,7 +65,6 @@ namespace Numer0n.Tests
                 Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
                 server = GameServer.Start(10060, 0);
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
-                Numer0nSystem.Numer0nApp.Numer0nModeOffline = false;
                 Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
                 App = Numer0nSystem.Numer0nApp;
 

@@ -45,12 +45,8 @@ namespace Numer0n.Tests
             private void Start(int level, bool cpuHasItems, string[] items)
             {
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
-                // as LoginScript does before it connects
-                App = Numer0nSystem.Numer0nApp;
-                App.OnlineCPUProxyMode = false;
-                App.Numer0nQuestMode = false;
-                App.Numer0nModeOffline = false;
                 Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
+                App = Numer0nSystem.Numer0nApp;
 
                 App.AppChangeGameStatusNotify = (status, p1, p2) => Events.Add(Tuple.Create(status, p1, p2));
                 App.StartGameNotify = () => Events.Add(null);

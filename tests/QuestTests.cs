@@ -123,7 +123,6 @@ namespace Numer0n.Tests
             using (Player.Player player = new Player.Player())
             {
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
-                Numer0nSystem.Numer0nApp.Numer0nModeOffline = false;
                 Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
                 foreach (var item in Numer0nSystem.Instance.MsManager.MsGameSetting.Items.Where(i => i.SettingID == "10002" || i.SettingID == "10004" || i.SettingID == "10005"))
                 {

@@ -94,7 +94,11 @@ namespace Numer0n.Tests
         /// <summary>INumer0nApp.Connect to the login answer's app server, with a ConnectResult that waits.</summary>
         internal static Outcome Connect(LoginInfo info)
         {
+            // the flags LoginScript clears before it connects
             INumer0nApp app = Numer0nSystem.Numer0nApp;
+            app.OnlineCPUProxyMode = false;
+            app.Numer0nQuestMode = false;
+            app.Numer0nModeOffline = false;
             Outcome outcome = new Outcome();
             using (ManualResetEventSlim done = new ManualResetEventSlim(false))
             {
