@@ -68,8 +68,9 @@ namespace Numer0n.Tests
                 Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
                 App = Numer0nSystem.Numer0nApp;
 
-                // The battle times come from the master data (milliseconds, on the wall clock): short ones, so that a battle takes seconds.
-                var times = new Dictionary<string, string> { { "10002", "1000" }, { "10003", "8000" }, { "10004", "500" }, { "10005", "500" } };
+                // The battle times come from the master data (milliseconds, on the wall clock): short ones, so that a battle takes seconds;
+                // a long item choice and number setting (10001), so that a slow machine still taps them in time.
+                var times = new Dictionary<string, string> { { "10001", "60000" }, { "10002", "1000" }, { "10003", "8000" }, { "10004", "500" }, { "10005", "500" } };
                 foreach (MsGameSettingItem item in Numer0nSystem.Instance.MsManager.MsGameSetting.Items.Where(i => times.ContainsKey(i.SettingID)))
                 {
                     item.Value = times[item.SettingID];
