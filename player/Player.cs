@@ -32,7 +32,11 @@ namespace Numer0n.Player
         /// <summary>Set by quit, by Application.Quit, or by a change to a scene the table does not have.</summary>
         public bool Stopped { get; private set; }
 
-        public Player() { Engine.LoadLevelRequested += OnLoadLevel; }
+        public Player()
+        {
+            Engine.LoadLevelRequested += OnLoadLevel;
+            foreach (KeyValuePair<string, Action<GameObject>> prefab in Scenes.Prefabs) Resources.Prefabs[prefab.Key] = prefab.Value;
+        }
 
         public void Dispose()
         {

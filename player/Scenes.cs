@@ -53,13 +53,118 @@ namespace Numer0n.Player
         public static readonly Dictionary<Type, Type[]> PartComponents = new Dictionary<Type, Type[]>
         {
             { typeof(BaseGUITexture), new[] { typeof(GUITexture) } },
+            // the card prefab: its move, angle, flip and alpha parts and its touch collider sit on the card
+            { typeof(Card_Object), new[] { typeof(Card_Object_Move), typeof(Card_Object_Angle), typeof(Card_Object_Reverse), typeof(Card_Object_Alpha), typeof(BoxCollider), typeof(Card_Object_Collider) } },
         };
 
         /// <summary>Inspector values of parts that their code can't run without (a timer of 0 s would never yield).</summary>
         public static readonly Dictionary<Type, Action<Component>> PartInspector = new Dictionary<Type, Action<Component>>
         {
             { typeof(Camera_Root_Rotate), c => ((Camera_Root_Rotate)c).rotateSpeed = 60f },
+            { typeof(Card_Object), CardPrefab },
+            { typeof(Card_Effects), CardTable },
+            { typeof(Camera_Effects), c => ((Camera_Effects)c).mainCamera.transform.localEulerAngles = new Vector3(0, 90, 0) },
+            { typeof(Target_Common_TargetNumbers), TargetNumberCards },
         };
+
+        /// <summary>Prefab contents (Resources.Load path -> components and children), as the prefab files held them.</summary>
+        public static readonly Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>
+        {
+            { "SlashLogoAnimationPrefab", go => go.AddComponent<SlashLogoAnimation>() },
+            { "Prefabs/Sprite Prefab", go => { go.AddComponent<Renderer>(); go.AddComponent<SpriteBehaviour>(); } },
+            { "DispSlashNumberPrefab", DispSlashNumberPrefab },
+        };
+
+        // The battle table as the camera sees it: the main camera at the origin looks along +x; the cards of each row
+        // lie along z (Card_Effects spaces them by cardSize), the player's row below the opponent's, the 0-9 target
+        // dial nearer the camera. Sizes are in metres, as the effects' moves (0.01 - 0.1) imply.
+        const float CardSize = 0.06f;
+
+        // One number card: the card (its parts, see PartComponents) with its face, back and frame planes.
+        static void CardPrefab(Component c)
+        {
+            Card_Object card = (Card_Object)c;
+            GameObject go = card.gameObject;
+            card.move = go.GetComponent<Card_Object_Move>();
+            card.move.target = card;
+            card.angle = go.GetComponent<Card_Object_Angle>();
+            card.angle.target = go;
+            card.reverse = go.GetComponent<Card_Object_Reverse>();
+            card.reverse.target = go;
+            card.faceRenderer = Empty(go, "Face").AddComponent<Renderer>();
+            card.backRenderer = Empty(go, "Back").AddComponent<Renderer>();
+            card.frameRenderer = Empty(go, "Frame").AddComponent<Renderer>();
+            card.alpha = go.GetComponent<Card_Object_Alpha>();
+            card.alpha.target1 = card.faceRenderer;
+            card.alpha.target2 = card.backRenderer;
+            go.GetComponent<BoxCollider>().size = new Vector3(CardSize, CardSize, CardSize) * 0.8f;
+            go.GetComponent<Card_Object_Collider>().card = card;
+            // the template itself stays out of sight (its clones are placed by who instantiates them)
+            go.transform.localPosition = new Vector3(0, -100, 0);
+        }
+
+        // The card rows: the player's and the opponent's, and where cards are shown to choose from.
+        static void CardTable(Component c)
+        {
+            Card_Effects table = (Card_Effects)c;
+            table.cardSize = CardSize;
+            table.showPositionSize = CardSize;
+            table.myCardPosition = CardRow(c.transform.parent.gameObject, "My Card Position", new Vector3(0.5f, -0.1f, 0));
+            table.enemyCardPosition = CardRow(c.transform.parent.gameObject, "Enemy Card Position", new Vector3(0.5f, 0.1f, 0));
+            table.frameMyCardPosition = table.myCardPosition;
+            table.frameEnemyCardPosition = table.enemyCardPosition;
+            table.viewCardPosition = Empty(c.transform.parent.gameObject, "View Card Position").transform;
+            table.viewCardPosition.localPosition = new Vector3(0.4f, 0, 0);
+            table.showCardPosition = Empty(c.transform.parent.gameObject, "Show Card Position").transform;
+            table.showCardPosition.localPosition = new Vector3(0.4f, 0.05f, 0);
+        }
+
+        static Card_Position CardRow(GameObject root, string name, Vector3 position)
+        {
+            GameObject go = Empty(root, name);
+            go.transform.localPosition = position;
+            Card_Position row = go.AddComponent<Card_Position>();
+            row.angle = go.AddComponent<Card_Object_Angle>();
+            row.angle.target = go;
+            return row;
+        }
+
+        // The 0-9 dial of Target turns in its own plane, so it hangs under a root that faces the camera.
+        static void TargetNumberCards(Component c)
+        {
+            Target_Common_TargetNumbers dial = (Target_Common_TargetNumbers)c;
+            dial.dist = 0.2f;
+            GameObject root = Empty(c.transform.parent.gameObject, "Target Number Card Root");
+            root.transform.localPosition = new Vector3(0.3f, 0, 0);
+            root.transform.localEulerAngles = new Vector3(0, 90, 0);
+            c.transform.parent = root.transform;
+            c.transform.localPosition = Vector3.zero;
+            dial.targetCardPoint = Empty(c.transform.parent.gameObject, "Target Card Point").transform;
+        }
+
+        // The Slash number: the caption, two backs that spin in, the card cut in two halves, and the number card.
+        static void DispSlashNumberPrefab(GameObject go)
+        {
+            DispSlashNumberScript slash = go.AddComponent<DispSlashNumberScript>();
+            slash.text = Empty(go, "Slash Number Text");
+            slash.text.AddComponent<GUILabelScript>();
+            slash.backCards = Empty(go, "Back Cards");
+            slash.backCards.AddComponent<GUIObjectBase>();
+            slash.backCard1 = Mesh<GUILabelScript>(slash.backCards, "Back Card 1");
+            slash.backCard2 = Mesh<GUILabelScript>(slash.backCards, "Back Card 2");
+            GameObject halves = Empty(go, "Slash Cards");
+            slash.slashCardTop = Mesh<GUILabelScript>(halves, "Slash Card Top");
+            slash.slashCardBottom = Mesh<GUILabelScript>(halves, "Slash Card Bottom");
+            slash.numberCard = Mesh<GUILabelScript>(go, "Slash Number Card");
+            foreach (GameObject shown in new[] { slash.slashCardTop, slash.slashCardBottom, slash.numberCard }) shown.renderer.enabled = false;
+        }
+
+        static GameObject Mesh<T>(GameObject parent, string name) where T : Component
+        {
+            GameObject go = Empty(parent, name);
+            go.AddComponent<T>();
+            return go;
+        }
 
         /// <summary>Inspector values that a scene's layout needs (positions, skins, array sizes), set before Awake as the scene file would.</summary>
         public static readonly Dictionary<string, Action<GameObject>> Inspector = new Dictionary<string, Action<GameObject>>
@@ -116,13 +221,6 @@ namespace Numer0n.Player
                     info.tex_num_array = new Texture2D[10];
                     info.info_eat_origin.x = 420;
                     info.info_bite_origin.x = 520;
-                }
-            },
-            { "Battle", root =>
-                {
-                    // The Target effect's objects that BattleScript's Awake places by language (GameObjectEditor.SetTargetNumberPositionX)
-                    foreach (string name in new[] { "Target Card Point", "Target Number Card Root" })
-                        ((GameObject)Resources.Load(name, typeof(GameObject))).transform.parent = root.transform;
                 }
             },
         };

@@ -50,7 +50,7 @@ namespace Numer0n.Tests
         }
 
         /// <summary>A new user logged in and connected (as LoginScript leaves the app), with the player at CPULevel.</summary>
-        private sealed class CpuBattle : IDisposable
+        internal sealed class CpuBattle : IDisposable
         {
             private readonly GameServer server;
             public readonly Player.Player Player;

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): plain asset holders, no renderer.
-// Resources.Load gives blank placeholders, except TextAssets, which are read from the project's Resources folder.
+// Resources.Load gives blank placeholders, except TextAssets, which are read from the project's Resources folder,
+// and the prefabs that the start program describes in Resources.Prefabs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,6 +65,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> m_props = new Dictionary<string, object>();
         public Material() { }
+        public Material(Material source) { name = source.name; foreach (KeyValuePair<string, object> p in source.m_props) m_props[p.Key] = p.Value; }
 
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
@@ -110,6 +112,12 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly string[] TextExtensions = { ".txt", ".csv", ".json", ".bytes", ".xml", ".html", ".htm", ".yaml" };
+
+        /// <summary>
+        /// Prefab contents, as the project's prefab files held them: path -> fills the loaded (inactive) template with its
+        /// components and children. The start program fills it; a prefab not in it loads as an empty template.
+        /// </summary>
+        public static readonly Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
         static string s_root;
 
         // <repo>/Resources: $NUMER0N_RESOURCES if set, else found by walking up from the program to the folder holding Numer0n.sln.
@@ -147,7 +155,7 @@ namespace UnityEngine
             return Load(path, typeof(Texture2D));
         }
 
-        // Texture: 64x64 blank (or the size of <Resources>/<path>.png|.jpg if shipped); GameObject: an inactive empty template;
+        // Texture: 64x64 blank (or the size of <Resources>/<path>.png|.jpg if shipped); GameObject: an inactive template, empty or filled from Prefabs;
         // TextAsset: the shipped file, or null when there is none.
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -165,7 +173,13 @@ namespace UnityEngine
             if (t == typeof(Font)) return new Font { name = path };
             if (t == typeof(AudioClip)) return new AudioClip { name = path };
             if (t == typeof(Material)) return new Material { name = path };
-            if (t == typeof(GameObject)) return new GameObject(path, true);
+            if (t == typeof(GameObject))
+            {
+                GameObject template = new GameObject(path, true);
+                Action<GameObject> contents;
+                if (Prefabs.TryGetValue(path, out contents)) contents(template);
+                return template;
+            }
             if (t == typeof(Object)) return Load(path);
             return null;
         }

@@ -16,9 +16,24 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material m_material;
+        // The renderer whose own copy m_material is, boxed so that Instantiate's re-pointing leaves it alone:
+        // a clone's renderer makes its own copy on first use of material, as Unity's renderer.material does.
+        System.Runtime.CompilerServices.StrongBox<Renderer> m_owner;
         public bool enabled { get; set; } = true;
-        public Material material { get { return m_material ?? (m_material = new Material()); } set { m_material = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material material
+        {
+            get
+            {
+                if (m_owner == null || m_owner.Value != this)
+                {
+                    m_material = m_material == null ? new Material() : new Material(m_material);
+                    m_owner = new System.Runtime.CompilerServices.StrongBox<Renderer>(this);
+                }
+                return m_material;
+            }
+            set { m_material = value; m_owner = new System.Runtime.CompilerServices.StrongBox<Renderer>(this); }
+        }
+        public Material sharedMaterial { get { return m_material ?? material; } set { m_material = value; m_owner = null; } }
     }
 
     public sealed class MeshFilter : Component

@@ -16,7 +16,7 @@ public static class ResourceManager
 		Object resource;
 		if (!dicResources.TryGetValue(path, out resource) || resource == null)
 		{
-			resource = Resources.Load(path);
+			resource = Resources.Load(path, typeof(T));
 			dicResources[path] = resource;
 		}
 		return resource as T;

@@ -4,6 +4,7 @@ using UnityEngine;
 /// テクスチャを貼った板（メッシュ）のGUI部品
 /// </summary>
 [RequireComponent(typeof(Renderer))]
+[RequireComponent(typeof(MeshFilter))]
 public class GUIMeshBase : GUIObjectBase
 {
 	/// <summary>

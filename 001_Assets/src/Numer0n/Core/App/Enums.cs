@@ -208,7 +208,8 @@ namespace Numer0n.Core.App
         Time = 6,
         Double = 7,
         Power = 8,
-        Refuge = 9,
+        /// <summary>BattleLogScript の名前でのチェンジ（ChangeInfo を表示する）</summary>
+        Refuge = 2,
         SlashAndEatBite = 10,
         SpecReveal = 11,
     }
