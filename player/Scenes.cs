@@ -60,10 +60,18 @@ namespace Numer0n.Player
         /// <summary>Inspector values of parts that their code can't run without (a timer of 0 s would never yield).</summary>
         public static readonly Dictionary<Type, Action<Component>> PartInspector = new Dictionary<Type, Action<Component>>
         {
-            { typeof(Camera_Root_Rotate), c => ((Camera_Root_Rotate)c).rotateSpeed = 60f },
+            { typeof(Camera_Root_Rotate), c =>
+                {
+                    ((Camera_Root_Rotate)c).rotateSpeed = 60f;
+                    // the camera looks at the middle of the battle table
+                    GameObject point = Empty(c.transform.parent.gameObject, "Camera Look At Point");
+                    point.transform.localPosition = new Vector3(0.5f, 0, 0);
+                    ((Camera_Root_Rotate)c).cameraLookAtPoint = point;
+                }
+            },
             { typeof(Card_Object), CardPrefab },
             { typeof(Card_Effects), CardTable },
-            { typeof(Camera_Effects), c => ((Camera_Effects)c).mainCamera.transform.localEulerAngles = new Vector3(0, 90, 0) },
+            { typeof(Camera_Effects), MainCamera },
             { typeof(Target_Common_TargetNumbers), TargetNumberCards },
         };
 
@@ -79,6 +87,17 @@ namespace Numer0n.Player
         // lie along z (Card_Effects spaces them by cardSize), the player's row below the opponent's, the 0-9 target
         // dial nearer the camera. Sizes are in metres, as the effects' moves (0.01 - 0.1) imply.
         const float CardSize = 0.06f;
+
+        // The main camera sits under a point that faces the table (the effects set the camera's own pose to zero).
+        static void MainCamera(Component c)
+        {
+            GameObject point = Empty(c.transform.parent.gameObject, "Camera Point");
+            point.transform.localEulerAngles = new Vector3(0, 90, 0);
+            Camera camera = ((Camera_Effects)c).mainCamera;
+            camera.transform.parent = point.transform;
+            camera.transform.localPosition = Vector3.zero;
+            camera.transform.localEulerAngles = Vector3.zero;
+        }
 
         // One number card: the card (its parts, see PartComponents) with its face, back and frame planes.
         static void CardPrefab(Component c)
@@ -97,7 +116,7 @@ namespace Numer0n.Player
             card.alpha = go.GetComponent<Card_Object_Alpha>();
             card.alpha.target1 = card.faceRenderer;
             card.alpha.target2 = card.backRenderer;
-            go.GetComponent<BoxCollider>().size = new Vector3(CardSize, CardSize, CardSize) * 0.8f;
+            go.GetComponent<BoxCollider>().size = new Vector3(CardSize, CardSize, CardSize) * 0.5f;
             go.GetComponent<Card_Object_Collider>().card = card;
             // the template itself stays out of sight (its clones are placed by who instantiates them)
             go.transform.localPosition = new Vector3(0, -100, 0);
@@ -133,7 +152,7 @@ namespace Numer0n.Player
         static void TargetNumberCards(Component c)
         {
             Target_Common_TargetNumbers dial = (Target_Common_TargetNumbers)c;
-            dial.dist = 0.2f;
+            dial.dist = 0.08f;
             GameObject root = Empty(c.transform.parent.gameObject, "Target Number Card Root");
             root.transform.localPosition = new Vector3(0.3f, 0, 0);
             root.transform.localEulerAngles = new Vector3(0, 90, 0);

@@ -4,17 +4,17 @@ using Numer0n.Core;
 using Numer0n.Core.App;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 using CpuBattle = Numer0n.Tests.BattleSceneTests.CpuBattle;
 
 namespace Numer0n.Tests
 {
+    /// <summary>
+    /// Battle items used by the player in a CPU practice battle run by the player (BattleScript and Numer0nApp's offline engine),
+    /// each revealed value checked against the CPU's number.
+    /// </summary>
     [Collection("GameServer")]
     public class ItemTests
     {
-        private readonly ITestOutputHelper output;
-        public ItemTests(ITestOutputHelper output) { this.output = output; }
-
         static void Start(CpuBattle battle, string level, string number, params string[] items)
         {
             battle.Tap("CPU_DESC_TEXT_" + number.Length + "_DIGIT");
@@ -40,6 +40,17 @@ namespace Numer0n.Tests
             battle.Tap("BattleSetNumber_Enter");
         }
 
+        /// <summary>Gives up in the offence and leaves the result window, so that the app is out of the game for the next test.</summary>
+        static void GiveUp(CpuBattle battle)
+        {
+            Assert.True(battle.WaitOffenceOrResult());
+            battle.Tap("I043");
+            battle.Tap("I006");
+            Assert.True(battle.Wait(() => battle.Find("I176") != null));
+            battle.Tap("I006");
+            Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
+        }
+
         static string Wrong(string answer) { return answer.Substring(1) + answer[0]; }
 
         /// <summary>Taps a card on the battle table where the main camera shows it.</summary>
@@ -49,40 +60,37 @@ namespace Numer0n.Tests
             battle.Player.Tap(p.x, UnityEngine.Screen.height - p.y);
         }
 
+        /// <summary>The log lines of the player's column (right-hand) at the height of the log entry that shows the texture.</summary>
+        static string[] LogRow(string texture)
+        {
+            DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320);
+            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
+                .OrderBy(d => d.Rect.x).Select(d => d.Texture).ToArray();
+        }
+
         [Fact]
-        public void Explore()
+        public void HighAndLowThenSlash_TheLogShowsEachDigitsHalfThenTheSpread()
         {
             using (CpuBattle battle = new CpuBattle())
             {
-                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_HIGHLOW_BUTTON", "USEITEM_SLASH_BUTTON", "USEITEM_TARGET_BUTTON");
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_HIGHLOW_BUTTON", "USEITEM_SLASH_BUTTON");
                 Assert.True(battle.WaitOffenceOrResult());
                 string cpu = battle.App.GameInfo.OpponentNumber;
-                output.WriteLine("CPU number " + cpu);
-                foreach (Card_Object c in Effects.CardEffects.enemyCards)
-                    output.WriteLine("enemy card " + c.number + " " + c.transform.position + " move on " + c.move.gameObject.name + " target " + (c.move.target == c) + " face " + (c.faceRenderer == null ? "null" : c.faceRenderer.gameObject.name + c.faceRenderer.GetHashCode()));
-                output.WriteLine("before HL: " + string.Join(",", Effects.CardEffects.enemyCards.Select(c => c.number + ":" + c.faceRenderer.material.GetHashCode() + ":" + c.faceRenderer.material.mainTexture?.name)));
+
                 UseItem(battle, "ItemBattleHighLow");
-                Assert.True(battle.Wait(() => battle.App.GameInfo.PlayerLog.Count > 0));
-                for (int i = 0; i < 30; i++) battle.Player.Step();
-                output.WriteLine("during HL: " + string.Join(",", Effects.CardEffects.enemyCards.Select(c => c.number + ":" + c.faceRenderer.material.GetHashCode() + ":" + c.faceRenderer.material.mainTexture?.name)));
                 Assert.True(battle.WaitOffenceOrResult());
-                output.WriteLine("after HL: " + string.Join(",", Effects.CardEffects.enemyCards.Select(c => c.faceRenderer.material.mainTexture?.name)));
+                Assert.Equal(cpu.Select(d => d < '5' ? "record/icon_low" : "record/icon_high"), LogRow("record/highlow"));
+
                 Call(battle, Wrong(cpu));
                 Assert.True(battle.WaitOffenceOrResult());
                 UseItem(battle, "ItemSlash");
+                // the Slash number card, then the log line
+                int spread = cpu.Max() - cpu.Min();
                 Assert.True(battle.Wait(() => GameObject.Find("Slash Number Card") != null && GameObject.Find("Slash Number Card").renderer.enabled));
-                output.WriteLine("slash card " + GameObject.Find("Slash Number Card").GetComponent<GUILabelScript>().texture?.name);
+                Assert.Equal("item/production/card/large/l_card" + spread, GameObject.Find("Slash Number Card").GetComponent<GUILabelScript>().texture.name);
                 Assert.True(battle.WaitOffenceOrResult());
-                output.WriteLine(battle.Player.Screen());
-                Call(battle, Wrong(cpu));
-                Assert.True(battle.WaitOffenceOrResult());
-                UseItem(battle, "ItemTarget");
-                Target_Common_TargetNumbers dial = UnityEngine.Object.FindObjectOfType(typeof(Target_Common_TargetNumbers)) as Target_Common_TargetNumbers;
-                Assert.True(battle.Wait(() => dial.isPresent));
-                Card_Object pick = Engine.Objects.Select(o => o.GetComponent<Card_Object>()).First(c => c != null && c.transform.parent == dial.transform && c.number == cpu[0] - (int)'0');
-                TapCard(battle, pick);
-                Assert.True(battle.WaitOffenceOrResult());
-                output.WriteLine(battle.Player.Screen());
+                Assert.Equal(new[] { "record/card_" + spread }, LogRow("record/slash_and_slash"));
+                GiveUp(battle);
             }
         }
     }
