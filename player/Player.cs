@@ -38,6 +38,7 @@ namespace Numer0n.Player
         {
             if (mock) Numer0nSystem.MockMode = true;
             Engine.LoadLevelRequested += OnLoadLevel;
+            foreach (KeyValuePair<string, Action<GameObject>> prefab in Scenes.Prefabs) Resources.Prefabs[prefab.Key] = prefab.Value;
         }
 
         public void Dispose()

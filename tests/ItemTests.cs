@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using Numer0n.Core;
+using Numer0n.Core.App;
+using UnityEngine;
+using Xunit;
+using CpuBattle = Numer0n.Tests.BattleSceneTests.CpuBattle;
+
+namespace Numer0n.Tests
+{
+    /// <summary>
+    /// Battle items used by the player in a CPU practice battle run by the player (BattleScript and Numer0nApp's offline engine),
+    /// each revealed value checked against the CPU's number.
+    /// </summary>
+    [Collection("GameServer")]
+    public class ItemTests
+    {
+        static void Start(CpuBattle battle, string level, string number, params string[] items)
+        {
+            battle.Tap("CPU_DESC_TEXT_" + number.Length + "_DIGIT");
+            battle.Tap(level);
+            Assert.True(battle.Player.WaitScene("Battle", 6000));
+            foreach (string item in items) battle.Tap(item);
+            battle.Tap("BUTTON_OK");
+            foreach (char digit in number) battle.Tap("BattleSetNumber_" + digit);
+            battle.Tap("I056");
+        }
+
+        static void UseItem(CpuBattle battle, string item)
+        {
+            battle.Tap("I997");
+            battle.Tap(item);
+            battle.Tap("OK");
+            Assert.True(battle.Wait(() => battle.Find("BattleSetNumber_Disable") == null));
+        }
+
+        static void Call(CpuBattle battle, string number)
+        {
+            foreach (char digit in number) battle.Tap("BattleSetNumber_" + digit);
+            battle.Tap("BattleSetNumber_Enter");
+        }
+
+        /// <summary>Gives up in the offence and leaves the result window, so that the app is out of the game for the next test.</summary>
+        static void GiveUp(CpuBattle battle)
+        {
+            Assert.True(battle.WaitOffenceOrResult());
+            battle.Tap("I043");
+            battle.Tap("I006");
+            Assert.True(battle.Wait(() => battle.Find("I176") != null));
+            battle.Tap("I006");
+            Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
+        }
+
+        static string Wrong(string answer) { return answer.Substring(1) + answer[0]; }
+
+        /// <summary>Taps a card on the battle table where the main camera shows it.</summary>
+        static void TapCard(CpuBattle battle, Card_Object card)
+        {
+            Vector3 p = Effects.CameraEffects.mainCamera.WorldToScreenPoint(card.transform.position);
+            battle.Player.Tap(p.x, UnityEngine.Screen.height - p.y);
+        }
+
+        /// <summary>The log lines of the player's column (right-hand) at the height of the log entry that shows the texture.</summary>
+        static string[] LogRow(string texture)
+        {
+            DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320);
+            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
+                .OrderBy(d => d.Rect.x).Select(d => d.Texture).ToArray();
+        }
+
+        [Fact]
+        public void HighAndLowThenSlash_TheLogShowsEachDigitsHalfThenTheSpread()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_HIGHLOW_BUTTON", "USEITEM_SLASH_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                string cpu = battle.App.GameInfo.OpponentNumber;
+
+                UseItem(battle, "ItemBattleHighLow");
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.Equal(cpu.Select(d => d < '5' ? "record/icon_low" : "record/icon_high"), LogRow("record/highlow"));
+
+                Call(battle, Wrong(cpu));
+                Assert.True(battle.WaitOffenceOrResult());
+                UseItem(battle, "ItemSlash");
+                // the Slash number card, then the log line
+                int spread = cpu.Max() - cpu.Min();
+                Assert.True(battle.Wait(() => GameObject.Find("Slash Number Card") != null && GameObject.Find("Slash Number Card").renderer.enabled));
+                Assert.Equal("item/production/card/large/l_card" + spread, GameObject.Find("Slash Number Card").GetComponent<GUILabelScript>().texture.name);
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.Equal(new[] { "record/card_" + spread }, LogRow("record/slash_and_slash"));
+                GiveUp(battle);
+            }
+        }
+    }
+}
