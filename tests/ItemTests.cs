@@ -93,5 +93,27 @@ namespace Numer0n.Tests
                 GiveUp(battle);
             }
         }
+
+        [Fact]
+        public void Target_ADigitTappedOnTheDial_TheLogShowsWhereItStands()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_TARGET_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                string cpu = battle.App.GameInfo.OpponentNumber;
+                UseItem(battle, "ItemTarget");
+                // the dial turns in, then waits for a card to be tapped
+                Target_Attack_SelectTargetNumber select = global::Effect.Target.Attack.SelectTargetNumber;
+                Assert.True(battle.Wait(() => select.isRunning));
+                Target_Common_TargetNumbers dial = select.targetNumbers;
+                Card_Object card = Enumerable.Range(0, dial.transform.childCount).Select(i => dial.transform.GetChild(i).GetComponent<Card_Object>()).First(c => c != null && c.number == cpu[1] - '0');
+                TapCard(battle, card);
+                // the log row: the digit's card where it stands in the CPU's number, blank cards elsewhere
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.Equal(cpu.Select(d => d == cpu[1] ? "record/card_" + cpu[1] : "record/card"), LogRow("record/slash"));
+                GiveUp(battle);
+            }
+        }
     }
 }
