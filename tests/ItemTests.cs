@@ -51,6 +51,18 @@ namespace Numer0n.Tests
             Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
         }
 
+        static string EatBite(string answer, string call)
+        {
+            int eat = call.Where((c, i) => answer[i] == c).Count();
+            return eat + " - " + (call.Count(c => answer.Contains(c)) - eat);
+        }
+
+        /// <summary>The EAT - BITE answers in the player's log, top to bottom.</summary>
+        static string[] Answers()
+        {
+            return Engine.Drawn.Where(d => d.Rect.x > 320 && d.Text != null && d.Text.Contains(" - ")).OrderBy(d => d.Rect.y).Select(d => d.Text.Trim()).ToArray();
+        }
+
         static string Wrong(string answer) { return answer.Substring(1) + answer[0]; }
 
         /// <summary>Taps a card on the battle table where the main camera shows it.</summary>
@@ -60,11 +72,11 @@ namespace Numer0n.Tests
             battle.Player.Tap(p.x, UnityEngine.Screen.height - p.y);
         }
 
-        /// <summary>The log lines of the player's column (right-hand) at the height of the log entry that shows the texture.</summary>
-        static string[] LogRow(string texture)
+        /// <summary>The log lines of the player's column (right-hand), or the opponent's, at the height of the log entry that shows the texture.</summary>
+        static string[] LogRow(string texture, bool player = true)
         {
-            DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320);
-            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
+            DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320 == player);
+            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.x > 320 == player && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
                 .OrderBy(d => d.Rect.x).Select(d => d.Texture).ToArray();
         }
 
@@ -112,6 +124,33 @@ namespace Numer0n.Tests
                 // the log row: the digit's card where it stands in the CPU's number, blank cards elsewhere
                 Assert.True(battle.WaitOffenceOrResult());
                 Assert.Equal(cpu.Select(d => d == cpu[1] ? "record/card_" + cpu[1] : "record/card"), LogRow("record/slash"));
+                GiveUp(battle);
+            }
+        }
+
+        [Fact]
+        public void Double_TheCpuOpensOneOfThePlayersDigits_ThenTwoCallsAreAnswered()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_DOUBLE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                string cpu = battle.App.GameInfo.OpponentNumber;
+                UseItem(battle, "ItemDouble");
+                // the CPU opens one of the player's digits: the opponent's log row shows it where it stands
+                Assert.True(battle.WaitOffenceOrResult());
+                string open = battle.App.GameInfo.OpponentLog.Last(l => l.LogType == Numer0nLogType.Double).DoubleInfo.OpenDigit;
+                string mine = battle.App.GameInfo.PlayerNumber;
+                Assert.Equal(mine.Select((d, j) => open[open.Length - mine.Length + j] == '1' ? "record/card_" + d : "record/card"), LogRow("record/double", false));
+                Assert.Single(open.Where(c => c == '1'));
+
+                // two calls in the one turn, each answered
+                string call1 = Wrong(cpu), call2 = Wrong(call1);
+                Call(battle, call1);
+                Assert.True(battle.WaitOffenceOrResult());
+                Call(battle, call2);
+                Assert.True(battle.Wait(() => Answers().Length == 2));
+                Assert.Equal(new[] { EatBite(cpu, call1), EatBite(cpu, call2) }, Answers());
                 GiveUp(battle);
             }
         }
