@@ -154,5 +154,42 @@ namespace Numer0n.Tests
                 GiveUp(battle);
             }
         }
+
+        /// <summary>The CPU's calls in its log (left-hand column) with their EAT - BITE, top to bottom.</summary>
+        static string[] CpuCalls()
+        {
+            return Engine.Drawn.Where(d => d.Rect.x < 320 && d.Text != null && d.Text.Contains(" - "))
+                .OrderBy(d => d.Rect.y)
+                .Select(a => Engine.Drawn.First(d => d.Rect.x < a.Rect.x && d.Rect.y == a.Rect.y && d.Text != null && d.Text.Length > 0 && char.IsDigit(d.Text[0])).Text.Replace(" ", "") + " " + a.Text.Trim())
+                .ToArray();
+        }
+
+        [Fact]
+        public void Shuffle_TheTappedOrderIsTheNewNumber_AndTheCpusCallsAreAnsweredByIt()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_SHUFFLE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+
+                // in the defence, Shuffle from the item window, then the player's cards tapped in the new order
+                battle.Tap("ItemShuffle");
+                battle.Tap("OK");
+                Assert.True(battle.Wait(() => global::Effect.Shuffle.Defence.ShuffleCards.isRunning));
+                foreach (char digit in "312")
+                {
+                    TapCard(battle, Effects.CardEffects.myCards.First(c => c.number == digit - '0'));
+                }
+                Assert.True(battle.WaitOffenceOrResult());
+                // the cards on the table and the number sent agree
+                Assert.Equal("312", string.Concat(Effects.CardEffects.myCards.Select(c => c.number)));
+                Assert.Equal("312", battle.App.GameInfo.PlayerNumber);
+                string[] calls = CpuCalls();
+                Assert.NotEmpty(calls);
+                Assert.All(calls, c => Assert.Equal(EatBite("312", c.Substring(0, 3)), c.Substring(4)));
+                GiveUp(battle);
+            }
+        }
     }
 }
