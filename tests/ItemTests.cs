@@ -156,9 +156,9 @@ namespace Numer0n.Tests
         }
 
         /// <summary>The CPU's calls in its log (left-hand column) with their EAT - BITE, top to bottom.</summary>
-        static string[] CpuCalls()
+        static string[] CpuCalls(float below = 0)
         {
-            return Engine.Drawn.Where(d => d.Rect.x < 320 && d.Text != null && d.Text.Contains(" - "))
+            return Engine.Drawn.Where(d => d.Rect.x < 320 && d.Rect.y > below && d.Text != null && d.Text.Contains(" - "))
                 .OrderBy(d => d.Rect.y)
                 .Select(a => Engine.Drawn.First(d => d.Rect.x < a.Rect.x && d.Rect.y == a.Rect.y && d.Text != null && d.Text.Length > 0 && char.IsDigit(d.Text[0])).Text.Replace(" ", "") + " " + a.Text.Trim())
                 .ToArray();
@@ -188,6 +188,42 @@ namespace Numer0n.Tests
                 string[] calls = CpuCalls();
                 Assert.NotEmpty(calls);
                 Assert.All(calls, c => Assert.Equal(EatBite("312", c.Substring(0, 3)), c.Substring(4)));
+                GiveUp(battle);
+            }
+        }
+
+        [Fact]
+        public void Change_ADigitSwappedForAnUnusedOneOfItsHalf_AndTheCpusCallsAreAnsweredByTheNewNumber()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_CHANGE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+
+                // in the defence, Change from the item window: the player's 2 tapped, then the 4 from the unused low digits laid out
+                battle.Tap("ItemLevelShift");
+                battle.Tap("OK");
+                Assert.True(battle.Wait(() => global::Effect.Change.Defence.SelectChangeCard.isRunning));
+                TapCard(battle, Effects.CardEffects.myCards.First(c => c.number == 2));
+                Transform offered = Effects.CardEffects.viewCardPosition;
+                Func<Card_Object[]> choices = () => Enumerable.Range(0, offered.childCount).Select(i => offered.GetChild(i).GetComponent<Card_Object>()).Where(c => c != null).ToArray();
+                Assert.True(battle.Wait(() => choices().Length > 0 && choices().All(c => !c.move.isRunning)));
+                Assert.Equal(new[] { 0, 4 }, choices().Select(c => c.number).OrderBy(n => n));
+                battle.Player.Frames(6);   // the choice loop starts a few frames after the cards stop
+                TapCard(battle, choices().First(c => c.number == 4));
+
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.Equal("143", battle.App.GameInfo.PlayerNumber);
+                // the player's change in the opponent's column: the changed place marked low, as the old 2 was
+                Assert.Equal(new[] { "record/card", "record/icon_low", "record/card" }, LogRow("record/change", false));
+                // the CPU's calls after the change are answered by the new number
+                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+                Assert.True(battle.WaitOffenceOrResult());
+                float changed = Engine.Drawn.Last(d => d.Texture == "record/change").Rect.y;
+                string[] calls = CpuCalls(changed);
+                Assert.NotEmpty(calls);
+                Assert.All(calls, c => Assert.Equal(EatBite("143", c.Substring(0, 3)), c.Substring(4)));
                 GiveUp(battle);
             }
         }
