@@ -51,6 +51,18 @@ namespace Numer0n.Tests
             Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
         }
 
+        static string EatBite(string answer, string call)
+        {
+            int eat = call.Where((c, i) => answer[i] == c).Count();
+            return eat + " - " + (call.Count(c => answer.Contains(c)) - eat);
+        }
+
+        /// <summary>The EAT - BITE answers in the player's log, top to bottom.</summary>
+        static string[] Answers()
+        {
+            return Engine.Drawn.Where(d => d.Rect.x > 320 && d.Text != null && d.Text.Contains(" - ")).OrderBy(d => d.Rect.y).Select(d => d.Text.Trim()).ToArray();
+        }
+
         static string Wrong(string answer) { return answer.Substring(1) + answer[0]; }
 
         /// <summary>Taps a card on the battle table where the main camera shows it.</summary>
@@ -60,11 +72,11 @@ namespace Numer0n.Tests
             battle.Player.Tap(p.x, UnityEngine.Screen.height - p.y);
         }
 
-        /// <summary>The log lines of the player's column (right-hand) at the height of the log entry that shows the texture.</summary>
-        static string[] LogRow(string texture)
+        /// <summary>The log lines of the player's column (right-hand), or the opponent's, at the height of the log entry that shows the texture.</summary>
+        static string[] LogRow(string texture, bool player = true)
         {
-            DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320);
-            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
+            DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320 == player);
+            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.x > 320 == player && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
                 .OrderBy(d => d.Rect.x).Select(d => d.Texture).ToArray();
         }
 
@@ -90,6 +102,128 @@ namespace Numer0n.Tests
                 Assert.Equal("item/production/card/large/l_card" + spread, GameObject.Find("Slash Number Card").GetComponent<GUILabelScript>().texture.name);
                 Assert.True(battle.WaitOffenceOrResult());
                 Assert.Equal(new[] { "record/card_" + spread }, LogRow("record/slash_and_slash"));
+                GiveUp(battle);
+            }
+        }
+
+        [Fact]
+        public void Target_ADigitTappedOnTheDial_TheLogShowsWhereItStands()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_TARGET_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                string cpu = battle.App.GameInfo.OpponentNumber;
+                UseItem(battle, "ItemTarget");
+                // the dial turns in, then waits for a card to be tapped
+                Target_Attack_SelectTargetNumber select = global::Effect.Target.Attack.SelectTargetNumber;
+                Assert.True(battle.Wait(() => select.isRunning));
+                Target_Common_TargetNumbers dial = select.targetNumbers;
+                Card_Object card = Enumerable.Range(0, dial.transform.childCount).Select(i => dial.transform.GetChild(i).GetComponent<Card_Object>()).First(c => c != null && c.number == cpu[1] - '0');
+                TapCard(battle, card);
+                // the log row: the digit's card where it stands in the CPU's number, blank cards elsewhere
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.Equal(cpu.Select(d => d == cpu[1] ? "record/card_" + cpu[1] : "record/card"), LogRow("record/slash"));
+                GiveUp(battle);
+            }
+        }
+
+        [Fact]
+        public void Double_TheCpuOpensOneOfThePlayersDigits_ThenTwoCallsAreAnswered()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_DOUBLE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                string cpu = battle.App.GameInfo.OpponentNumber;
+                UseItem(battle, "ItemDouble");
+                // the CPU opens one of the player's digits: the opponent's log row shows it where it stands
+                Assert.True(battle.WaitOffenceOrResult());
+                string open = battle.App.GameInfo.OpponentLog.Last(l => l.LogType == Numer0nLogType.Double).DoubleInfo.OpenDigit;
+                string mine = battle.App.GameInfo.PlayerNumber;
+                Assert.Equal(mine.Select((d, j) => open[open.Length - mine.Length + j] == '1' ? "record/card_" + d : "record/card"), LogRow("record/double", false));
+                Assert.Single(open.Where(c => c == '1'));
+
+                // two calls in the one turn, each answered
+                string call1 = Wrong(cpu), call2 = Wrong(call1);
+                Call(battle, call1);
+                Assert.True(battle.WaitOffenceOrResult());
+                Call(battle, call2);
+                Assert.True(battle.Wait(() => Answers().Length == 2));
+                Assert.Equal(new[] { EatBite(cpu, call1), EatBite(cpu, call2) }, Answers());
+                GiveUp(battle);
+            }
+        }
+
+        /// <summary>The CPU's calls in its log (left-hand column) with their EAT - BITE, top to bottom.</summary>
+        static string[] CpuCalls(float below = 0)
+        {
+            return Engine.Drawn.Where(d => d.Rect.x < 320 && d.Rect.y > below && d.Text != null && d.Text.Contains(" - "))
+                .OrderBy(d => d.Rect.y)
+                .Select(a => Engine.Drawn.First(d => d.Rect.x < a.Rect.x && d.Rect.y == a.Rect.y && d.Text != null && d.Text.Length > 0 && char.IsDigit(d.Text[0])).Text.Replace(" ", "") + " " + a.Text.Trim())
+                .ToArray();
+        }
+
+        [Fact]
+        public void Shuffle_TheTappedOrderIsTheNewNumber_AndTheCpusCallsAreAnsweredByIt()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_SHUFFLE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+
+                // in the defence, Shuffle from the item window, then the player's cards tapped in the new order
+                battle.Tap("ItemShuffle");
+                battle.Tap("OK");
+                Assert.True(battle.Wait(() => global::Effect.Shuffle.Defence.ShuffleCards.isRunning));
+                foreach (char digit in "312")
+                {
+                    TapCard(battle, Effects.CardEffects.myCards.First(c => c.number == digit - '0'));
+                }
+                Assert.True(battle.WaitOffenceOrResult());
+                // the cards on the table and the number sent agree
+                Assert.Equal("312", string.Concat(Effects.CardEffects.myCards.Select(c => c.number)));
+                Assert.Equal("312", battle.App.GameInfo.PlayerNumber);
+                string[] calls = CpuCalls();
+                Assert.NotEmpty(calls);
+                Assert.All(calls, c => Assert.Equal(EatBite("312", c.Substring(0, 3)), c.Substring(4)));
+                GiveUp(battle);
+            }
+        }
+
+        [Fact]
+        public void Change_ADigitSwappedForAnUnusedOneOfItsHalf_AndTheCpusCallsAreAnsweredByTheNewNumber()
+        {
+            using (CpuBattle battle = new CpuBattle())
+            {
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_CHANGE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+
+                // in the defence, Change from the item window: the player's 2 tapped, then the 4 from the unused low digits laid out
+                battle.Tap("ItemLevelShift");
+                battle.Tap("OK");
+                Assert.True(battle.Wait(() => global::Effect.Change.Defence.SelectChangeCard.isRunning));
+                TapCard(battle, Effects.CardEffects.myCards.First(c => c.number == 2));
+                Transform offered = Effects.CardEffects.viewCardPosition;
+                Func<Card_Object[]> choices = () => Enumerable.Range(0, offered.childCount).Select(i => offered.GetChild(i).GetComponent<Card_Object>()).Where(c => c != null).ToArray();
+                Assert.True(battle.Wait(() => choices().Length > 0 && choices().All(c => !c.move.isRunning)));
+                Assert.Equal(new[] { 0, 4 }, choices().Select(c => c.number).OrderBy(n => n));
+                battle.Player.Frames(6);   // the choice loop starts a few frames after the cards stop
+                TapCard(battle, choices().First(c => c.number == 4));
+
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.Equal("143", battle.App.GameInfo.PlayerNumber);
+                // the player's change in the opponent's column: the changed place marked low, as the old 2 was
+                Assert.Equal(new[] { "record/card", "record/icon_low", "record/card" }, LogRow("record/change", false));
+                // the CPU's calls after the change are answered by the new number
+                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+                Assert.True(battle.WaitOffenceOrResult());
+                float changed = Engine.Drawn.Last(d => d.Texture == "record/change").Rect.y;
+                string[] calls = CpuCalls(changed);
+                Assert.NotEmpty(calls);
+                Assert.All(calls, c => Assert.Equal(EatBite("143", c.Substring(0, 3)), c.Substring(4)));
                 GiveUp(battle);
             }
         }
