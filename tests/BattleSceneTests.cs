@@ -130,6 +130,8 @@ namespace Numer0n.Tests
             public void Dispose()
             {
                 Player.Dispose();
+                // the offline engine answers on threads of its own (a call takes it 2 s): let them finish before the next battle
+                System.Threading.Thread.Sleep(3000);
                 App.Disconnect();
                 server.Dispose();
             }
