@@ -234,7 +234,7 @@ public class BattleLogScript:MonoBehaviour {
 						MngStyle.DrawLabel(StyleName.Log_Power_Master, 0, iY);
 					}
 					break;
-				case Numer0nLogType.Slash:
+				case Numer0nLogType.Target:
 					StyleName[] slashBg = {
 						StyleName.Log_Number_Bg0,
 						StyleName.Log_Number_Bg1,
@@ -338,7 +338,7 @@ public class BattleLogScript:MonoBehaviour {
 						GUI.Label(new Rect(210, iY + 3, 50, 30), "-", FontSize26);
 					}
 					break;
-				case Numer0nLogType.SlashAndEatBite:
+				case Numer0nLogType.Slash:
 					StyleName[] slashSlashBg = {
 						StyleName.Log_Number_Bg0,
 						StyleName.Log_Number_Bg1,
