@@ -22,7 +22,7 @@ namespace Numer0n.Player
             { "CPULevel", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(QuestInfoPopup), typeof(CPULevelScript) } },
             { "Battle", new[] { typeof(StaticEffectsSetting), typeof(InternalEffectsSetting), typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox),
                 typeof(BattleSetNumberScript), typeof(BattleTimeBar), typeof(BattlePopup), typeof(BattleLogScript), typeof(BattleSelectItemPopup),
-                typeof(BattleSelectStampPopup), typeof(BattleShowStampPopup), typeof(BattleShowSelfStampPopup), typeof(AcquistionPopup),
+                typeof(StampCacheManager), typeof(BattleSelectStampPopup), typeof(BattleShowStampPopup), typeof(BattleShowSelfStampPopup), typeof(AcquistionPopup),
                 typeof(BattleSelectUseItemPopup), typeof(OpponentProfilePopup), typeof(BattleScript) } },
             { "MainMenu", new[] { typeof(SceneChanger), typeof(Numer0nSetting), typeof(MessageBox), typeof(UserStatusChange), typeof(StampCacheManager), typeof(RankingScript), typeof(FriendBattleReceiver), typeof(ProfileScript), typeof(AcquistionPopup), typeof(MainMenuScript) } },
             { "Exit", new[] { typeof(ExitScript) } },
