@@ -49,6 +49,25 @@ namespace Numer0n.Tests
             Engine.DestroyAll();
         }
 
+        [Fact]
+        public void LogShowsASlashAsTheSpreadOfTheOpponentsNumber()
+        {
+            BattleLogScript log = new GameObject("Battle").AddComponent<BattleLogScript>();
+            Engine.Step();
+            GameInfo info = new GameInfo();
+            info.OpponentNumber = "153";
+            info.PlayerSlash();
+            log.GameInfo = info;
+            log.BattleLevel = 3;
+            log.Visible = true;
+            Engine.Step();
+
+            // the slash row and one card: 5 - 1 = 4
+            Assert.Contains(Engine.Drawn, d => d.Texture == "record/slash_and_slash");
+            Assert.Contains(Engine.Drawn, d => d.Texture == "record/card_4");
+            Engine.DestroyAll();
+        }
+
         /// <summary>A new user logged in and connected (as LoginScript leaves the app), with the player at CPULevel.</summary>
         private sealed class CpuBattle : IDisposable
         {
