@@ -76,7 +76,7 @@ namespace Numer0n.Tests
         static string[] LogRow(string texture, bool player = true)
         {
             DrawnControl row = Engine.Drawn.Last(d => d.Texture == texture && d.Rect.x > 320 == player);
-            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.x > 320 == player && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null)
+            return Engine.Drawn.Where(d => d.Rect.x > row.Rect.x && d.Rect.x > 320 == player && d.Rect.y >= row.Rect.y && d.Rect.y < row.Rect.y + row.Rect.height && d.Texture != null && d.Texture.StartsWith("record/"))
                 .OrderBy(d => d.Rect.x).Select(d => d.Texture).ToArray();
         }
 

@@ -927,7 +927,7 @@ public class BattleScript : MonoBehaviour
 			}
 		}
 
-		switch (btlSt){
+		if (!bolChangeStatus) switch (btlSt){
 		case BattleStatus.SelectRoom:
 			OnSelectRoom();
 			break;
