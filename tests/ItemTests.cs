@@ -185,9 +185,9 @@ namespace Numer0n.Tests
                 // the cards on the table and the number sent agree
                 Assert.Equal("312", string.Concat(Effects.CardEffects.myCards.Select(c => c.number)));
                 Assert.Equal("312", battle.App.GameInfo.PlayerNumber);
-                string[] calls = CpuCalls();
-                Assert.NotEmpty(calls);
-                Assert.All(calls, c => Assert.Equal(EatBite("312", c.Substring(0, 3)), c.Substring(4)));
+                // the CPU's call after the shuffle (the last one; an earlier one may predate it) is answered by the new number
+                string last = CpuCalls().Last();
+                Assert.Equal(EatBite("312", last.Substring(0, 3)), last.Substring(4));
                 GiveUp(battle);
             }
         }
