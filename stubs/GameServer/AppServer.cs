@@ -78,28 +78,7 @@ namespace Numer0n.Stubs
 
         private void AcceptLoop()
         {
-            while (!_stopping)
-            {
-                TcpClient client;
-                try
-                {
-                    client = _listener.AcceptTcpClient();
-                }
-                catch (SocketException)
-                {
-                    break;
-                }
-                catch (ObjectDisposedException)
-                {
-                    break;
-                }
-                catch (InvalidOperationException)
-                {
-                    break;
-                }
-                Thread t = new Thread(() => Serve(client)) { IsBackground = true, Name = "app-conn" };
-                t.Start();
-            }
+            Wire.AcceptLoop(_listener, () => _stopping, Serve, "app-conn");
         }
 
         private void Serve(TcpClient client)

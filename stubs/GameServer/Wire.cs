@@ -2,6 +2,7 @@
 // Wire helpers: reading a message's header, stamping the length, and one TCP connection
 // cut into messages by the project's own Numer0nSocketReceiverEOD (EOD 0x03 0x04).
 using System;
+using System.Threading;
 using System.IO;
 using System.Net.Sockets;
 using Numer0n.Core;
@@ -72,6 +73,33 @@ namespace Numer0n.Stubs
         }
 
         /// <summary>Zero-padded number of the given width (the client parses numbers with int.TryParse).</summary>
+        /// <summary>Accepts connections until stopped, each served on a thread of its own.</summary>
+        public static void AcceptLoop(TcpListener listener, Func<bool> stopping, Action<TcpClient> serve, string threadName)
+        {
+            while (!stopping())
+            {
+                TcpClient client;
+                try
+                {
+                    client = listener.AcceptTcpClient();
+                }
+                catch (SocketException)
+                {
+                    break;
+                }
+                catch (ObjectDisposedException)
+                {
+                    break;
+                }
+                catch (InvalidOperationException)
+                {
+                    break;
+                }
+                Thread t = new Thread(() => serve(client)) { IsBackground = true, Name = threadName };
+                t.Start();
+            }
+        }
+
         public static string Num(long value, int width)
         {
             return value.ToString(new string('0', width));
