@@ -75,7 +75,9 @@ namespace Numer0n.Tests
             public readonly Player.Player Player;
             public readonly INumer0nApp App;
 
-            public CpuBattle()
+            /// <param name="level">the user's level on the server (the CPU levels it unlocks), when not 0</param>
+            /// <param name="defenceItemUseTime">the defence item window (10002, ms): long where the player taps an item in it</param>
+            public CpuBattle(int level = 0, string defenceItemUseTime = "1000")
             {
                 if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("NUMER0N_DATA")))
                 {
@@ -84,12 +86,16 @@ namespace Numer0n.Tests
                 Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
                 server = GameServer.Start(10060, 0);
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
+                if (level > 0)
+                {
+                    server.Users.WithUser(Numer0nSystem.Numer0nLogin.LoginInfo.UserID, u => u.Level = level);
+                }
                 Assert.True(ServerLoginTests.Connect(Numer0nSystem.Numer0nLogin.LoginInfo).Result);
                 App = Numer0nSystem.Numer0nApp;
 
                 // The battle times come from the master data (milliseconds, on the wall clock): short ones, so that a battle takes seconds;
-                // a long item choice and number setting (10001), so that a slow machine still taps them in time.
-                var times = new Dictionary<string, string> { { "10001", "60000" }, { "10002", "1000" }, { "10003", "8000" }, { "10004", "500" }, { "10005", "500" } };
+                // a long item choice and number setting (10001) and offence (10003), so that a slow machine still taps them in time.
+                var times = new Dictionary<string, string> { { "10001", "60000" }, { "10002", defenceItemUseTime }, { "10003", "60000" }, { "10004", "500" }, { "10005", "500" } };
                 foreach (MsGameSettingItem item in Numer0nSystem.Instance.MsManager.MsGameSetting.Items.Where(i => times.ContainsKey(i.SettingID)))
                 {
                     item.Value = times[item.SettingID];

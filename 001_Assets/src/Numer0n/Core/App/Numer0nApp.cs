@@ -2109,17 +2109,17 @@ namespace Numer0n.Core.App
             msgOut.InitializeNm(PlayerInfo.UserID);
             msgOut.SetStringValue("Body/PlayerAnser", strNewNumber.Trim());
 
-            Numer0nReturnCode ret = _sock.Send(msgOut.GetByteValue(), 0, msgOut.Size);
-            if (ret.IsError || ret.IsException)
-            {
-                return false;
-            }
-
             // 自分でシャッフルした側はここで自分の数値を成形し、内部保存したまま。
             string oldValue = this.GameInfo.PlayerNumber;
             this.GameInfo.PlayerNumber = strNewNumber.Trim();
 
             this.GameInfo.PlayerShuffle(oldValue, this.GameInfo.PlayerNumber);
+
+            Numer0nReturnCode ret = _sock.Send(msgOut.GetByteValue(), 0, msgOut.Size);
+            if (ret.IsError || ret.IsException)
+            {
+                return false;
+            }
 
             return true;
         }
@@ -2175,15 +2175,15 @@ namespace Numer0n.Core.App
             msgOut.SetStringValue("Body/NewValue", strNewValue);
             msgOut.SetStringValue("Body/OldValue", oldValue);
 
+            // 自分でチェンジした側はここで自分の数値を更新する。
+            this.GameInfo.PlayerNumber = newNumber;
+            this.GameInfo.PlayerChange(strChangeDigit, oldValue, strNewValue);
+
             Numer0nReturnCode ret = _sock.Send(msgOut.GetByteValue(), 0, msgOut.Size);
             if (ret.IsError || ret.IsException)
             {
                 return false;
             }
-
-            // 自分でチェンジした側はここで自分の数値を更新する。
-            this.GameInfo.PlayerNumber = newNumber;
-            this.GameInfo.PlayerChange(strChangeDigit, oldValue, strNewValue);
 
             return true;
         }
