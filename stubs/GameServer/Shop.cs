@@ -108,12 +108,16 @@ namespace Numer0n.Stubs
                 return null;
             });
 
+            string balance = server.Users.WithUser(header.UserID, user => user == null ? string.Empty : string.Format(
+                "; user has gold {0}, chips {1}, tickets {2}, items {3}", user.Gold, user.Chip, user.Ticket,
+                string.Join(" ", user.Items.Select(x => x.Key + ":" + x.Value))));
+
             MsgAppBuyItemCf cf = new MsgAppBuyItemCf();
             Wire.Initialize(cf, "1084", header.UserID);
             cf.SetStringValue("Body/Result", error == null ? "OK" : "NG");
             cf.SetStringValue("Body/ErrorCode", error ?? "0000");
             server.App.Send(session, "1084", "CF", header.UserID, Wire.Finish(cf),
-                (error == null ? "OK: " : "NG " + error + ": ") + basket.Count + " item(s)");
+                (error == null ? "OK: " : "NG " + error + ": ") + basket.Count + " item(s)" + balance);
             return true;
         }
 
