@@ -158,7 +158,12 @@ namespace Numer0n.Tests
                 Assert.Contains(3, app.PlayerInfo.StampPkgIDList);
                 Assert.Contains(3, server.Users.WithUser(userID, user => user.StampPkgIDs));
 
-                // The battle's stamp list now holds the pack's stamps, drawn from the unpacked files.
+                // In a later scene (the shop's StampCacheManager, which showed the pack's stamps, gone) the
+                // battle's stamp list holds the pack's stamps on its first page, drawn from the unpacked files.
+                Assert.True(player.Tap("Common_Back"));
+                player.Frames(30);
+                Assert.True(player.Tap("Common_Back"));
+                Assert.True(player.WaitScene("MainMenu", MaxFrames));
                 GameObject battle = new GameObject("BattleStamps");
                 battle.AddComponent<SwipeControl>();
                 battle.AddComponent<StampCacheManager>();
@@ -166,9 +171,6 @@ namespace Numer0n.Tests
                 player.Frames(1);
                 popup.Show(app.StampInfo);
                 player.Frames(10);
-                // The placeholder window height leaves the first page empty: the stamps start on the next.
-                Assert.True(player.Tap("NavigationRight"));
-                player.Frames(30);
                 Assert.True(player.Shows(StampCacheManager.getStampFilePath(pack.Stamp[0].StampID, pack.Stamp[0].StampVersion, locale)));
             }
         }

@@ -426,7 +426,7 @@ public class StampCacheManager : MonoBehaviour
 
 		public void validateTexture (StampItem stamp)
 		{
-    if (stamp.TxtrLnk == null) {
+    if (stamp.TxtrLnk == null || !loadedTextureList.Contains (stamp.TxtrLnk)) {
         loadStampImage (stamp);
 
         if (stamp.TxtrLnk.Txtr == null) {
@@ -437,7 +437,7 @@ public class StampCacheManager : MonoBehaviour
 
 		public void validateTexture (StampInfo pack)
 		{
-    if (pack.TxtrLnk == null) {
+    if (pack.TxtrLnk == null || !loadedTextureList.Contains (pack.TxtrLnk)) {
         loadPackImage (pack);
         
         if (pack.TxtrLnk.Txtr == null) {
