@@ -85,7 +85,7 @@ namespace Numer0n.Player
 
         // The battle table as the camera sees it: the main camera at the origin looks along +x; the cards of each row
         // lie along z (Card_Effects spaces them by cardSize), the player's row below the opponent's, the 0-9 target
-        // dial nearer the camera. Sizes are in metres, as the effects' moves (0.01 - 0.1) imply.
+        // dial beyond them. Sizes are in metres, as the effects' moves (0.01 - 0.1) imply.
         const float CardSize = 0.06f;
 
         // The main camera sits under a point that faces the table (the effects set the camera's own pose to zero).
@@ -148,13 +148,14 @@ namespace Numer0n.Player
             return row;
         }
 
-        // The 0-9 dial of Target turns in its own plane, so it hangs under a root that faces the camera.
+        // The 0-9 dial of Target turns in its own plane, so it hangs under a root that faces the camera. It stands
+        // beyond the card rows: its cards keep their colliders while hidden and must not take the taps on the rows' cards.
         static void TargetNumberCards(Component c)
         {
             Target_Common_TargetNumbers dial = (Target_Common_TargetNumbers)c;
             dial.dist = 0.08f;
             GameObject root = Empty(c.transform.parent.gameObject, "Target Number Card Root");
-            root.transform.localPosition = new Vector3(0.3f, 0, 0);
+            root.transform.localPosition = new Vector3(0.6f, 0, 0);
             root.transform.localEulerAngles = new Vector3(0, 90, 0);
             c.transform.parent = root.transform;
             c.transform.localPosition = Vector3.zero;
