@@ -189,6 +189,9 @@ namespace Numer0n.Player
         /// <summary>Inspector values that a scene's layout needs (positions, skins, array sizes), set before Awake as the scene file would.</summary>
         public static readonly Dictionary<string, Action<GameObject>> Inspector = new Dictionary<string, Action<GameObject>>
         {
+            { "Battle", SpriteScreenCamera },
+            { "QuestLevel", SpriteScreenCamera },
+            { "EffectTest_BattleStart", SpriteScreenCamera },
             { "LanguageViewer", root =>
                 {
                     LanguageViewerScript viewer = root.GetComponent<LanguageViewerScript>();
@@ -245,6 +248,14 @@ namespace Numer0n.Player
             },
         };
     
+        // The screen the battle end logos (SpriteAnimeBehaviour sprites) are drawn on: an orthographic camera of its own, away from the rest.
+        static void SpriteScreenCamera(GameObject root)
+        {
+            GameObject go = Empty(root, "Sprite Screen");
+            go.transform.localPosition = new Vector3(0, -10000, 0);
+            go.AddComponent<SpriteScreen>().camera.orthographic = true;
+        }
+
         // The Tutorial scene's objects, as its scene file holds them: the level select screen on the root (its camera),
         // the battle screen, the text window and the fade screen, each a GUI screen with its own camera, side by side
         // in the world. Positions are screen pixels (top-left origin) on each screen; mesh buttons are tapped by raycast.
@@ -261,6 +272,7 @@ namespace Numer0n.Player
             GameObject fade = GuiScreen(root, "Fade Screen", 15000, true);
             tutorial.battleGUIScreen = battle.GetComponent<GUIScreenScript>();
             tutorial.fadeScreen = fade.GetComponent<GUIScreenScript>();
+            SpriteScreenCamera(root);
             Mesh<GUILabelScript>(fade, "Fade Plane", 320, 480, 640, 960);
 
             // level select
