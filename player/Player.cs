@@ -167,19 +167,51 @@ namespace Numer0n.Player
             return true;
         }
 
-        /// <summary>Taps the centre of a mesh GUI object by name (one with an enabled collider, seen by an enabled camera).</summary>
+        /// <summary>Taps the screen point of a shown object (see Shown) by name, or by a texture it shows.</summary>
         bool TapMesh(string name)
         {
-            foreach (GameObject go in Engine.Objects)
+            foreach (KeyValuePair<GameObject, Vector3> o in Shown())
             {
-                Collider box = go.GetComponent<BoxCollider>();
-                Camera cam = ScreenCamera(go);
-                if (go.name != name || box == null || !box.enabled || cam == null || !cam.enabled) continue;
-                Vector3 p = cam.WorldToScreenPoint(go.transform.position);
-                Tap(p.x, UnityEngine.Screen.height - p.y);
+                if (o.Key.name != name && !Textures(o.Key).Any(t => t.Contains(name))) continue;
+                Tap(o.Value.x, o.Value.y);
                 return true;
             }
             return false;
+        }
+
+        /// <summary>The objects with an enabled collider that a tap reaches first, each with its screen point (top-left origin):
+        /// a mesh GUI object through its screen's camera, any other (a card on the table) through an enabled camera that shows it.</summary>
+        static IEnumerable<KeyValuePair<GameObject, Vector3>> Shown()
+        {
+            foreach (GameObject go in Engine.Objects.ToList())
+            {
+                Collider box = go.GetComponent<BoxCollider>();
+                if (box == null || !box.enabled) continue;
+                // a mesh that draws itself is shown by its own screen's camera only
+                Camera own = ScreenCamera(go);
+                IEnumerable<Camera> cams = new[] { own };
+                if (go.GetComponent<Renderer>() == null) cams = cams.Concat(Engine.Objects.Select(c => c.GetComponent<Camera>()));
+                cams = cams.Where(c => c != null).Distinct();
+                foreach (Camera cam in cams)
+                {
+                    if (!cam.enabled) continue;
+                    Vector3 p = cam.WorldToScreenPoint(go.transform.position);
+                    RaycastHit hit;
+                    if (p.z <= 0 || p.x < 0 || p.x > UnityEngine.Screen.width || p.y < 0 || p.y > UnityEngine.Screen.height
+                        || !Physics.Raycast(cam.ScreenPointToRay(p), out hit) || hit.collider != box) continue;
+                    yield return new KeyValuePair<GameObject, Vector3>(go, new Vector3(p.x, UnityEngine.Screen.height - p.y, 0));
+                    break;
+                }
+            }
+        }
+
+        // The textures that an object and its children show (enabled renderers).
+        static IEnumerable<string> Textures(GameObject go)
+        {
+            Renderer r = go.GetComponent<Renderer>();
+            if (r != null && r.enabled && r.material.mainTexture != null) yield return r.material.mainTexture.name;
+            for (int i = 0; i < go.transform.childCount; i++)
+                foreach (string t in Textures(go.transform.GetChild(i).gameObject)) yield return t;
         }
 
         static Camera ScreenCamera(GameObject go)
@@ -219,6 +251,8 @@ namespace Numer0n.Player
             foreach (DrawnControl d in Engine.Drawn)
                 sb.AppendLine(d.Kind + " \"" + d.Text + "\" " + (d.Texture ?? "-") + " " + d.Rect + (d.Enabled ? "" : " (disabled)"));
             foreach (string t in MeshTexts()) sb.AppendLine("TextMesh " + t);
+            foreach (KeyValuePair<GameObject, Vector3> o in Shown())
+                sb.AppendLine("Object \"" + o.Key.name + "\" " + string.Join(" ", Textures(o.Key).Distinct()) + " (x:" + o.Value.x.ToString("F0") + ", y:" + o.Value.y.ToString("F0") + ")");
             return sb.ToString();
         }
 

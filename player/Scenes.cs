@@ -85,7 +85,8 @@ namespace Numer0n.Player
 
         // The battle table as the camera sees it: the main camera at the origin looks along +x; the cards of each row
         // lie along z (Card_Effects spaces them by cardSize), the player's row below the opponent's, the 0-9 target
-        // dial nearer the camera. Sizes are in metres, as the effects' moves (0.01 - 0.1) imply.
+        // dial nearer the camera, but behind the cards shown in the middle (view and show positions, 0.4), whose taps
+        // its idle, hidden cards would otherwise catch. Sizes are in metres, as the effects' moves (0.01 - 0.1) imply.
         const float CardSize = 0.06f;
 
         // The main camera sits under a point that faces the table (the effects set the camera's own pose to zero).
@@ -154,7 +155,7 @@ namespace Numer0n.Player
             Target_Common_TargetNumbers dial = (Target_Common_TargetNumbers)c;
             dial.dist = 0.08f;
             GameObject root = Empty(c.transform.parent.gameObject, "Target Number Card Root");
-            root.transform.localPosition = new Vector3(0.3f, 0, 0);
+            root.transform.localPosition = new Vector3(0.45f, 0, 0);
             root.transform.localEulerAngles = new Vector3(0, 90, 0);
             c.transform.parent = root.transform;
             c.transform.localPosition = Vector3.zero;
@@ -250,6 +251,11 @@ namespace Numer0n.Player
         static void TutorialLayout(GameObject root)
         {
             UserJoinTutorialScript tutorial = root.GetComponent<UserJoinTutorialScript>();
+            // The blank parts made for the script's references before this layout (one of each kind, at the root, a box
+            // collider round the cameras for the button) are no objects of the scene file: the layout below makes them.
+            string[] blank = { typeof(TextWindowScript).Name, typeof(GUITextScript).Name, typeof(GUILabelScript).Name, typeof(GUIButtonScript).Name, typeof(GUIScreenScript).Name };
+            for (int i = root.transform.childCount - 1; i >= 0; i--)
+                if (Array.IndexOf(blank, root.transform.GetChild(i).name) >= 0) root.transform.GetChild(i).parent = null;
             root.transform.localPosition = new Vector3(0, 0, -100);
             Camera rootCamera = root.GetComponent<Camera>();
             rootCamera.orthographic = true;
@@ -296,12 +302,12 @@ namespace Numer0n.Player
             Text(battle, "Tutorial Text", 320, 220);
             Text(battle, "Use Text", 320, 260);
             Text(battle, "Use Item Text", 320, 300);
-            tutorial.itemButton = Button(battle, "Item Button", 160, 900, 303, 79, root, "ItemButton_Clicked").GetComponent<GUIButtonScript>();
-            tutorial.stampButton = Button(battle, "Stamp Button", 480, 900, 303, 79, root, "StampButton_Clicked").GetComponent<GUIButtonScript>();
-            tutorial.inactiveItemButton = Mesh<GUILabelScript>(battle, "Inactive Item Button", 160, 900, 303, 79);
-            tutorial.inactiveStampButton = Mesh<GUILabelScript>(battle, "Inactive Stamp Button", 480, 900, 303, 79);
+            tutorial.itemButton = Button(battle, "Item Button", 480, 900, 303, 79, root, "ItemButton_Clicked").GetComponent<GUIButtonScript>();
+            tutorial.stampButton = Button(battle, "Stamp Button", 160, 900, 303, 79, root, "StampButton_Clicked").GetComponent<GUIButtonScript>();
+            tutorial.inactiveItemButton = Mesh<GUILabelScript>(battle, "Inactive Item Button", 480, 900, 303, 79);
+            tutorial.inactiveStampButton = Mesh<GUILabelScript>(battle, "Inactive Stamp Button", 160, 900, 303, 79);
             tutorial.arrowGroup = Empty(battle, "Arrow Group").AddComponent<GUIGroupScript>();
-            GameObject arrow = Mesh<GUILabelScript>(tutorial.arrowGroup.gameObject, "Item Arrow", 160, 800, 64, 64).gameObject;
+            GameObject arrow = Mesh<GUILabelScript>(tutorial.arrowGroup.gameObject, "Item Arrow", 480, 800, 64, 64).gameObject;
             arrow.AddComponent<ItemArrowScript>().vctArrowDrawPosition = new Vector2(160, 780);
             tutorial.itemLabel = Mesh<GUILabelScript>(battle, "Item Label", 320, 400, 120, 120);
             tutorial.itemText = Text(battle, "Item Text", 320, 480).AddComponent<GUITextScript>();
@@ -312,7 +318,9 @@ namespace Numer0n.Player
             for (int i = 0; i < items.Length; i++)
             {
                 itemButtons[i] = Button(tutorial.itemSelectGroup.gameObject, items[i] + " Button", 110 + (i % 3) * 210, 560 + (i / 3) * 100, 200, 90, root, "ItemSelected_Clicked").GetComponent<GUIButtonScript>();
-                itemIcons[i] = Button(tutorial.itemDectionGroup.gameObject, items[i] + " Icon", 320, 620, 160, 160, root, "ItemDecision_Clicked").GetComponent<GUIButtonScript>();
+                // each item's decision icon opens over its button in the item list, which stays shown
+                itemIcons[i] = Button(tutorial.itemDectionGroup.gameObject, items[i] + " Icon", 110 + (i % 3) * 210, 560 + (i / 3) * 100, 160, 80, root, "ItemDecision_Clicked").GetComponent<GUIButtonScript>();
+                itemIcons[i].transform.localPosition -= new Vector3(0, 0, 10);
             }
             tutorial.doubleButton = itemButtons[0]; tutorial.highAndLowButton = itemButtons[1]; tutorial.targetButton = itemButtons[2];
             tutorial.slashButton = itemButtons[3]; tutorial.shuffleButton = itemButtons[4]; tutorial.changeButton = itemButtons[5];
