@@ -139,6 +139,7 @@ namespace Numer0n.Tests
         {
             // the beginner CPU (type 1) holds a Shuffle and uses it once the player is close;
             // it may find the player's number first: then another game
+            List<string> games = new List<string>();
             for (int game = 0; game < 3; game++)
             {
                 using (Practice practice = new Practice(1, true, "00110"))
@@ -170,6 +171,7 @@ namespace Numer0n.Tests
 
                     if (e.Item1 == GameStatus.Lost)
                     {
+                        games.Add(string.Join(" ", practice.Order));
                         continue;
                     }
                     Assert.Equal(GameStatus.OpponentShuffleNumber, e.Item1);
@@ -180,7 +182,7 @@ namespace Numer0n.Tests
                     return;
                 }
             }
-            Assert.Fail("the CPU won three games before it shuffled");
+            Assert.Fail("the CPU won three games before it shuffled: " + string.Join(" / ", games));
         }
     }
 }
