@@ -46,18 +46,18 @@ namespace Numer0n.Tests
                 player.Load("Tutorial");
                 player.Frames(20);
                 Assert.True(player.Tap("Level 2"));
-                Next(player, "About EAT (1)");
-                Next(player, "About EAT (2)");
-                Next(player, "About EAT (3)");
-                Next(player, "About EAT (4)");
-                Next(player, "About EAT (5)", "Start Button");
+                Next(player, "Next, let's learn about EAT.");
+                Next(player, "A right digit in the right place\nis an EAT.");
+                Next(player, "a call of 901 gets 2 EAT.");
+                Next(player, "Call a number that gets just 1 EAT.");
+                Next(player, "Put one digit of 908 in its place;", "Start Button");
                 // 908 is hidden: 123 has no EAT, so the lesson says so (eat_6, OK) and asks again
                 Call(player, "123");
-                Next(player, "About EAT (6)", "OK Button");
+                Next(player, "That wasn't just 1 EAT.", "OK Button");
                 Assert.Equal(0, PlayerPrefs.GetInt("Tutorial_Comp_Lv2"));
-                Next(player, "About EAT (5)", "Start Button");
+                Next(player, "Put one digit of 908 in its place;", "Start Button");
                 Call(player, "945");
-                Next(player, "About EAT (7)", "OK Button");
+                Next(player, "Right! One digit in its place", "OK Button");
                 for (int i = 0; i < 3000 && PlayerPrefs.GetInt("Tutorial_Comp_Lv2") == 0; i++)
                 {
                     player.Step();
