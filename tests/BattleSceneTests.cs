@@ -162,7 +162,8 @@ namespace Numer0n.Tests
             }
         }
 
-        private static string EatBite(string answer, string call)
+        /// <summary>The answer to a call, as the log shows it ("EAT - BITE").</summary>
+        internal static string EatBite(string answer, string call)
         {
             int eat = call.Where((c, i) => answer[i] == c).Count();
             return eat + " - " + (call.Count(c => answer.Contains(c)) - eat);

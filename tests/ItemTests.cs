@@ -40,6 +40,13 @@ namespace Numer0n.Tests
             battle.Tap("BattleSetNumber_Enter");
         }
 
+        /// <summary>Calls the CPU's digits rotated (never its number) and waits for the pad to lock.</summary>
+        static void CallWrong(CpuBattle battle)
+        {
+            Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
+            Assert.True(battle.Wait(() => battle.Find("BattleSetNumber_Disable") == null));
+        }
+
         /// <summary>Calls a wrong number in each offence until a defence item window offers the item (the CPU may start either way).</summary>
         static void UntilDefenceWindowOffers(CpuBattle battle, string item)
         {
@@ -50,8 +57,7 @@ namespace Numer0n.Tests
                 {
                     return;
                 }
-                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
-                Assert.True(battle.Wait(() => battle.Find("BattleSetNumber_Disable") == null));
+                CallWrong(battle);
             }
         }
 
@@ -63,8 +69,7 @@ namespace Numer0n.Tests
             battle.Player.Frames(3);
             if (battle.Find("I043") == null)
             {
-                Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
-                Assert.True(battle.Wait(() => battle.Find("BattleSetNumber_Disable") == null));
+                CallWrong(battle);
                 Assert.True(battle.WaitOffenceOrResult());
             }
             battle.Tap("I043");
@@ -72,12 +77,6 @@ namespace Numer0n.Tests
             Assert.True(battle.Wait(() => battle.Find("I176") != null));
             battle.Tap("I006");
             Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
-        }
-
-        static string EatBite(string answer, string call)
-        {
-            int eat = call.Where((c, i) => answer[i] == c).Count();
-            return eat + " - " + (call.Count(c => answer.Contains(c)) - eat);
         }
 
         /// <summary>The EAT - BITE answers in the player's log, top to bottom.</summary>
@@ -173,7 +172,7 @@ namespace Numer0n.Tests
                 Assert.True(battle.WaitOffenceOrResult());
                 Call(battle, call2);
                 Assert.True(battle.Wait(() => Answers().Length == 2));
-                Assert.Equal(new[] { EatBite(cpu, call1), EatBite(cpu, call2) }, Answers());
+                Assert.Equal(new[] { BattleSceneTests.EatBite(cpu, call1), BattleSceneTests.EatBite(cpu, call2) }, Answers());
                 GiveUp(battle);
             }
         }
@@ -209,7 +208,7 @@ namespace Numer0n.Tests
                 Assert.Equal("312", battle.App.GameInfo.PlayerNumber);
                 // the CPU's call of this turn (the last one; an earlier one predates the shuffle) is answered by the new number
                 string last = CpuCalls().Last();
-                Assert.Equal(EatBite("312", last.Substring(0, 3)), last.Substring(4));
+                Assert.Equal(BattleSceneTests.EatBite("312", last.Substring(0, 3)), last.Substring(4));
                 GiveUp(battle);
             }
         }
@@ -240,7 +239,7 @@ namespace Numer0n.Tests
                 Assert.Equal(new[] { "record/card", "record/icon_low", "record/card" }, LogRow("record/change", false));
                 // the CPU's call of this turn is answered by the new number
                 string last = CpuCalls().Last();
-                Assert.Equal(EatBite("143", last.Substring(0, 3)), last.Substring(4));
+                Assert.Equal(BattleSceneTests.EatBite("143", last.Substring(0, 3)), last.Substring(4));
                 GiveUp(battle);
             }
         }
@@ -261,8 +260,7 @@ namespace Numer0n.Tests
                     {
                         break;
                     }
-                    Call(battle, Wrong(battle.App.GameInfo.OpponentNumber));
-                    Assert.True(battle.Wait(() => battle.Find("BattleSetNumber_Disable") == null));
+                    CallWrong(battle);
                 }
                 Assert.Equal(new[] { "record/icon_low", "record/icon_high", "record/icon_low", "record/icon_low" }, LogRow("record/highlow_enemy_lv4", false));
                 Assert.Equal(new[] { "record/card_8" }, LogRow("record/slash_and_slash_enemy", false));

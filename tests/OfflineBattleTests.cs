@@ -82,12 +82,6 @@ namespace Numer0n.Tests
             }
         }
 
-        private static string EatBite(string answer, string call)
-        {
-            int eat = call.Where((c, i) => answer[i] == c).Count();
-            return eat + "-" + (call.Count(c => answer.Contains(c)) - eat);
-        }
-
         [Fact]
         public void CpuPracticeBattleRunsToItsResult()
         {
@@ -120,11 +114,11 @@ namespace Numer0n.Tests
 
                 foreach (Numer0nLog log in app.GameInfo.PlayerLog.Where(l => l.LogType == Numer0nLogType.Number))
                 {
-                    Assert.Equal(EatBite(app.GameInfo.OpponentNumber, log.NumberInfo.Number), log.NumberInfo.Eat + "-" + log.NumberInfo.Bite);
+                    Assert.Equal(BattleSceneTests.EatBite(app.GameInfo.OpponentNumber, log.NumberInfo.Number), log.NumberInfo.Eat + " - " + log.NumberInfo.Bite);
                 }
                 foreach (Numer0nLog log in app.GameInfo.OpponentLog.Where(l => l.LogType == Numer0nLogType.Number))
                 {
-                    Assert.Equal(EatBite(PlayerNumber, log.NumberInfo.Number), log.NumberInfo.Eat + "-" + log.NumberInfo.Bite);
+                    Assert.Equal(BattleSceneTests.EatBite(PlayerNumber, log.NumberInfo.Number), log.NumberInfo.Eat + " - " + log.NumberInfo.Bite);
                 }
                 Assert.NotEmpty(app.GameInfo.OpponentLog);
 
