@@ -50,6 +50,26 @@ namespace Numer0n.Tests
         }
 
         [Fact]
+        public void UnknownAccount_IsRefused_AndTheMessageBoxSaysSo()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                // a cached ID the server does not know: LoginScript logs in with it and shows the refusal (0003) as its text
+                PlayerPrefs.SetString("Numer0nID", "nobody");
+                PlayerPrefs.SetString("Numer0nPassword", "nobody");
+                Assert.True(player.Load("Login"));
+                player.Frames(3);
+                Assert.True(player.Tap("ScLoginNumer0n"));
+
+                Assert.True(player.WaitText(LangManager.GetUseWording(LangMsg.Message0003), MaxFrames));
+                Assert.False(player.Shows("0003"));
+                Assert.Null(Numer0n.Core.Numer0nSystem.Numer0nLogin.LoginInfo);
+                Assert.Equal(0, server.Users.Count);
+            }
+        }
+
+        [Fact]
         public void FacebookLogin_FailsWithTheCommunicationErrorMessage()
         {
             using (Player.Player player = new Player.Player())
@@ -79,7 +99,7 @@ namespace Numer0n.Tests
                 player.Type("   ");
                 Assert.True(player.Tap("OkButton"));
 
-                Assert.True(player.WaitText("0002", 10));
+                Assert.True(player.WaitText(LangManager.GetUseWording(LangMsg.Message0002), 10));
                 Assert.True(dialog.IsEnable);
             }
         }

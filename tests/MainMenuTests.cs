@@ -22,11 +22,14 @@ namespace Numer0n.Tests
         [Fact]
         public void BackFromACpuBattle_TheHubIsOnlineAgain_AndSingleOpensLevelChoice()
         {
-            // A CPU practice battle leaves the app in offline mode (CPULevelScript.ChangeScene)
+            // A CPU practice battle leaves the app in offline mode (CPULevelScript.ChangeScene); CPULevel's Back goes to the hub
             Numer0nSystem.Numer0nApp.Numer0nModeOffline = true;
             using (Player.Player player = new Player.Player())
             {
-                Assert.True(player.Load("MainMenu"));
+                Assert.True(player.Load("CPULevel"));
+                player.Frames(2);
+                Assert.True(player.Tap("Lang/SE_BACK"));
+                Assert.True(player.WaitScene("MainMenu", 120));
                 player.Frames(2);
                 Assert.False(Numer0nSystem.Numer0nApp.Numer0nModeOffline);
 

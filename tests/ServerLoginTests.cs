@@ -242,20 +242,6 @@ namespace Numer0n.Tests
         }
 
         [Fact]
-        public void UnknownAccountIsRefusedWithAnErrorCode()
-        {
-            using (GameServer server = StartServer())
-            {
-                Outcome outcome = Login(server, "nobody", "wrong-password");
-
-                Assert.False(outcome.Result);
-                Assert.Equal(UserStore.ErrorUnknownAccount, outcome.ErrorCode);
-                Assert.Null(Numer0nSystem.Numer0nLogin.LoginInfo);
-                Assert.Equal(0, server.Users.Count);
-            }
-        }
-
-        [Fact]
         public void LoginWithTheServerStoppedFails()
         {
             // the port is free again once the server is stopped

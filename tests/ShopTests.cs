@@ -90,7 +90,7 @@ namespace Numer0n.Tests
                 Assert.True(player.Tap("Common_Back"));
 
                 // 1084 CF "NG": the shop shows 0008 (purchase not complete); nothing changes on the server.
-                Assert.True(player.WaitText("0008", MaxFrames));
+                Assert.True(player.WaitText(LangManager.GetUseWording(LangMsg.Message0008), MaxFrames));
                 Assert.Equal(items, server.Users.WithUser(userID, user => user.Items.Values.Sum()));
             }
         }
@@ -109,7 +109,7 @@ namespace Numer0n.Tests
                 player.Frames(1);
                 Assert.True(player.Tap("Gold"));
 
-                Assert.True(player.WaitText("0008", MaxFrames));
+                Assert.True(player.WaitText(LangManager.GetUseWording(LangMsg.Message0008), MaxFrames));
                 Assert.False(((BuyGoldScript)player.Root.GetComponent("BuyGoldScript")).IsEnable);
                 Assert.Equal(gold, Numer0nSystem.Numer0nApp.PlayerInfo.Gold);
             }
