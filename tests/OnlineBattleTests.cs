@@ -43,6 +43,7 @@ namespace Numer0n.Tests
                 app.AppChangeGameStatusNotify = (status, p1, p2) => Events.Add(Tuple.Create(status, p1, p2));
                 app.StartGameNotify = () => Events.Add(Tuple.Create(GameStatus.CpuGame, "start", (string)null));
                 app.DenialFriendBattleNotify = () => Events.Add(Tuple.Create(GameStatus.CpuGame, "denied", (string)null));
+                app.GameReconnect = () => Events.Add(Tuple.Create(GameStatus.CpuGame, "reconnect", (string)null));
             }
 
             public Tuple<GameStatus, string, string> Next(GameStatus expected, string param1 = null)
@@ -119,6 +120,17 @@ namespace Numer0n.Tests
                     // the second uses no defence item; the first attacks with its items and calls
                     Assert.True(second.App.GameNotUseDefenceItem());
                     first.Next(GameStatus.Offence);
+
+                    // the first's connection is cut mid-turn (no 1002): the second is told (1561); the first comes
+                    // back on a new connection with 1562 (the second is told, 1562) and its turn goes on
+                    ConcurrentQueue<string> logged = new ConcurrentQueue<string>();
+                    Action<string> debugLog = UnityEngine.Engine.Log;
+                    UnityEngine.Engine.Log = line => { logged.Enqueue(line); debugLog(line); };
+                    server.App.DropConnection(first.UserID);
+                    first.Next(GameStatus.CpuGame, "reconnect");
+                    second.WaitFor(() => logged.Any(l => l.Contains("MsgAppBattleResumeNt received")));
+                    UnityEngine.Engine.Log = debugLog;
+                    Assert.Contains(logged, l => l.Contains("MsgAppBattleSuspendNt received"));
                     string secondNumber = first.App.GameInfo.OpponentNumber;
                     if (first == a)
                     {

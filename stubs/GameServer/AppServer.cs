@@ -207,6 +207,17 @@ namespace Numer0n.Stubs
                 return true;
             }
 
+            Bind(session, userID);
+            Send(session, "1001", "CF", userID, Wire.Finish(cf), "OK (tutorial flag '" + tutorial + "')");
+            return true;
+        }
+
+        /// <summary>
+        /// Makes the session the user's connection (1001 CF OK, or 1562 NT on a reconnect): an older one is closed,
+        /// its battle handed to the CPU at once (BattleRelay.Leave).
+        /// </summary>
+        internal void Bind(AppSession session, string userID)
+        {
             AppSession previous = null;
             lock (_sessions)
             {
@@ -217,12 +228,25 @@ namespace Numer0n.Stubs
             if (previous != null && previous != session)
             {
                 _owner.Log("app: user " + userID + " connected again; the older connection is closed");
+                _battles.Leave(previous);
                 previous.UserID = null;
                 previous.Connection.Dispose();
             }
+            _owner.Users.SetOnline(userID, true);
+        }
 
-            Send(session, "1001", "CF", userID, Wire.Finish(cf), "OK (tutorial flag '" + tutorial + "')");
-            return true;
+        /// <summary>
+        /// Cuts the user's connection as a lost network would (no 1002 NT): a battle waits for the user's
+        /// 1562 NT (BattleRelay.Drop). The console's "drop USERID" calls it.
+        /// </summary>
+        public void DropConnection(string userID)
+        {
+            AppSession session = FindSession(userID);
+            _owner.Log("app: user " + Show(userID) + (session == null ? " is not connected" : "'s connection is cut"));
+            if (session != null)
+            {
+                session.Connection.Dispose();
+            }
         }
 
         /// <summary>Fills 1001 CF from the user (called under the store's lock).</summary>
@@ -282,16 +306,17 @@ namespace Numer0n.Stubs
             cf.SetStringValue("Body/PlayerRetryTimeout", Wire.Num(PlayerRetryTimeout, 5));
         }
 
-        /// <summary>1002 NT (no body): the user goes offline and the connection is closed.</summary>
+        /// <summary>1002 NT (no body): the user goes offline and the connection is closed; its battle goes to the CPU at once.</summary>
         private bool OnDisconnect(AppSession session, MsgHeader header)
         {
             _owner.Log("app: user " + Show(session.UserID ?? header.UserID) + " disconnects (1002)");
+            _battles.Leave(session);
             return false;
         }
 
         private void EndSession(AppSession session)
         {
-            _battles.Leave(session);
+            _battles.Drop(session);
             string userID = session.UserID;
             lock (_sessions)
             {

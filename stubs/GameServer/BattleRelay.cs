@@ -27,6 +27,8 @@ namespace Numer0n.Stubs
         /// <summary>A friend request (1021 BattleType 1): the friend asked; else null.</summary>
         public string FriendID;
         public string TreatMode;
+        /// <summary>Its connection closed without 1002 NT (1561 sent); it waits for the user's 1562 NT.</summary>
+        public bool Dropped;
     }
 
     internal sealed class Battle
@@ -108,6 +110,9 @@ namespace Numer0n.Stubs
                     case "1024":
                         CancelRoom(session, seat, message);
                         return true;
+                    case "1562":
+                        Resume(session, header.UserID);
+                        return true;
                     case "1062":
                         StartCpuBattle(session, seat);
                         return true;
@@ -174,7 +179,7 @@ namespace Numer0n.Stubs
             }
         }
 
-        /// <summary>A user's connection closed: leave the room; an opponent in battle goes on against the CPU (1061).</summary>
+        /// <summary>A user leaves (1002 NT, or no return after a drop): leave the room; an opponent in battle goes on against the CPU (1061).</summary>
         internal void Leave(AppSession session)
         {
             lock (_lock)
@@ -196,6 +201,80 @@ namespace Numer0n.Stubs
                     Send(other, new MsgAppChangeCpuNt(), "opponent " + seat.UserID + " left: the client plays the CPU");
                 }
             }
+        }
+
+        /// <summary>
+        /// A user's connection closed without 1002 NT. In a battle with an opponent this is a drop: the opponent gets
+        /// 1561 NT and the seat waits PlayerRetryTimeout for the user's 1562 NT on a new connection (Resume); none
+        /// in time: 1563 NT, then Leave (the CPU). Anywhere else: Leave at once.
+        /// </summary>
+        internal void Drop(AppSession session)
+        {
+            lock (_lock)
+            {
+                Seat seat;
+                Seat other = _seats.TryGetValue(session, out seat) ? Opponent(seat) : null;
+                if (other == null)
+                {
+                    Leave(session);
+                    return;
+                }
+                Send(other, new MsgAppBattleSuspendNt(), "opponent " + seat.UserID + " dropped: waiting for its return");
+                seat.Dropped = true;
+                System.Threading.Tasks.Task.Delay(AppServer.PlayerRetryTimeout).ContinueWith(delay =>
+                {
+                    lock (_lock)
+                    {
+                        if (seat.Session != session)
+                        {
+                            return;
+                        }
+                        Seat opponent = Opponent(seat);
+                        if (opponent != null)
+                        {
+                            Send(opponent, new MsgAppBattleReconnectTimeoutNt(), "opponent " + seat.UserID + " did not come back");
+                        }
+                        Leave(session);
+                    }
+                });
+            }
+        }
+
+        /// <summary>
+        /// 1562 NT {} on a new connection, with no 1001 before it (Numer0nApp.ReopenConnection; Header/UserID is the
+        /// user): the user's seat on its old connection becomes this connection's, and the opponent gets 1562 NT
+        /// (1561 first when the old connection was not seen closed yet).
+        /// </summary>
+        private void Resume(AppSession session, string userID)
+        {
+            Seat seat = null;
+            foreach (Seat waiting in _seats.Values)
+            {
+                if (waiting.UserID == userID && waiting.Session != session)
+                {
+                    seat = waiting;
+                }
+            }
+            if (seat == null)
+            {
+                _owner.Log("app: no battle waits for user " + userID + "; 1562 ignored");
+                return;
+            }
+            _seats.Remove(seat.Session);
+            session.LastSysdate = seat.Session.LastSysdate;
+            seat.Session = session;
+            _seats[session] = seat;
+            _app.Bind(session, userID);
+            Seat other = Opponent(seat);
+            if (other != null && !seat.Dropped)
+            {
+                Send(other, new MsgAppBattleSuspendNt(), "opponent " + userID + " dropped (its old connection not seen closed yet)");
+            }
+            if (other != null)
+            {
+                Send(other, new MsgAppBattleResumeNt(), "opponent " + userID + " is back");
+            }
+            seat.Dropped = false;
         }
 
         /// <summary>

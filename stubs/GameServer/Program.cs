@@ -1,6 +1,6 @@
 // A plain stand-in for the game's login, app and web servers.
 // Usage: dotnet run --project stubs/GameServer -- [--login-port 10060] [--app-port 10061] [--web-port 80]
-// Listens on 127.0.0.1 only; Ctrl+C stops it.
+// Listens on 127.0.0.1 only; Ctrl+C stops it. A console line "drop USERID" cuts that user's app connection.
 using System;
 using System.Threading;
 
@@ -60,6 +60,18 @@ namespace Numer0n.Stubs
 
             using (GameServer server = GameServer.Start(loginPort, appPort, null, null, webPort))
             {
+                // a line "drop USERID" on the console cuts that user's app connection as a lost network would
+                new Thread(() =>
+                {
+                    string line;
+                    while ((line = Console.ReadLine()) != null)
+                    {
+                        if (line.StartsWith("drop "))
+                        {
+                            server.App.DropConnection(line.Substring(5).Trim());
+                        }
+                    }
+                }) { IsBackground = true }.Start();
                 stop.Wait();
             }
             return 0;
