@@ -122,15 +122,18 @@ namespace Numer0n.Tests
                     first.Next(GameStatus.Offence);
 
                     // the first's connection is cut mid-turn (no 1002): the second is told (1561); the first comes
-                    // back on a new connection with 1562 (the second is told, 1562) and its turn goes on
+                    // back on a new connection with 1562 (the second is told, 1562), its keep-alive stamp comes back
+                    // to it there, and its turn goes on
                     ConcurrentQueue<string> logged = new ConcurrentQueue<string>();
                     Action<string> debugLog = UnityEngine.Engine.Log;
                     UnityEngine.Engine.Log = line => { logged.Enqueue(line); debugLog(line); };
+                    DateTime cut = DateTime.Now;
                     server.App.DropConnection(first.UserID);
                     first.Next(GameStatus.CpuGame, "reconnect");
                     second.WaitFor(() => logged.Any(l => l.Contains("MsgAppBattleResumeNt received")));
                     UnityEngine.Engine.Log = debugLog;
                     Assert.Contains(logged, l => l.Contains("MsgAppBattleSuspendNt received"));
+                    first.WaitFor(() => first.App.LastReceivedMsgTime > cut);
                     string secondNumber = first.App.GameInfo.OpponentNumber;
                     if (first == a)
                     {

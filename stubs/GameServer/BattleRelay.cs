@@ -151,6 +151,7 @@ namespace Numer0n.Stubs
                         Continue(session, seat, message);
                         return true;
                     case "1301":
+                        KeepAlive(session, message);
                         if (seat != null && seat.Battle != null && seat.Battle.Other(seat) != null)
                         {
                             Seat other = seat.Battle.Other(seat);
@@ -275,6 +276,19 @@ namespace Numer0n.Stubs
                 Send(other, new MsgAppBattleResumeNt(), "opponent " + userID + " is back");
             }
             seat.Dropped = false;
+        }
+
+        /// <summary>
+        /// The keep-alive stamp (1301 CT, StampID 999: every KeepAliveInterval in a room or battle, and after 1562) goes
+        /// back to its sender too: a 1301 with its own user ID tells the client its connection lives (Numer0nApp
+        /// sock_AsyncReceive; BattleScript reconnects after PlayerTimeout without a message), and no stamp 990+ shows.
+        /// </summary>
+        private void KeepAlive(AppSession session, byte[] message)
+        {
+            if (Read<MsgAppIdBattleStampCt>(message).GetStringValue("Body/Stamp/StampID").Trim() == "999")
+            {
+                _app.Send(session, "1301", "CT", session.UserID, message, "keep-alive back to its sender");
+            }
         }
 
         /// <summary>
