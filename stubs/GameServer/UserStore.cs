@@ -2,6 +2,7 @@
 // The users it knows, kept in memory only (lost when the process stops).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Numer0n.Core;
 using Numer0n.Core.App;
 
@@ -37,7 +38,12 @@ namespace Numer0n.Stubs
         public string IconImage;
         /// <summary>3 characters, "000" = none.</summary>
         public string LastTitle;
-        public int Ranking;
+        /// <summary>Place in its store's chip ranking (1083), counted when read; 0 outside a store.</summary>
+        public int Ranking
+        {
+            get { return Store == null ? 0 : Store.RankOf(this); }
+        }
+        internal UserStore Store;
         public int QuestLevel;
         public int QuestPoint;
         public bool PlayCycleComplete;
@@ -204,6 +210,15 @@ namespace Numer0n.Stubs
             }
         }
 
+        /// <summary>A user's place among all users by chips held, as the chip ranking (1083, AppServer.Rank) gives it.</summary>
+        public int RankOf(UserRecord user)
+        {
+            lock (_lock)
+            {
+                return AppServer.Rank(_byID.Values, u => u.Chip).FirstOrDefault(r => r.Value == user).Key;
+            }
+        }
+
         /// <summary>Runs an action on all users under the store's lock (for reading them together).</summary>
         public T WithAll<T>(Func<IEnumerable<UserRecord>, T> action)
         {
@@ -234,6 +249,7 @@ namespace Numer0n.Stubs
             while (_byID.ContainsKey(userID) || _byAccount.ContainsKey(userID));
 
             UserRecord user = NewUser(userID);
+            user.Store = this;
             user.Account = account ?? userID;
             user.Password = password ?? userID;
             if (account != null && account.Length <= 10)
@@ -250,8 +266,8 @@ namespace Numer0n.Stubs
 
         /// <summary>
         /// A new user's starting values, taken from MockInfo's PlayerInfo (the game's own mock)
-        /// for chips, gold, tickets, level, experience, titles and ranking; a fresh battle record,
-        /// general authority, no Facebook ID, and each battle item StartItemCount times.
+        /// for chips, gold, tickets, level, experience and titles; a fresh battle record, the chips it
+        /// starts with as its total, general authority, no Facebook ID, and each battle item StartItemCount times.
         /// </summary>
         public static UserRecord NewUser(string userID)
         {
@@ -267,14 +283,13 @@ namespace Numer0n.Stubs
             user.Exp = mock.Exp;
             user.AuthorityID = "0";
             user.InviteNum = 0;
-            user.TotalChip = mock.TotalChipCount;
+            user.TotalChip = mock.Chip;
             user.Ticket = mock.Ticket;
             user.Chip = mock.Chip;
             user.Gold = mock.Gold;
             user.Level = mock.Level;
             user.IconImage = string.IsNullOrEmpty(mock.IconImage) ? "000" : mock.IconImage;
             user.LastTitle = "000";
-            user.Ranking = mock.Ranking;
             user.QuestLevel = 1;
             user.QuestPoint = 0;
             foreach (string itemID in BattleItemIDs)
