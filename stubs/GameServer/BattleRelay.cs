@@ -149,7 +149,8 @@ namespace Numer0n.Stubs
                         if (seat != null && seat.Battle != null && seat.Battle.Other(seat) != null)
                         {
                             Seat other = seat.Battle.Other(seat);
-                            _app.Send(other.Session, "1301", "CT", other.UserID, message, "stamp from " + seat.UserID);
+                            string stampID = Read<MsgAppIdBattleStampCt>(message).GetStringValue("Body/Stamp/StampID").Trim();
+                            _app.Send(other.Session, "1301", "CT", other.UserID, message, "stamp " + stampID + (stampID == "999" ? " (keep-alive)" : string.Empty) + " from " + seat.UserID);
                         }
                         return true;
                     case "1601":
@@ -643,7 +644,8 @@ namespace Numer0n.Stubs
 
         /// <summary>
         /// The result of a battle for one player: records, chips (and tickets and gold) moved by the room's bet
-        /// (each pays the tickets; the loser's chips and gold go to the winner), experience and level, with the
+        /// (each pays the tickets; the loser's chips and gold go to the winner), the gold-room counts in a room with a
+        /// gold bet, experience and level, with the
         /// user's new data, items and the room table.
         /// </summary>
         private void SendResult(Seat seat, MsgAppGameResult msg, bool won, RoomInfo room)
@@ -669,6 +671,11 @@ namespace Numer0n.Stubs
                     user.Chip = Math.Max(0, user.Chip - room.BetChip);
                     user.Gold = Math.Max(0, user.Gold - room.BetGold);
                     user.Exp += LostExp;
+                }
+                if (room.BetGold > 0)
+                {
+                    user.GoldRoomBattleCount++;
+                    user.GoldRoomWinCount += won ? 1 : 0;
                 }
                 foreach (MsLevelItem level in _master.MsLevel.Items)
                 {

@@ -47,7 +47,7 @@ namespace Numer0n.Stubs
         public int QuestLevel;
         public int QuestPoint;
         public bool PlayCycleComplete;
-        /// <summary>Gold-room battles (rooms "G..."), won and played: the gold-room ranking (1086).</summary>
+        /// <summary>Gold-room battles (rooms with a gold bet), won and played: the gold-room ranking (1086).</summary>
         public int GoldRoomWinCount;
         public int GoldRoomBattleCount;
         /// <summary>The day of the last login bonus (1001 CF BonusInfo), DateTime.MinValue before the first.</summary>
