@@ -132,7 +132,8 @@ namespace Numer0n.Tests
                 player.Load("Quest");
                 Assert.True(player.WaitText("QUEST 1", MaxFrames));
                 Assert.True(player.Tap("QUEST_QUESTBAR001"));
-                // The quest tip, then the battle: the quest's item (Slash) is given, the number set, and the CPU's number called.
+                // The quest tip, then the battle: the quest's item (Slash) is given, the number set, Slash used (a win without it
+                // clears nothing), and the CPU's number called.
                 player.Frames(50);
                 player.Tap(600, 750);
                 Assert.True(player.WaitScene("Battle", MaxFrames));
@@ -141,6 +142,13 @@ namespace Numer0n.Tests
                     Assert.True(player.WaitText(key, MaxFrames), key + "\n" + player.Screen());
                     player.Tap(key);
                 }
+                Assert.True(player.WaitText("BattleSetNumber_Disable", MaxFrames), player.Screen());
+                foreach (string key in new[] { "I997", "ItemSlash", "OK" })
+                {
+                    Assert.True(player.WaitText(key, MaxFrames), key + "\n" + player.Screen());
+                    player.Tap(key);
+                }
+                StepUntil(player, () => !player.Shows("BattleSetNumber_Disable"));
                 Assert.True(player.WaitText("BattleSetNumber_Disable", MaxFrames), player.Screen());
                 foreach (char digit in Numer0nSystem.Numer0nApp.GameInfo.OpponentNumber)
                 {

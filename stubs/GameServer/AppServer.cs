@@ -28,6 +28,9 @@ namespace Numer0n.Stubs
 
         /// <summary>Set by 1901 NT: the user's CPU battle is a quest battle.</summary>
         public bool QuestMode { get; internal set; }
+
+        /// <summary>Item IDs used in the quest battle (noted from the item messages while QuestMode is set).</summary>
+        internal readonly HashSet<string> QuestItems = new HashSet<string>(StringComparer.Ordinal);
     }
 
     public sealed partial class AppServer : IDisposable

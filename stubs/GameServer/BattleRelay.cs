@@ -100,6 +100,7 @@ namespace Numer0n.Stubs
             {
                 Seat seat;
                 _seats.TryGetValue(session, out seat);
+                QuestService.OnQuestItem(session, header.Kind, message);
                 switch (header.Kind)
                 {
                     case "1021":

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using Numer0n.Core;
+using Numer0n.Core.App;
 using Numer0n.Core.Msg;
 
 namespace Numer0n.Stubs
@@ -19,6 +20,8 @@ namespace Numer0n.Stubs
         /// <summary>What clears it: "win" (CPU battles won), "level", "chip", "item".</summary>
         public string Metric;
         public int Value;
+        /// <summary>The item a win must have used ("Win using X"), null when any win counts.</summary>
+        public string UseItem;
         /// <summary>Prize item ID ("00003" gold, "00001" ticket, "00110".."00170" items) -> number given.</summary>
         public KeyValuePair<string, int>[] Bonus;
     }
@@ -31,24 +34,24 @@ namespace Numer0n.Stubs
         /// </summary>
         public static readonly QuestRecord[] Quests =
         {
-            Quest(1, "QUEST 1", "Win using Slash", "win", 1, "00003", 10, "00110", 1),
-            Quest(2, "QUEST 2", "Win using High&Low", "win", 1, "00003", 10, "00130", 1),
-            Quest(3, "QUEST 3", "Win using Double", "win", 1, "00003", 10, "00120", 1),
-            Quest(4, "QUEST 4", "Win using Target", "win", 1, "00003", 10, "00150", 1),
-            Quest(5, "QUEST 5", "Win using Shuffle", "win", 1, "00003", 10, "00160", 1),
-            Quest(6, "QUEST 6", "Win using Change", "win", 1, "00003", 20, "00001", 1),
-            Quest(7, "QUEST 7", "Reach level 5", "level", 5, "00003", 30, "00001", 1),
-            Quest(8, "QUEST 8", "Collect 500 chips", "chip", 500, "00003", 50, "00001", 2),
+            Quest(1, "QUEST 1", "Win using Slash", "win", 1, "00170", "00003", 10, "00110", 1),
+            Quest(2, "QUEST 2", "Win using High&Low", "win", 1, "00110", "00003", 10, "00130", 1),
+            Quest(3, "QUEST 3", "Win using Double", "win", 1, "00120", "00003", 10, "00120", 1),
+            Quest(4, "QUEST 4", "Win using Target", "win", 1, "00130", "00003", 10, "00150", 1),
+            Quest(5, "QUEST 5", "Win using Shuffle", "win", 1, "00150", "00003", 10, "00160", 1),
+            Quest(6, "QUEST 6", "Win using Change", "win", 1, "00160", "00003", 20, "00001", 1),
+            Quest(7, "QUEST 7", "Reach level 5", "level", 5, null, "00003", 30, "00001", 1),
+            Quest(8, "QUEST 8", "Collect 500 chips", "chip", 500, null, "00003", 50, "00001", 2),
         };
 
-        private static QuestRecord Quest(int no, string name, string title, string metric, int value, params object[] bonus)
+        private static QuestRecord Quest(int no, string name, string title, string metric, int value, string useItem, params object[] bonus)
         {
             List<KeyValuePair<string, int>> list = new List<KeyValuePair<string, int>>();
             for (int i = 0; i + 1 < bonus.Length; i += 2)
             {
                 list.Add(new KeyValuePair<string, int>((string)bonus[i], (int)bonus[i + 1]));
             }
-            return new QuestRecord { No = no, Name = name, Title = title, Metric = metric, Value = value, Bonus = list.ToArray() };
+            return new QuestRecord { No = no, Name = name, Title = title, Metric = metric, Value = value, UseItem = useItem, Bonus = list.ToArray() };
         }
 
         /// <summary>
@@ -128,7 +131,8 @@ namespace Numer0n.Stubs
 
         /// <summary>
         /// 1801 RQ {BattleInfo: yyyyMMddHHmmss + result ("1" win, "2" lost) + place in the batch} -> 1802:
-        /// one offline CPU practice battle counted on the user's record (a win +10 chips, a loss -10).
+        /// one offline CPU practice battle counted on the user's record (a win +10 chips, a loss -10), with the
+        /// ticket the client spent on it (the practice table's bet, BattleScript at the battle's start).
         /// </summary>
         public static bool OnPracticeDataSync(AppServer app, GameServer owner, AppSession session, MsgHeader header, byte[] message)
         {
@@ -147,6 +151,7 @@ namespace Numer0n.Stubs
                     return false;
                 }
                 user.ConfrontCount++;
+                user.Ticket = Math.Max(0, user.Ticket - PracticeRoom.BetTicket);
                 if (win)
                 {
                     user.WinCount++;
@@ -173,25 +178,62 @@ namespace Numer0n.Stubs
         /// <summary>Chips won or lost by one CPU practice battle (as the client's offline result shows).</summary>
         public const int PracticeChip = 10;
 
+        /// <summary>The practice table (CPULevelScript: room "0001" or "4001", a normal room: one ticket a battle).</summary>
+        public static readonly RoomInfo PracticeRoom = new RoomInfo("0001", PracticeChip);
+
+        /// <summary>Attack item messages (kind -> item ID); Slash (1065) and the defence items (1033) carry theirs.</summary>
+        private static readonly Dictionary<string, string> ItemKinds = new Dictionary<string, string>
+        {
+            { "1037", "00110" },
+            { "1039", "00120" },
+            { "1053", "00130" },
+            { "1049", "00140" },
+        };
+
         /// <summary>1901 NT (no body): the user's CPU battle is a quest battle.</summary>
         public static bool OnQuestMode(GameServer owner, AppSession session, MsgHeader header)
         {
             session.QuestMode = true;
+            session.QuestItems.Clear();
             owner.Log("app: user " + (session.UserID ?? header.UserID) + " plays a quest battle (1901)");
             return true;
         }
 
+        /// <summary>An item message of a session in quest mode: its item is noted for the quest's result.</summary>
+        public static void OnQuestItem(AppSession session, string kind, byte[] message)
+        {
+            if (!session.QuestMode)
+            {
+                return;
+            }
+            string itemID;
+            if (kind == "1065" || kind == "1033")
+            {
+                MsgNumer0nBase msg = kind == "1065" ? (MsgNumer0nBase)new MsgApp1StepItemSelNt() : new MsgAppDefenceItemUseRe();
+                msg.ClearNm();
+                msg.SetByteValue(message);
+                itemID = msg.GetStringValue("Body/ItemID").Trim();
+            }
+            else if (!ItemKinds.TryGetValue(kind, out itemID))
+            {
+                return;
+            }
+            session.QuestItems.Add(itemID);
+        }
+
         /// <summary>
         /// The result of a quest battle (one after 1901), called under the store's lock before the result's UserInfo is
-        /// written: a win counts on the user's current quest (a "win" quest); reaching its value clears it: the prize is
-        /// given, the next quest becomes current (PlayerQuestLevel), and the result carries the quest clear bonus
-        /// (BonusID 0005NN, which AcquistionPopup shows with the quest's name). The mark ends with the battle.
+        /// written: a win counts on the user's current quest (a "win" quest) when the battle used the quest's item, if it
+        /// names one; reaching its value clears it: the prize is given, the next quest becomes current (PlayerQuestLevel),
+        /// and the result carries the quest clear bonus (BonusID 0005NN, which AcquistionPopup shows with the quest's name).
+        /// The mark ends with the battle; the next 1901 starts its list of items anew.
         /// </summary>
         public static void OnQuestBattleResult(AppSession session, UserRecord user, MsgNumer0nBase msg, bool won)
         {
             QuestRecord quest = Quests.FirstOrDefault(q => q.No == user.QuestLevel);
             session.QuestMode = false;
-            if (!won || quest == null || quest.Metric != "win" || ++user.QuestPoint < quest.Value)
+            if (!won || quest == null || quest.Metric != "win" || (quest.UseItem != null && !session.QuestItems.Contains(quest.UseItem)) ||
+                ++user.QuestPoint < quest.Value)
             {
                 return;
             }
