@@ -152,11 +152,11 @@ namespace Numer0n.Stubs
                         Continue(session, seat, message);
                         return true;
                     case "1301":
-                        KeepAlive(session, message);
+                        string stampID = Read<MsgAppIdBattleStampCt>(message).GetStringValue("Body/Stamp/StampID").Trim();
+                        KeepAlive(session, message, stampID);
                         if (seat != null && seat.Battle != null && seat.Battle.Other(seat) != null)
                         {
                             Seat other = seat.Battle.Other(seat);
-                            string stampID = Read<MsgAppIdBattleStampCt>(message).GetStringValue("Body/Stamp/StampID").Trim();
                             _app.Send(other.Session, "1301", "CT", other.UserID, message, "stamp " + stampID + (stampID == "999" ? " (keep-alive)" : string.Empty) + " from " + seat.UserID);
                         }
                         return true;
@@ -285,9 +285,9 @@ namespace Numer0n.Stubs
         /// back to its sender too: a 1301 with its own user ID tells the client its connection lives (Numer0nApp
         /// sock_AsyncReceive; BattleScript reconnects after PlayerTimeout without a message), and no stamp 990+ shows.
         /// </summary>
-        private void KeepAlive(AppSession session, byte[] message)
+        private void KeepAlive(AppSession session, byte[] message, string stampID)
         {
-            if (Read<MsgAppIdBattleStampCt>(message).GetStringValue("Body/Stamp/StampID").Trim() == "999")
+            if (stampID == "999")
             {
                 _app.Send(session, "1301", "CT", session.UserID, message, "keep-alive back to its sender");
             }
