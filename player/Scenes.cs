@@ -192,6 +192,10 @@ namespace Numer0n.Player
             { "Battle", SpriteScreenCamera },
             { "QuestLevel", SpriteScreenCamera },
             { "EffectTest_BattleStart", SpriteScreenCamera },
+            // the scenes' strings, in the words of the scripts' own fallbacks
+            { "MainMenu", root => root.GetComponent<FriendBattleReceiver>().InvitationString = "Invitation" },
+            { "BattleRequest", root => root.GetComponent<BattleRequestScript>().InBattleString = "Battle" },
+            { "Shop", root => root.GetComponent<ShopPresentStamp>().InBattleString = "Battle" },
             { "LanguageViewer", root =>
                 {
                     LanguageViewerScript viewer = root.GetComponent<LanguageViewerScript>();
