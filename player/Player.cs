@@ -1,6 +1,6 @@
 // The player: Unity's part and no more. Loads a scene from Scenes.Table onto one root object, fills the inspector
 // references Unity would have set, runs frames with Engine.Step(), swaps scenes on Application.LoadLevel, and
-// carries out script steps (frames, tap, key, type, screen, wait-scene, wait-text, quit).
+// carries out script steps (frames, tap, swipe, key, type, screen, wait-scene, wait-text, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -153,7 +153,15 @@ namespace Numer0n.Player
             Frames(2);
         }
 
-        /// <summary>Taps the centre of the front-most control of the last frame whose text or texture name contains text (buttons and fields first).</summary>
+        /// <summary>Swipes one finger from (x1, y1) to (x2, y2): pressed in the next frame, moved over five, released in the one after.</summary>
+        public void Swipe(float x1, float y1, float x2, float y2)
+        {
+            Engine.Swipe(x1, y1, x2, y2, 5);
+            Frames(7);
+        }
+
+        /// <summary>Taps the front-most control of the last frame whose text or texture name contains text (buttons and fields first,
+        /// ones not clipped first), in the middle of the part that a tap reaches.</summary>
         public bool Tap(string text)
         {
             DrawnControl c = Find(text, true) ?? Find(text, false);
@@ -163,7 +171,8 @@ namespace Numer0n.Player
                 Print("[player] nothing drawn shows \"" + text + "\"");
                 return false;
             }
-            Tap(c.Rect.x + c.Rect.width / 2f, c.Rect.y + c.Rect.height / 2f);
+            if (c.Clipped) Print("[player] \"" + text + "\" is clipped: a tap reaches nothing");
+            Tap(c.Reach.x + c.Reach.width / 2f, c.Reach.y + c.Reach.height / 2f);
             return true;
         }
 
@@ -233,7 +242,7 @@ namespace Numer0n.Player
 
         static DrawnControl Find(string text, bool controlsOnly)
         {
-            return Engine.Drawn.LastOrDefault(d => (!controlsOnly || d.Kind.EndsWith("Button") || d.Kind.EndsWith("Field") || d.Kind == "Toggle")
+            return Engine.Drawn.OrderBy(d => !d.Clipped).LastOrDefault(d => (!controlsOnly || d.Kind.EndsWith("Button") || d.Kind.EndsWith("Field") || d.Kind == "Toggle")
                 && ((d.Text ?? "").Contains(text) || (d.Texture ?? "").Contains(text)));
         }
 
@@ -244,12 +253,13 @@ namespace Numer0n.Player
             Frames(1);
         }
 
-        /// <summary>What the last frame drew, one control a line.</summary>
+        /// <summary>What the last frame drew, one control a line; a control outside the screen or the group, scroll view
+        /// or window it is drawn in is marked clipped (a tap on it does nothing).</summary>
         public string Screen()
         {
             StringBuilder sb = new StringBuilder();
             foreach (DrawnControl d in Engine.Drawn)
-                sb.AppendLine(d.Kind + " \"" + d.Text + "\" " + (d.Texture ?? "-") + " " + d.Rect + (d.Enabled ? "" : " (disabled)"));
+                sb.AppendLine(d.Kind + " \"" + d.Text + "\" " + (d.Texture ?? "-") + " " + d.Rect + (d.Enabled ? "" : " (disabled)") + (d.Clipped ? " (clipped)" : ""));
             foreach (string t in MeshTexts()) sb.AppendLine("TextMesh " + t);
             foreach (KeyValuePair<GameObject, Vector3> o in Shown())
                 sb.AppendLine("Object \"" + o.Key.name + "\" " + string.Join(" ", Textures(o.Key).Distinct()) + " (x:" + o.Value.x.ToString("F0") + ", y:" + o.Value.y.ToString("F0") + ")");
@@ -299,6 +309,11 @@ namespace Numer0n.Player
                     if (a.Count == 3 && float.TryParse(a[1], out x) && float.TryParse(a[2], out y)) { Tap(x, y); return true; }
                     if (a.Count != 2) break;
                     Tap(a[1]);
+                    return true;
+                case "swipe":
+                    float x2, y2;
+                    if (a.Count != 5 || !float.TryParse(a[1], out x) || !float.TryParse(a[2], out y) || !float.TryParse(a[3], out x2) || !float.TryParse(a[4], out y2)) break;
+                    Swipe(x, y, x2, y2);
                     return true;
                 case "key":
                     KeyCode key;

@@ -1,7 +1,7 @@
 // Usage: Player [--mock] [--scene Name] [--script File] [step ...]
 // --mock: the game runs on Numer0nLoginMock/Numer0nAppMock with MockInfo's data (Numer0nSystem.MockMode), no server.
 // Each step argument is one script line; with neither steps nor --script, lines are read from standard input.
-// Steps: frames N | tap X Y | tap "Text" | key Space | type "text" | screen | wait-scene Name [maxFrames] | wait-text "Text" [maxFrames] | quit
+// Steps: frames N | tap X Y | tap "Text" | swipe X1 Y1 X2 Y2 | key Space | type "text" | screen | wait-scene Name [maxFrames] | wait-text "Text" [maxFrames] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -87,6 +87,15 @@ namespace UnityEngine
             return true;
         }
 
+        // The part of a screen rect shown on the screen and inside its groups; null when none (a text drawn at a point: when the point is out).
+        static Rect? Reach(Rect r)
+        {
+            float x0 = Math.Max(r.xMin, 0), y0 = Math.Max(r.yMin, 0), x1 = Math.Min(r.xMax, Screen.width), y1 = Math.Min(r.yMax, Screen.height);
+            foreach (Clip c in s_groups) { x0 = Math.Max(x0, c.screen.xMin); y0 = Math.Max(y0, c.screen.yMin); x1 = Math.Min(x1, c.screen.xMax); y1 = Math.Min(y1, c.screen.yMax); }
+            bool shown = (x1 > x0 || r.width == 0 && x1 == x0) && (y1 > y0 || r.height == 0 && y1 == y0);
+            return shown ? Rect.MinMaxRect(x0, y0, x1, y1) : (Rect?)null;
+        }
+
         // True once per frame for the first enabled control under this frame's tap.
         internal static bool Hit(Rect screen)
         {
@@ -101,7 +110,8 @@ namespace UnityEngine
         {
             string texName = !Object.IsNull(tex) ? tex.name
                 : style != null && style.normal != null && !Object.IsNull(style.normal.background) ? style.normal.background.name : null;
-            DrawnControl d = new DrawnControl { Kind = kind, Text = text, Texture = texName, Rect = screen, Enabled = enabled, Depth = depth };
+            Rect? reach = Reach(screen);
+            DrawnControl d = new DrawnControl { Kind = kind, Text = text, Texture = texName, Rect = screen, Reach = reach ?? screen, Clipped = reach == null, Enabled = enabled, Depth = depth };
             s_drawn.Add(d);
             return d;
         }

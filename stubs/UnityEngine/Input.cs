@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): input fed by Engine.Tap and Engine.Key instead of a device.
-// A tap is one frame pressed (touch Began, mouse button down) and one frame released (touch Ended, mouse button up).
+// A tap is one frame pressed (touch Began, mouse button down) and one frame released (touch Ended, mouse button up);
+// a swipe is one touch that moves: Began at its first point, Moved through the next ones (a frame each), Ended at the last.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,52 +22,68 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly Queue<Vector2> s_taps = new Queue<Vector2>();
-        static bool s_down, s_up;
+        // Each gesture: the GUI points (top-left origin) of one touch, a frame each; a tap has one.
+        static readonly Queue<Vector2[]> s_gestures = new Queue<Vector2[]>();
+        static Vector2[] s_path;            // the gesture under way
+        static int s_at;
+        static bool s_down, s_held, s_up, s_tap;
         static Vector2 s_guiPoint;          // top-left origin
         static bool s_hasTapped;
         static Touch[] s_touches = new Touch[0];
         static readonly Queue<KeyCode> s_keys = new Queue<KeyCode>();
         static KeyCode s_keyDown;
 
-        internal static void QueueTap(Vector2 guiPoint) { lock (s_taps) s_taps.Enqueue(guiPoint); }
+        internal static void QueueTap(Vector2 guiPoint) { QueueGesture(new[] { guiPoint }); }
+        internal static void QueueGesture(Vector2[] guiPoints) { lock (s_gestures) s_gestures.Enqueue(guiPoints); }
         internal static void QueueKey(KeyCode key) { lock (s_keys) s_keys.Enqueue(key); }
 
-        // Called at the start of each frame: release last frame's press, or press the next queued tap.
+        // Called at the start of each frame: move or release the touch under way, or press the next queued gesture.
         internal static void BeginFrame()
         {
             lock (s_keys) s_keyDown = s_keys.Count > 0 ? s_keys.Dequeue() : KeyCode.None;
-            if (s_down)
+            s_down = s_up = s_tap = false;
+            if (s_path != null)
             {
-                s_down = false;
+                Vector2 last = s_guiPoint;
+                if (++s_at < s_path.Length)
+                {
+                    s_guiPoint = s_path[s_at];
+                    s_touches = new[] { MakeTouch(TouchPhase.Moved, new Vector2(s_guiPoint.x - last.x, last.y - s_guiPoint.y)) };
+                    return;
+                }
+                s_path = null;
+                s_held = false;
                 s_up = true;
-                s_touches = new[] { MakeTouch(TouchPhase.Ended) };
+                s_touches = new[] { MakeTouch(TouchPhase.Ended, Vector2.zero) };
                 return;
             }
-            s_up = false;
             s_touches = new Touch[0];
-            lock (s_taps)
+            lock (s_gestures)
             {
-                if (s_taps.Count == 0) return;
-                s_guiPoint = s_taps.Dequeue();
+                if (s_gestures.Count == 0) return;
+                s_path = s_gestures.Dequeue();
             }
-            s_down = true;
+            s_at = 0;
+            s_guiPoint = s_path[0];
+            s_down = s_held = true;
+            // a GUI control takes a tap, not the press of a swipe
+            s_tap = s_path.Length == 1;
             s_hasTapped = true;
-            s_touches = new[] { MakeTouch(TouchPhase.Began) };
+            s_touches = new[] { MakeTouch(TouchPhase.Began, Vector2.zero) };
         }
 
-        static Touch MakeTouch(TouchPhase phase)
+        static Touch MakeTouch(TouchPhase phase, Vector2 delta)
         {
-            return new Touch { fingerId = 0, position = mousePosition, deltaPosition = Vector2.zero, deltaTime = Time.deltaTime, phase = phase };
+            return new Touch { fingerId = 0, position = mousePosition, deltaPosition = delta, deltaTime = Time.deltaTime, phase = phase };
         }
 
-        internal static bool TapThisFrame { get { return s_down; } }
+        internal static bool TapThisFrame { get { return s_tap; } }
         internal static bool HasTapped { get { return s_hasTapped; } }
         internal static Vector2 TapPoint { get { return s_guiPoint; } }
 
         // Unity's screen coordinates have a bottom-left origin.
         public static Vector3 mousePosition { get { return new Vector3(s_guiPoint.x, Screen.height - s_guiPoint.y, 0); } }
-        public static bool GetMouseButton(int button) { return button == 0 && s_down; }
+        public static bool GetMouseButton(int button) { return button == 0 && s_held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_up; }
         public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == s_keyDown; }

@@ -43,6 +43,14 @@ namespace UnityEngine
         /// <summary>Queues a tap at screen point (x, y), top-left origin as GUI sees it; it is pressed during the next frame and released the frame after.</summary>
         public static void Tap(float x, float y) { Input.QueueTap(new Vector2(x, y)); }
 
+        /// <summary>Queues a swipe, one touch from (x1, y1) to (x2, y2) (top-left origin): pressed in the next frame, moved in equal steps over the given frames, released the frame after.</summary>
+        public static void Swipe(float x1, float y1, float x2, float y2, int moveFrames)
+        {
+            Vector2[] path = new Vector2[moveFrames + 1];
+            for (int i = 0; i <= moveFrames; i++) path[i] = new Vector2(x1 + (x2 - x1) * i / moveFrames, y1 + (y2 - y1) * i / moveFrames);
+            Input.QueueGesture(path);
+        }
+
         /// <summary>Queues a key press: GetKeyDown(key) is true during the next frame.</summary>
         public static void Key(KeyCode key) { Input.QueueKey(key); }
 
@@ -328,6 +336,10 @@ namespace UnityEngine
         public string Texture { get; internal set; }
         /// <summary>Where it landed on screen (top-left origin), GUI.matrix, groups and scroll views applied.</summary>
         public Rect Rect { get; internal set; }
+        /// <summary>The part of Rect that a tap reaches: inside the screen and the groups, scroll views and windows it was drawn in (Rect when clipped).</summary>
+        public Rect Reach { get; internal set; }
+        /// <summary>Nothing of it inside the screen and its groups (a tap on it does nothing).</summary>
+        public bool Clipped { get; internal set; }
         /// <summary>GUI.enabled when it was drawn (a disabled button ignores taps).</summary>
         public bool Enabled { get; internal set; }
         /// <summary>GUI.depth of the script that drew it.</summary>
