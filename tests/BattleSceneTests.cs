@@ -106,17 +106,17 @@ namespace Numer0n.Tests
                 Player.Frames(3);
             }
 
-            /// <summary>Taps the control whose texture is Lang/{id} exactly.</summary>
+            /// <summary>Taps the control whose texture is Lang/{id} exactly, once a tap reaches it (a window slides in from off the screen).</summary>
             public void Tap(string id)
             {
                 Assert.True(Wait(() => Find(id) != null), id + " not drawn:\n" + Player.Screen());
-                DrawnControl c = Find(id);
-                Player.Tap(c.Rect.x + c.Rect.width / 2, c.Rect.y + c.Rect.height / 2);
+                Rect r = Find(id).Reach;
+                Player.Tap(r.x + r.width / 2, r.y + r.height / 2);
             }
 
             public DrawnControl Find(string id)
             {
-                return Engine.Drawn.LastOrDefault(d => d.Texture != null && d.Texture.EndsWith("/" + id));
+                return Engine.Drawn.LastOrDefault(d => d.Texture != null && d.Texture.EndsWith("/" + id) && !d.Clipped);
             }
 
             public bool Wait(Func<bool> condition)

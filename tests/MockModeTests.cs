@@ -103,17 +103,17 @@ namespace Numer0n.Tests
             }
         }
 
-        /// <summary>Taps the control whose texture is Lang/{id} exactly, once it is drawn.</summary>
+        /// <summary>Taps the control whose texture is Lang/{id} exactly, once a tap reaches it.</summary>
         private static void Tap(Player.Player player, string id)
         {
-            Func<DrawnControl> find = () => Engine.Drawn.LastOrDefault(d => d.Texture != null && d.Texture.EndsWith("/" + id));
+            Func<DrawnControl> find = () => Engine.Drawn.LastOrDefault(d => d.Texture != null && d.Texture.EndsWith("/" + id) && !d.Clipped);
             for (int i = 0; i < MaxFrames && find() == null; i++)
             {
                 player.Step();
             }
             DrawnControl c = find();
             Assert.True(c != null, id + " not drawn:\n" + player.Screen());
-            player.Tap(c.Rect.x + c.Rect.width / 2, c.Rect.y + c.Rect.height / 2);
+            player.Tap(c.Reach.x + c.Reach.width / 2, c.Reach.y + c.Reach.height / 2);
         }
     }
 }

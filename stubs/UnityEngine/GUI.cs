@@ -81,13 +81,14 @@ namespace UnityEngine
             return Rect.MinMaxRect(minX, minY, maxX, maxY);
         }
 
+        // Inside the screen (a tap lands nowhere else, as on a phone) and the groups, scroll views and windows drawn in.
         static bool Visible(Vector2 p)
         {
             foreach (Clip c in s_groups) if (!c.screen.Contains(p)) return false;
-            return true;
+            return new Rect(0, 0, Screen.width, Screen.height).Contains(p);
         }
 
-        // The part of a screen rect shown on the screen and inside its groups; null when none (a text drawn at a point: when the point is out).
+        // The part of a screen rect that Visible lets a tap reach; null when none (a text drawn at a point: when the point is out).
         static Rect? Reach(Rect r)
         {
             float x0 = Math.Max(r.xMin, 0), y0 = Math.Max(r.yMin, 0), x1 = Math.Min(r.xMax, Screen.width), y1 = Math.Min(r.yMax, Screen.height);
