@@ -189,9 +189,9 @@ namespace Numer0n.Tests
 
                 Assert.True(player.Load("Shop"));
                 player.Frames(3);
-                // Nothing in the code opens the present window: the test calls Show as its missing caller would.
-                ((ShopPresentStamp)player.Root.GetComponent("ShopPresentStamp")).Show();
-                Assert.True(player.WaitText("PresentStamp", MaxFrames));
+                // The shop's button opens the present window; then the friend's row has its own button.
+                Assert.True(player.Tap("PresentStamp"));
+                Assert.True(player.WaitText(server.Users.Find(friendID).UserName, MaxFrames));
                 Assert.True(player.Tap("PresentStamp"));
                 for (int i = 0; i < MaxFrames && app.PlayerInfo.Gold == gold; i++)
                 {

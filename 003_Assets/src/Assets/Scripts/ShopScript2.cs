@@ -19,6 +19,7 @@ public class ShopScript2 : MonoBehaviour
     private Numer0nSetting comNmSetting;
     private MessageBox comMsgBox;
     private BuyGoldScript comGoldWin;
+    private ShopPresentStamp comPresentWin;
 	private StampCacheManager stampCacheManager;
     private PlayerInfo playerInfo;
     //画面切り替えアニメーション用
@@ -84,6 +85,7 @@ public class ShopScript2 : MonoBehaviour
         comNmSetting = GetComponent("Numer0nSetting") as Numer0nSetting;
         comMsgBox = GetComponent("MessageBox") as MessageBox;
         comGoldWin = GetComponent("BuyGoldScript") as BuyGoldScript;
+        comPresentWin = GetComponent("ShopPresentStamp") as ShopPresentStamp;
         comRewardPopup = GetComponent("RewardConfirmPopup") as RewardConfirmPopup;
 		stampCacheManager = GetComponent("StampCacheManager") as StampCacheManager;
         //ポップアップ背景用テクスチャの設定
@@ -245,6 +247,7 @@ public class ShopScript2 : MonoBehaviour
         /* レイアウト用位置指定計算を解像度ごとにしない為にMatrixを弄る */
         GUI.matrix = CommonFunc.GetClientMatrix();
         if (comGoldWin.IsEnable) { GUI.enabled = false; }
+        if (comPresentWin.IsEnable) { GUI.enabled = false; }
         if (!Numer0nSystem.IsAmazon && this.objMetaps.IsEnableResultPopup()) { GUI.enabled = false; }
         GUI.DrawTexture(new Rect(0, 0, CommonFunc.ClientWidth, CommonFunc.ClientHeight), this.texBack);
 
@@ -716,6 +719,12 @@ public class ShopScript2 : MonoBehaviour
             this.nextShopType = ShopType.StampPkg;
         }
 
+        //スタンプをプレゼント
+        left2 = LangManager.GetLeftCenter(LangMsg.PresentStamp);
+        if (LangManager.DrawButton(LangMsg.PresentStamp, left2, (buttonHeight + buttonInterval) * 2))
+        {
+            this.comPresentWin.Show();
+        }
 
         //メタップス
         if ((!Numer0nSystem.IsAmazon) &&
