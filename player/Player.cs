@@ -266,7 +266,12 @@ namespace Numer0n.Player
             return sb.ToString();
         }
 
-        public bool Shows(string text) { return Find(text, false) != null || MeshTexts().Any(t => t.Contains(text)); }
+        /// <summary>Whether a control of the last frame (with unclipped, one not clipped) or a text mesh shows the text.</summary>
+        public bool Shows(string text, bool unclipped = false)
+        {
+            DrawnControl c = Find(text, false);
+            return c != null && !(unclipped && c.Clipped) || MeshTexts().Any(t => t.Contains(text));
+        }
 
         /// <summary>Runs frames until the scene is loaded (false at the limit, or when the player stops first).</summary>
         public bool WaitScene(string scene, int maxFrames)
@@ -275,11 +280,11 @@ namespace Numer0n.Player
             return Scene == scene;
         }
 
-        /// <summary>Runs frames until a drawn control shows the text.</summary>
+        /// <summary>Runs frames until a drawn control shows the text where a tap reaches it (a popup may slide in from off the screen).</summary>
         public bool WaitText(string text, int maxFrames)
         {
-            for (int i = 0; i < maxFrames && !Stopped && !Shows(text); i++) Step();
-            return Shows(text);
+            for (int i = 0; i < maxFrames && !Stopped && !Shows(text, true); i++) Step();
+            return Shows(text, true);
         }
 
         /// <summary>Ends the run as the app closing does (OnApplicationQuit, PlayerPrefs saved).</summary>
