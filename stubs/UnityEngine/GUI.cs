@@ -81,10 +81,20 @@ namespace UnityEngine
             return Rect.MinMaxRect(minX, minY, maxX, maxY);
         }
 
+        // Inside the screen (a tap lands nowhere else, as on a phone) and the groups, scroll views and windows drawn in.
         static bool Visible(Vector2 p)
         {
             foreach (Clip c in s_groups) if (!c.screen.Contains(p)) return false;
-            return true;
+            return new Rect(0, 0, Screen.width, Screen.height).Contains(p);
+        }
+
+        // The part of a screen rect that Visible lets a tap reach; null when none (a text drawn at a point: when the point is out).
+        static Rect? Reach(Rect r)
+        {
+            float x0 = Math.Max(r.xMin, 0), y0 = Math.Max(r.yMin, 0), x1 = Math.Min(r.xMax, Screen.width), y1 = Math.Min(r.yMax, Screen.height);
+            foreach (Clip c in s_groups) { x0 = Math.Max(x0, c.screen.xMin); y0 = Math.Max(y0, c.screen.yMin); x1 = Math.Min(x1, c.screen.xMax); y1 = Math.Min(y1, c.screen.yMax); }
+            bool shown = (x1 > x0 || r.width == 0 && x1 == x0) && (y1 > y0 || r.height == 0 && y1 == y0);
+            return shown ? Rect.MinMaxRect(x0, y0, x1, y1) : (Rect?)null;
         }
 
         // True once per frame for the first enabled control under this frame's tap.
@@ -101,7 +111,8 @@ namespace UnityEngine
         {
             string texName = !Object.IsNull(tex) ? tex.name
                 : style != null && style.normal != null && !Object.IsNull(style.normal.background) ? style.normal.background.name : null;
-            DrawnControl d = new DrawnControl { Kind = kind, Text = text, Texture = texName, Rect = screen, Enabled = enabled, Depth = depth };
+            Rect? reach = Reach(screen);
+            DrawnControl d = new DrawnControl { Kind = kind, Text = text, Texture = texName, Rect = screen, Reach = reach ?? screen, Clipped = reach == null, Enabled = enabled, Depth = depth };
             s_drawn.Add(d);
             return d;
         }
