@@ -245,6 +245,33 @@ namespace Numer0n.Tests
         }
 
         [Fact]
+        public void ChangeLeftToTimeOut_ThenTheCpusShuffle_ThePlayersNextTurnComes()
+        {
+            using (CpuBattle battle = new CpuBattle(0, "5000"))
+            {
+                // the beginner CPU holds a Shuffle and uses it once a call of the player's comes close (0 EAT 3 BITE)
+                Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_CHANGE_BUTTON");
+                Assert.True(battle.WaitOffenceOrResult());
+                string cpu = battle.App.GameInfo.OpponentNumber;
+                CallWrong(battle);
+                UntilDefenceWindowOffers(battle, "ItemLevelShift");
+                battle.Tap("ItemLevelShift");
+                battle.Tap("OK");
+                // no card chosen: the choice times out, the CPU calls, then shuffles; from its call's "Your turn" until the pad shows locked,
+                // a frame only every 1.5 s (as on a busy phone), while the battle's messages come on their own thread
+                Assert.True(battle.Wait(() => battle.Player.Shows("Your turn")));
+                while (battle.Find("BattleSetNumber_Lock") == null)
+                {
+                    System.Threading.Thread.Sleep(1500);
+                    battle.Player.Step();
+                }
+                Assert.True(battle.WaitOffenceOrResult());
+                Assert.NotEqual(cpu, battle.App.GameInfo.OpponentNumber);
+                GiveUp(battle);
+            }
+        }
+
+        [Fact]
         public void TheCpusHighAndLowAndSlash_ReachTheScreenWithThePlayersNumber()
         {
             // the top CPU (level 6, open from user level 25) uses High&Low, then Slash, in its first offences (4 digits, so that it can't win by then)

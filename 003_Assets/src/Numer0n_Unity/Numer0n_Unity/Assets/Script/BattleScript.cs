@@ -2698,7 +2698,6 @@ public class BattleScript : MonoBehaviour
 		comLog.Visible = false;
 		comTimeBar.Reset();
 		bolOpponentShuffle = false;
-		strOpponentShuffleNewNumber = null;
 		StartCoroutine(OpponentShuffleUse());
 	}
 
@@ -2725,6 +2724,7 @@ public class BattleScript : MonoBehaviour
         ReceiveMessage = false;
         comTimeBar.Reset();
 		Effect.Shuffle.Result.SetNewNumbers(strOpponentShuffleNewNumber);
+		strOpponentShuffleNewNumber = null;
 		Effect.Shuffle.Attack.WaitShuffleCards.EndEffect();
 
 		while (Effect.Shuffle.Attack.WaitShuffleCards.isRunning){
