@@ -30,8 +30,8 @@ namespace Numer0n.Player
                 IEnumerable<string> lines = steps.Count > 0 || script ? steps : ReadInput();
                 foreach (string line in lines)
                 {
-                    if (player.Stopped) break;
                     player.Run(line);
+                    if (player.Stopped) break;
                 }
                 player.Quit();
             }

@@ -35,9 +35,6 @@ namespace Numer0n.Stubs
 
     public sealed partial class AppServer : IDisposable
     {
-        /// <summary>A client that sends nothing for this long is dropped (it keeps alive every 10 s).</summary>
-        private const int IdleTimeout = 10 * 60 * 1000;
-
         /// <summary>Times the client uses, in milliseconds (Numer0nApp.AppConnect; its own defaults).</summary>
         public const int KeepAliveInterval = 10000;
         public const int PlayerTimeout = 15000;
@@ -101,7 +98,7 @@ namespace Numer0n.Stubs
             {
                 while (true)
                 {
-                    byte[] message = session.Connection.Receive(IdleTimeout);
+                    byte[] message = session.Connection.Receive(0);
                     if (message == null)
                     {
                         break;

@@ -182,7 +182,7 @@ namespace Numer0n.Stubs
             }
         }
 
-        /// <summary>A user leaves (1002 NT, or no return after a drop): leave the room; an opponent in battle goes on against the CPU (1061).</summary>
+        /// <summary>A user leaves (1002 NT, or no return after a drop): leave the room; an opponent in a battle not over goes on against the CPU (1061).</summary>
         internal void Leave(AppSession session)
         {
             lock (_lock)
@@ -209,7 +209,7 @@ namespace Numer0n.Stubs
         /// <summary>
         /// A user's connection closed without 1002 NT. In a battle with an opponent this is a drop: the opponent gets
         /// 1561 NT and the seat waits PlayerRetryTimeout for the user's 1562 NT on a new connection (Resume); none
-        /// in time: 1563 NT, then Leave (the CPU). Anywhere else: Leave at once.
+        /// in time: 1563 NT (the opponent's battle ends), then Leave with the battle over (no 1061). Anywhere else: Leave at once.
         /// </summary>
         internal void Drop(AppSession session)
         {
@@ -237,6 +237,7 @@ namespace Numer0n.Stubs
                         {
                             Send(opponent, new MsgAppBattleReconnectTimeoutNt(), "opponent " + seat.UserID + " did not come back");
                         }
+                        seat.Battle.Over = true;
                         Leave(session);
                     }
                 });
