@@ -50,6 +50,12 @@ namespace Numer0n.Tests
 
                 App.AppChangeGameStatusNotify = (status, p1, p2) => Events.Add(Tuple.Create(status, p1, p2));
                 App.StartGameNotify = () => Events.Add(null);
+                Battle(level, cpuHasItems, PlayerNumber, items);
+            }
+
+            /// <summary>Starts a CPU practice of the given level with the player's number, as MainMenu and BattleScript start it.</summary>
+            public void Battle(int level, bool cpuHasItems, string number, params string[] items)
+            {
                 App.SetOfflineNumer0nMode(level);
                 Assert.True(App.SelectRoom(BattleInfo.CreateNormalBattle(new RoomInfo("0001", 10))));
                 Assert.Equal(GameStatus.CpuGame, Next().Item1);
@@ -59,7 +65,7 @@ namespace Numer0n.Tests
                 CPUType cpu = App.CPUTypeList[level - 1];
                 App.GameInfo.OpponentHasItemInfo.Shuffle = cpuHasItems && cpu.Shuffle;
                 App.GameInfo.OpponentHasItemInfo.Change = cpuHasItems && cpu.Change;
-                Assert.True(App.GameSetNumber(PlayerNumber, items));
+                Assert.True(App.GameSetNumber(number, items));
             }
 
             public Tuple<GameStatus, string, string> Next()
@@ -125,6 +131,51 @@ namespace Numer0n.Tests
                 GameResultInfo result = app.GameInfo.ResultInfo.GameResultInfo;
                 Assert.Equal(e.Item1 == GameStatus.Win ? 10 : 0, result.GetChip);
                 Assert.Equal(e.Item1 == GameStatus.Win ? 0 : 10, result.LostChip);
+            }
+        }
+
+        /// <summary>Plays a battle to its end: no defence item, a wrong call in each offence until the CPU has called, then the win; returns the CPU's calls.</summary>
+        private static List<string> PlayUntilTheCpuHasCalled(Practice practice)
+        {
+            INumer0nApp app = practice.App;
+            Func<List<string>> calls = () => app.GameInfo.OpponentLog.Where(l => l.LogType == Numer0nLogType.Number).Select(l => l.NumberInfo.Number).ToList();
+            Tuple<GameStatus, string, string> e;
+            do
+            {
+                e = practice.Next();
+                string number = app.GameInfo.OpponentNumber;
+                if (e.Item1 == GameStatus.Offence)
+                {
+                    Assert.True(calls().Count > 0 ? app.GameWin() : app.GameCallNumber(number.Substring(1) + number[0]));
+                }
+                else if (e.Item1 == GameStatus.DefenceItemUse)
+                {
+                    Assert.True(app.GameNotUseDefenceItem());
+                }
+            }
+            while (e.Item1 != GameStatus.Win && e.Item1 != GameStatus.Lost);
+            return calls();
+        }
+
+        [Fact]
+        public void NextPracticeStartsWithoutTheCallsOfTheLastOne()
+        {
+            using (Practice practice = new Practice(4, false))
+            {
+                // the CPU's last call of one battle is the player's number in the next, started again through MainMenu
+                string lastCall = PlayUntilTheCpuHasCalled(practice).Last();
+
+                // the level 4 CPU calls only numbers its answers allow: had it judged that call again, its first call would be it
+                // in every battle; by chance it is 1 in 720, so a second battle if the first was one
+                string firstCall = lastCall;
+                for (int i = 0; i < 2 && firstCall == lastCall; i++)
+                {
+                    Assert.True(practice.App.GameContinue(false));
+                    Assert.Equal(GameStatus.Continue, practice.Next().Item1);
+                    practice.Battle(4, false, lastCall);
+                    firstCall = PlayUntilTheCpuHasCalled(practice).First();
+                }
+                Assert.NotEqual(lastCall, firstCall);
             }
         }
 

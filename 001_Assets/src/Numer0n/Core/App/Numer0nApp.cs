@@ -4947,7 +4947,11 @@ namespace Numer0n.Core.App
                         this.practicePlayerManager.InitSet(this.offlineRoomID, false, this.cpuDifficultyLevel);
 
                         this.GameInfo.Turn = 1;
+                        // the rematch starts from no call: the last one is not judged again, nor the CPU's new number taken for its call
+                        this.currentCPUCallValue = string.Empty;
+                        this.currentPlayerCallValue = string.Empty;
                         this.CPUCallValue = this.GetRandomCallValue();
+                        this.currentCPUCallValue = string.Empty;
 
                         this.PrepareAndSendOfflineMsgAppChangeCpuNt();
                         this.PrepareAndSendOfflineMsgAppContinueCf(strContinueIntention);
@@ -5734,6 +5738,9 @@ namespace Numer0n.Core.App
             //get call value
             if (this.GameInfo == null)
             {
+                // a new battle (SelectRoom cleared GameInfo) starts from no call of the battle before
+                this.currentCPUCallValue = string.Empty;
+                this.currentPlayerCallValue = string.Empty;
                 return this.practiceManager.GetCPUNumber();
             }
 
