@@ -76,6 +76,26 @@ namespace Numer0n.Tests
                 return e;
             }
 
+            /// <summary>Runs the battle to its result as BattleScript does: offence() in each offence, no defence item; returns the result.</summary>
+            public Tuple<GameStatus, string, string> PlayToResult(Action offence)
+            {
+                Tuple<GameStatus, string, string> e;
+                do
+                {
+                    e = Next();
+                    if (e.Item1 == GameStatus.Offence)
+                    {
+                        offence();
+                    }
+                    else if (e.Item1 == GameStatus.DefenceItemUse)
+                    {
+                        Assert.True(App.GameNotUseDefenceItem());
+                    }
+                }
+                while (e.Item1 != GameStatus.Win && e.Item1 != GameStatus.Lost);
+                return e;
+            }
+
             public void Dispose()
             {
                 // the offline engine answers on threads of its own (a call takes it 2 s): let them finish first
@@ -96,23 +116,13 @@ namespace Numer0n.Tests
                 INumer0nApp app = practice.App;
                 string[] wrongCalls = { "456", "789", "560" };
                 int offence = 0;
-                Tuple<GameStatus, string, string> e;
-                do
+                Tuple<GameStatus, string, string> e = practice.PlayToResult(() =>
                 {
-                    e = practice.Next();
-                    if (e.Item1 == GameStatus.Offence)
-                    {
-                        // BattleScript.OffenceCoroutine: the opponent's number wins, anything else is a call
-                        string call = offence < wrongCalls.Length && wrongCalls[offence] != app.GameInfo.OpponentNumber ? wrongCalls[offence] : app.GameInfo.OpponentNumber;
-                        offence++;
-                        Assert.True(call == app.GameInfo.OpponentNumber ? app.GameWin() : app.GameCallNumber(call));
-                    }
-                    else if (e.Item1 == GameStatus.DefenceItemUse)
-                    {
-                        Assert.True(app.GameNotUseDefenceItem());
-                    }
-                }
-                while (e.Item1 != GameStatus.Win && e.Item1 != GameStatus.Lost);
+                    // BattleScript.OffenceCoroutine: the opponent's number wins, anything else is a call
+                    string call = offence < wrongCalls.Length && wrongCalls[offence] != app.GameInfo.OpponentNumber ? wrongCalls[offence] : app.GameInfo.OpponentNumber;
+                    offence++;
+                    Assert.True(call == app.GameInfo.OpponentNumber ? app.GameWin() : app.GameCallNumber(call));
+                });
 
                 // the order BattleScript switches on: the CPU's call, the player's window to defend, its own offence
                 string order = string.Join(" ", practice.Order);
@@ -139,21 +149,11 @@ namespace Numer0n.Tests
         {
             INumer0nApp app = practice.App;
             Func<List<string>> calls = () => app.GameInfo.OpponentLog.Where(l => l.LogType == Numer0nLogType.Number).Select(l => l.NumberInfo.Number).ToList();
-            Tuple<GameStatus, string, string> e;
-            do
+            practice.PlayToResult(() =>
             {
-                e = practice.Next();
                 string number = app.GameInfo.OpponentNumber;
-                if (e.Item1 == GameStatus.Offence)
-                {
-                    Assert.True(calls().Count > 0 ? app.GameWin() : app.GameCallNumber(number.Substring(1) + number[0]));
-                }
-                else if (e.Item1 == GameStatus.DefenceItemUse)
-                {
-                    Assert.True(app.GameNotUseDefenceItem());
-                }
-            }
-            while (e.Item1 != GameStatus.Win && e.Item1 != GameStatus.Lost);
+                Assert.True(calls().Count > 0 ? app.GameWin() : app.GameCallNumber(number.Substring(1) + number[0]));
+            });
             return calls();
         }
 
