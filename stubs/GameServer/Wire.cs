@@ -137,7 +137,7 @@ namespace Numer0n.Stubs
 
         /// <summary>
         /// Waits for the next whole message (EOD included). Returns null when the peer closed the
-        /// connection, the connection was closed here, or the read timed out.
+        /// connection, the connection was closed here, or the read timed out (0: no time limit).
         /// </summary>
         public byte[] Receive(int timeoutMilliseconds)
         {
