@@ -11,8 +11,9 @@ namespace Numer0n.Stubs
     public static class MasterData
     {
         /// <summary>
-        /// The master data: MockInfo's MsInfo, MsGold, MsPrice, MsLevel, MsRoom and MsTitle, and
-        /// game settings (MockInfo has none) with the values the client uses by default.
+        /// The master data: MockInfo's MsInfo, MsGold, MsPrice, MsLevel, MsRoom and MsTitle,
+        /// game settings (MockInfo has none) with the values the client uses by default, and
+        /// 4-digit rooms (MockInfo has none) with the bets of 0001-0004.
         /// </summary>
         public static MsManager Create()
         {
@@ -21,7 +22,29 @@ namespace Numer0n.Stubs
             {
                 AddDefaultGameSettings(mgr.MsGameSetting);
             }
+            if (!mgr.MsRoom.Items.Exists(room => room.RoomID.StartsWith("4")))
+            {
+                AddFourDigitRooms(mgr.MsRoom);
+            }
             return mgr;
+        }
+
+        /// <summary>
+        /// Rooms 4001-4004, bets 10, 100, 1000, 10000: the client plays 4 digits in rooms whose ID
+        /// begins with "4" (RoomScript2.PopulateRoomInfoArray, BattleScript.Start).
+        /// </summary>
+        private static void AddFourDigitRooms(MsRoom room)
+        {
+            int[] bets = new int[] { 10, 100, 1000, 10000 };
+            for (int i = 0; i < bets.Length; i++)
+            {
+                MsRoomItem item = new MsRoomItem();
+                item.RoomID = "400" + (i + 1);
+                item.Bet = bets[i];
+                item.StartDate = new DateTime(2012, 1, 1, 0, 0, 0);
+                item.EndDate = new DateTime(2100, 12, 23, 23, 59, 59);
+                room.Items.Add(item);
+            }
         }
 
         /// <summary>
