@@ -72,7 +72,7 @@ namespace Numer0n.Tests
                 player.Load("QuestLevel");
                 player.Frames(40);
                 // The quest window's tap area closes it; then the number pad.
-                player.Tap(600, 600);
+                player.Tap(600, 450);
                 Assert.True(player.WaitText("BattleSetNumber_1", 300));
                 Assert.True(player.Tap("BattleSetNumber_4"));
                 Assert.True(player.Tap("BattleSetNumber_5"));
