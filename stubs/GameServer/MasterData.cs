@@ -30,19 +30,18 @@ namespace Numer0n.Stubs
         }
 
         /// <summary>
-        /// Rooms 4001-4004, bets 10, 100, 1000, 10000: the client plays 4 digits in rooms whose ID
-        /// begins with "4" (RoomScript2.PopulateRoomInfoArray, BattleScript.Start).
+        /// Rooms 4001-4004, copies of the chip rooms 0001-0004 (bets and dates): the client plays 4 digits in
+        /// rooms whose ID begins with "4" (RoomScript2.PopulateRoomInfoArray, BattleScript.Start).
         /// </summary>
         private static void AddFourDigitRooms(MsRoom room)
         {
-            int[] bets = new int[] { 10, 100, 1000, 10000 };
-            for (int i = 0; i < bets.Length; i++)
+            foreach (MsRoomItem chipRoom in room.Items.FindAll(r => r.RoomID.StartsWith("000")))
             {
                 MsRoomItem item = new MsRoomItem();
-                item.RoomID = "400" + (i + 1);
-                item.Bet = bets[i];
-                item.StartDate = new DateTime(2012, 1, 1, 0, 0, 0);
-                item.EndDate = new DateTime(2100, 12, 23, 23, 59, 59);
+                item.RoomID = "4" + chipRoom.RoomID.Substring(1);
+                item.Bet = chipRoom.Bet;
+                item.StartDate = chipRoom.StartDate;
+                item.EndDate = chipRoom.EndDate;
                 room.Items.Add(item);
             }
         }
