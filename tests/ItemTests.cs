@@ -47,34 +47,57 @@ namespace Numer0n.Tests
             Assert.True(battle.Wait(() => battle.Find("BattleSetNumber_Disable") == null));
         }
 
-        /// <summary>Calls a wrong number in each offence until a defence item window offers the item (the CPU may start either way).</summary>
-        static void UntilDefenceWindowOffers(CpuBattle battle, string item)
+        /// <summary>Calls a wrong number in each offence until a defence item window offers the item (the CPU may start either way);
+        /// false when the CPU calls the player's number first (see Offence).</summary>
+        static bool UntilDefenceWindowOffers(CpuBattle battle, string item)
         {
             while (true)
             {
-                Assert.True(battle.Wait(() => battle.Find(item) != null || battle.Find("BattleSetNumber_Disable") != null), "no defence window:\n" + battle.Player.Screen());
+                Assert.True(battle.Wait(() => battle.Find(item) != null || battle.Find("BattleSetNumber_Disable") != null || battle.Find("I174") != null), "no defence window:\n" + battle.Player.Screen());
                 if (battle.Find(item) != null)
                 {
-                    return;
+                    return true;
+                }
+                if (!Offence(battle))
+                {
+                    return false;
                 }
                 CallWrong(battle);
             }
         }
 
-        /// <summary>Gives up in the offence and leaves the result window, so that the app is out of the game for the next test.</summary>
+        /// <summary>Waits for the player's offence. The CPU draws its calls at random and may call the player's number first:
+        /// then the battle ends from the result window (GiveUp) and false comes back.</summary>
+        static bool Offence(CpuBattle battle)
+        {
+            if (battle.WaitOffenceOrResult())
+            {
+                return true;
+            }
+            GiveUp(battle);
+            return false;
+        }
+
+        /// <summary>Gives up in the offence and leaves the result window, so that the app is out of the game for the next test;
+        /// when the CPU has called the player's number (YOU LOSE), leaves that result.</summary>
         static void GiveUp(CpuBattle battle)
         {
             // the give-up button shows in an offence until an item or a call is made: else a call first
-            Assert.True(battle.WaitOffenceOrResult());
-            battle.Player.Frames(3);
-            if (battle.Find("I043") == null)
+            if (battle.WaitOffenceOrResult())
             {
-                CallWrong(battle);
-                Assert.True(battle.WaitOffenceOrResult());
+                battle.Player.Frames(3);
+                if (battle.Find("I043") == null)
+                {
+                    CallWrong(battle);
+                }
             }
-            battle.Tap("I043");
-            battle.Tap("I006");
-            Assert.True(battle.Wait(() => battle.Find("I176") != null));
+            if (battle.WaitOffenceOrResult())
+            {
+                battle.Tap("I043");
+                battle.Tap("I006");
+                Assert.True(battle.Wait(() => battle.Find("I176") != null));
+            }
+            Assert.NotNull(battle.Find("I174"));
             battle.Tap("I006");
             Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
         }
@@ -108,7 +131,10 @@ namespace Numer0n.Tests
             using (CpuBattle battle = new CpuBattle())
             {
                 Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_HIGHLOW_BUTTON", "USEITEM_SLASH_BUTTON");
-                Assert.True(battle.WaitOffenceOrResult());
+                if (!Offence(battle))
+                {
+                    return;
+                }
                 string cpu = battle.App.GameInfo.OpponentNumber;
 
                 UseItem(battle, "ItemBattleHighLow");
@@ -116,7 +142,10 @@ namespace Numer0n.Tests
                 Assert.Equal(cpu.Select(d => d < '5' ? "record/icon_low" : "record/icon_high"), LogRow("record/highlow"));
 
                 Call(battle, Wrong(cpu));
-                Assert.True(battle.WaitOffenceOrResult());
+                if (!Offence(battle))
+                {
+                    return;
+                }
                 UseItem(battle, "ItemSlash");
                 // the Slash number card, then the log line
                 int spread = cpu.Max() - cpu.Min();
@@ -134,7 +163,10 @@ namespace Numer0n.Tests
             using (CpuBattle battle = new CpuBattle())
             {
                 Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_TARGET_BUTTON");
-                Assert.True(battle.WaitOffenceOrResult());
+                if (!Offence(battle))
+                {
+                    return;
+                }
                 string cpu = battle.App.GameInfo.OpponentNumber;
                 UseItem(battle, "ItemTarget");
                 // the dial turns in, then waits for a card to be tapped
@@ -156,7 +188,10 @@ namespace Numer0n.Tests
             using (CpuBattle battle = new CpuBattle())
             {
                 Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_DOUBLE_BUTTON");
-                Assert.True(battle.WaitOffenceOrResult());
+                if (!Offence(battle))
+                {
+                    return;
+                }
                 string cpu = battle.App.GameInfo.OpponentNumber;
                 UseItem(battle, "ItemDouble");
                 // the CPU opens one of the player's digits: the opponent's log row shows it where it stands
@@ -192,7 +227,10 @@ namespace Numer0n.Tests
             using (CpuBattle battle = new CpuBattle(0, "5000"))
             {
                 Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_SHUFFLE_BUTTON");
-                UntilDefenceWindowOffers(battle, "ItemShuffle");
+                if (!UntilDefenceWindowOffers(battle, "ItemShuffle"))
+                {
+                    return;
+                }
 
                 // in the defence, Shuffle from the item window, then the player's cards tapped in the new order
                 battle.Tap("ItemShuffle");
@@ -202,7 +240,8 @@ namespace Numer0n.Tests
                 {
                     TapCard(battle, Effects.CardEffects.myCards.First(c => c.number == digit - '0'));
                 }
-                Assert.True(battle.WaitOffenceOrResult());
+                // the next offence, or the result when the CPU's call of this turn is the new number
+                battle.WaitOffenceOrResult();
                 // the cards on the table and the number sent agree
                 Assert.Equal("312", string.Concat(Effects.CardEffects.myCards.Select(c => c.number)));
                 Assert.Equal("312", battle.App.GameInfo.PlayerNumber);
@@ -219,7 +258,10 @@ namespace Numer0n.Tests
             using (CpuBattle battle = new CpuBattle(0, "5000"))
             {
                 Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_CHANGE_BUTTON");
-                UntilDefenceWindowOffers(battle, "ItemLevelShift");
+                if (!UntilDefenceWindowOffers(battle, "ItemLevelShift"))
+                {
+                    return;
+                }
 
                 // in the defence, Change from the item window: the player's 2 tapped, then the 4 from the unused low digits laid out
                 battle.Tap("ItemLevelShift");
@@ -233,7 +275,8 @@ namespace Numer0n.Tests
                 battle.Player.Frames(6);   // the choice loop starts a few frames after the cards stop
                 TapCard(battle, choices().First(c => c.number == 4));
 
-                Assert.True(battle.WaitOffenceOrResult());
+                // the next offence, or the result when the CPU's call of this turn is the new number
+                battle.WaitOffenceOrResult();
                 Assert.Equal("143", battle.App.GameInfo.PlayerNumber);
                 // the player's change in the opponent's column: the changed place marked low, as the old 2 was
                 Assert.Equal(new[] { "record/card", "record/icon_low", "record/card" }, LogRow("record/change", false));
@@ -251,21 +294,30 @@ namespace Numer0n.Tests
             {
                 // the beginner CPU holds a Shuffle and uses it once a call of the player's comes close (0 EAT 3 BITE)
                 Start(battle, "SE_CPU_LEVEL_0", "123", "USEITEM_CHANGE_BUTTON");
-                Assert.True(battle.WaitOffenceOrResult());
+                if (!Offence(battle))
+                {
+                    return;
+                }
                 string cpu = battle.App.GameInfo.OpponentNumber;
                 CallWrong(battle);
-                UntilDefenceWindowOffers(battle, "ItemLevelShift");
+                if (!UntilDefenceWindowOffers(battle, "ItemLevelShift"))
+                {
+                    return;
+                }
                 battle.Tap("ItemLevelShift");
                 battle.Tap("OK");
                 // no card chosen: the choice times out, the CPU calls, then shuffles; from its call's "Your turn" until the pad shows locked,
                 // a frame only every 1.5 s (as on a busy phone), while the battle's messages come on their own thread
-                Assert.True(battle.Wait(() => battle.Player.Shows("Your turn")));
-                while (battle.Find("BattleSetNumber_Lock") == null)
+                Assert.True(battle.Wait(() => battle.Player.Shows("Your turn") || battle.Find("I174") != null));
+                while (battle.Find("BattleSetNumber_Lock") == null && battle.Find("I174") == null)
                 {
                     System.Threading.Thread.Sleep(1500);
                     battle.Player.Step();
                 }
-                Assert.True(battle.WaitOffenceOrResult());
+                if (!Offence(battle))
+                {
+                    return;
+                }
                 Assert.NotEqual(cpu, battle.App.GameInfo.OpponentNumber);
                 GiveUp(battle);
             }
@@ -278,26 +330,27 @@ namespace Numer0n.Tests
             using (CpuBattle battle = new CpuBattle(25))
             {
                 Start(battle, "SE_CPU_LEVEL_5", "1942");
-                // wrong calls until the CPU's Slash row shows in its column (left-hand), its High&Low row above it
+                // wrong calls until the CPU's Slash row shows in its column (left-hand), its High&Low row above it;
+                // or until the CPU calls the player's number first: then the rows of the items it used by then
                 Func<bool> slashRow = () => Engine.Drawn.Any(d => d.Texture == "record/slash_and_slash_enemy");
                 while (true)
                 {
-                    Assert.True(battle.Wait(() => slashRow() || battle.Find("BattleSetNumber_Disable") != null), "no CPU slash:\n" + battle.Player.Screen());
-                    if (slashRow())
+                    Assert.True(battle.Wait(() => slashRow() || battle.Find("BattleSetNumber_Disable") != null || battle.Find("I174") != null), "no CPU slash:\n" + battle.Player.Screen());
+                    if (slashRow() || !battle.WaitOffenceOrResult())
                     {
                         break;
                     }
                     CallWrong(battle);
                 }
-                Assert.Equal(new[] { "record/icon_low", "record/icon_high", "record/icon_low", "record/icon_low" }, LogRow("record/highlow_enemy_lv4", false));
-                Assert.Equal(new[] { "record/card_8" }, LogRow("record/slash_and_slash_enemy", false));
-                if (!battle.WaitOffenceOrResult())
+                if (slashRow() || Engine.Drawn.Any(d => d.Texture == "record/highlow_enemy_lv4"))
                 {
-                    // the CPU may win in the turn of its Slash
-                    battle.Tap("I006");
-                    Assert.True(battle.Wait(() => battle.Player.RequestedScene == "MainMenu"));
-                    return;
+                    Assert.Equal(new[] { "record/icon_low", "record/icon_high", "record/icon_low", "record/icon_low" }, LogRow("record/highlow_enemy_lv4", false));
                 }
+                if (slashRow())
+                {
+                    Assert.Equal(new[] { "record/card_8" }, LogRow("record/slash_and_slash_enemy", false));
+                }
+                // the CPU may win in the turn of its Slash
                 GiveUp(battle);
             }
         }

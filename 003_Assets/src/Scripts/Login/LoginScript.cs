@@ -503,13 +503,13 @@ public class LoginScript : Numer0nFacebookBehaviour
     //クエストクリアチェック結果時処理
     private void PlayCycleCompleteResult(bool bolResult, string strErrorCode)
     {
-        bolQuestProcessed = true;
         if (bolResult)
         {
             INumer0nApp app = Numer0nSystem.Numer0nApp;
             app.PlayCycleCompleteResult = null;
             bolPlayCycleCompleteSuccess = true;
         }
+        bolQuestProcessed = true;
     }
 
     private bool IsQuestSyncPending()
