@@ -173,12 +173,16 @@ public class StampCacheManager : MonoBehaviour
             Directory.CreateDirectory (extractDirectory);
         }
 
+        try {
         File.WriteAllBytes (zipFilePath, www.bytes);
 
         ExtractZipFile (zipFilePath, string.Empty, extractDirectory);
         
         if (File.Exists (zipFilePath)) {
             File.Delete (zipFilePath);
+        }
+        } catch (Exception) {
+            syncError = true;
         }
     } else {
         syncError = true;
@@ -268,6 +272,7 @@ public class StampCacheManager : MonoBehaviour
 		public void startSync(StampInfo[] oldPackList, StampInfo[] newPackList)
 		{
 				downloadCounter = 0;
+				currentDownloadIndex = 0;
 				syncError = false;
 				
 				HashSet<int> oldPackIdList = new HashSet<int> ();
@@ -351,6 +356,11 @@ public class StampCacheManager : MonoBehaviour
 				
 				        //ファイルパス作成
 				        String fullZipToPath = Path.Combine(outFolder, entryFileName);
+				        string rootPath = Path.GetFullPath(outFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+				        if (!Path.GetFullPath(fullZipToPath).StartsWith(rootPath)) {
+				            zipStream.Close();
+				            continue;
+				        }
 				
 				        //親ディレクトリパス取得
 				        string directoryName = Path.GetDirectoryName(fullZipToPath);
