@@ -240,7 +240,7 @@ namespace Numer0n.Lib.Socket
             {
             }
 
-            if (m_bolDisconnecting)
+            if (m_bolDisconnecting || socket != m_socket)
             {
                 return;
             }
