@@ -89,9 +89,11 @@ public class ProgressPerSecond : MonoBehaviour
         if (StartTaskOnAwake)
             StartTask();
     }
+    private bool runTestCoroutine = false;
     void Start()
     {
-        StartCoroutine(testC());
+        if (runTestCoroutine)
+            StartCoroutine(testC());
     }
     IEnumerator<WaitForSeconds> testC()
     {
@@ -155,7 +157,7 @@ public class ProgressPerSecond : MonoBehaviour
 
         if (isReversing)
         {
-            value = timeOfTask - (Time.time - startTime) - reverseStartTime;
+            value = (timeOfTask - reverseStartTime) * 2 - (Time.time - startTime);
             if (value <= 0)
                 value = 0;
         }
