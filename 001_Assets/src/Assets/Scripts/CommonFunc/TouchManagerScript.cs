@@ -59,6 +59,7 @@ public class TouchManagerScript : MonoBehaviour
         if (Input.touchCount > 0)
         {
             touchCount++;
+            if (touchCount == 1) touchPosition = Input.GetTouch(0).position;
             deltaPosition = Input.GetTouch(0).position - touchPosition;
             touchPosition = Input.GetTouch(0).position;
         }
@@ -77,6 +78,7 @@ public class TouchManagerScript : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             touchCount++;
+            if (touchCount == 1) touchPosition = Input.mousePosition;
             deltaPosition = (Vector2)Input.mousePosition - touchPosition;
             touchPosition = Input.mousePosition;
         }
