@@ -44,6 +44,7 @@ public class KeyframeAnimation<T> {
 	public void Add(float time, T value) {
 		if (time == 0.0f && keyframes.Count > 0) {
 			keyframes[0] = new KeyframeData<T>(time, value);
+			return;
 		} else {
 			keyframes.Add(new KeyframeData<T>(time, value));
 		}
