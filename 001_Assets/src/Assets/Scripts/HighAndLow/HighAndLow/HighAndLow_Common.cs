@@ -17,6 +17,7 @@ public class HighAndLow_Common_DispHighOrLow : EffectBehavior {
 	private int intQuestType = 1;							//クエスト関連だったら何を行うかの値
 	private bool bolQuest = false;							//クエスト中か
 	private bool bolFinishedEffect = false;					//演出終了
+	private HighOrLow[] questHighOrLow;						//FadeOutで決めたHighOrLow
 
 	/// <summary>
 	/// Questの設定。Questなら、HighAndLow_Quest_Typeの代わり
@@ -90,7 +91,8 @@ public class HighAndLow_Common_DispHighOrLow : EffectBehavior {
 	//クエスト演出
 	private IEnumerator<WaitForSeconds> QuestEffect() {
 
-		HighOrLow[] newHighOrLow = new HighOrLow[Effects.CardEffects.digitCount];
+		HighOrLow[] newHighOrLow = (intQuestType != 1 && questHighOrLow != null) ? questHighOrLow : new HighOrLow[Effects.CardEffects.digitCount];
+		questHighOrLow = newHighOrLow;
 		float nowTime = 0.4f;
 
 		Effects.CardEffects.EffectStart();
