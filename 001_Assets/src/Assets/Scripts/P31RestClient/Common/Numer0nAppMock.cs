@@ -1075,6 +1075,7 @@ namespace Numer0n.Core.App
             info.GameResultInfo.GetChip = 30;
             this.GameInfo.ResultInfo = info;
             #endregion loginBonusInfo
+            this.Status = AppStatus.Result;
             if (this.AppChangeGameStatusNotify != null)
             {
                 this.AppChangeGameStatusNotify(GameStatus.Win, null, null);
@@ -1347,6 +1348,7 @@ namespace Numer0n.Core.App
             this.PlayerInfo.ConfrontCount++;
             this.PlayerInfo.LostCount++;
             this.PlayerInfo.Exp += 5;
+            this.Status = AppStatus.Result;
 
             if (this.AppChangeGameStatusNotify != null)
             {
