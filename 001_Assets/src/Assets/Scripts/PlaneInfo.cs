@@ -239,22 +239,22 @@ public class PlaneInfo : MonoBehaviour
             switch (_anchor)
             {
                 case Anchor.LowerLeft:
-                    col.center = new Vector3(0, 0, 0);
+                    col.center = horizontalSize / 2 + verticalSize / 2;
                     break;
                 case Anchor.LowerCenter:
-                    col.center = new Vector3(0, 0, 0);
+                    col.center = verticalSize / 2;
                     break;
                 case Anchor.LowerRight:
-                    col.center = new Vector3(0, 0, 0);
+                    col.center = - horizontalSize / 2 + verticalSize / 2;
                     break;
                 case Anchor.MiddleLeft:
-                    col.center = new Vector3(0, 0, 0);
+                    col.center = horizontalSize / 2;
                     break;
                 case Anchor.MiddleCenter:
                     col.center = new Vector3(0, 0, 0);
                     break;
                 case Anchor.MiddleRight:
-                    col.center = new Vector3(0, 0, 0);
+                    col.center = - horizontalSize / 2;
                     break;
                 case Anchor.UpperLeft:
                     col.center = horizontalSize / 2 - verticalSize / 2;
