@@ -317,7 +317,7 @@ public class WordingDataContainer {
 	/// </summary>
 	/// <param name="strIsSwitch"></param>
 	private void SetLanguageSwitchFlag (string strIsSwitch) {
-		_fIsLanguageSwitch = bool.Parse (strIsSwitch);
+		_fIsLanguageSwitch = strIsSwitch != string.Empty && bool.Parse (strIsSwitch);
 	}
 
 	/// <summary>
