@@ -229,6 +229,7 @@ public class Card_Effects : MonoBehaviour {
 				Destroy(card.gameObject);
 			}
 		}
+		frameMyCards.Clear();
 	}
 	
 	public void EnemyFrameEffectEnd() {
@@ -237,5 +238,6 @@ public class Card_Effects : MonoBehaviour {
 				Destroy(card.gameObject);
 			}
 		}
+		frameEnemyCards.Clear();
 	}
 }
