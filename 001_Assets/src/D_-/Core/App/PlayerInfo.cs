@@ -227,7 +227,9 @@ namespace Numer0n.Core.App
 				StampID = this.StampID,
 				StampPkgIDList = this.StampPkgIDList,
 				SpecialStampIDList = this.SpecialStampIDList,
-				StampShopVersion = this.StampShopVersion
+				StampShopVersion = this.StampShopVersion,
+				CurrentQuestLevel = this.CurrentQuestLevel,
+				CurrentQuestPoint = this.CurrentQuestPoint
 			};
 		}
 	}
