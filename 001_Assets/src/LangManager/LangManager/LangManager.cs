@@ -590,7 +590,7 @@ public static class LangManager
         List<List<string>> lstCsvList = new List<List<string>>();
 
         //設定項目を制作
-        lstCsvList.Add(new List<string>() { PLAYER_PREFS_LANG_KEY });
+        lstCsvList.Add(new List<string>() { UNIQUE_COL_HEADER });
         foreach (string strLanguag in lstLanguage)
         {
             lstCsvList[0].Add(strLanguag);
