@@ -1284,7 +1284,7 @@ namespace Numer0n.Core.App
             //称号情報リストを返す
             foreach (MsTitleItem item in msTitleItem)
             {
-                if (playerInfo.Title.Length <= item.TitleID)
+                if (playerInfo.Title.Length < item.TitleID)
                 {
                     continue;
                 }
