@@ -7,7 +7,7 @@ public class Sprite : IDisposable {
 
     // コンストラクタ
     public Sprite() {
-        this.myBehaviour = new GameObject().AddComponent<SpriteBehaviour>();
+        this.myBehaviour = GameObject.CreatePrimitive(PrimitiveType.Quad).AddComponent<SpriteBehaviour>();
     }
 
     // 破棄
