@@ -125,6 +125,7 @@ public class PopupBaseScript : MonoBehaviour
     public void Show()
     {
         this.dtmShowDateTime = DateTime.Now;
+        this.dtmCloseDateTime = this.dtmShowDateTime;
         this.bolFadeout = false;
         this.IsEnable = true;
         this.IsClosing = false;
