@@ -60,8 +60,14 @@ public class SingleModeInfoScroll : MonoBehaviour {
 		"012       1        2",
 		"012       1        2"};
 
-	float scale_x = Screen.width/640f;
-	float scale_y = Screen.height/960f;
+	float scale_x;
+	float scale_y;
+
+	void Awake()
+	{
+		scale_x = Screen.width/640f;
+		scale_y = Screen.height/960f;
+	}
 
 	public void set_info()
 	{
@@ -155,7 +161,7 @@ public class SingleModeInfoScroll : MonoBehaviour {
 				
 				GUI.Label(rowPosition, newsItem);
 			}
-            rowPosition.y += rowSize.y * scale_y;
+            rowPosition.y += rowSize.y;
 		}
 
 		GUI.EndScrollView();
