@@ -114,6 +114,7 @@ public class OpponentProfileScript : GUIWindow
 				profileTextureInfo.SetTexture(StyleName.VSProfile, true);
 				
 				// 相手情報のアイコンを設定		
+				isIconLoaded = false;
 				opponentIcon.GetIconTexture(playerInfo);
 
 				// 称号情報
