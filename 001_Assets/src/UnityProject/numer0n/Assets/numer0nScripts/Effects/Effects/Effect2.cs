@@ -3,6 +3,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public static class Effect2 {
+	private class EffectInvoker : MonoBehaviour {
+	}
+	
 	private static MonoBehaviour _effectInvoker;
 	public static bool isRunning {
 		get; private set;
@@ -11,7 +14,7 @@ public static class Effect2 {
 	private static MonoBehaviour effectInvoker {
 		get {
 			if (_effectInvoker == null) {
-				_effectInvoker = new GameObject().AddComponent<MonoBehaviour>();
+				_effectInvoker = new GameObject().AddComponent<EffectInvoker>();
 				_effectInvoker.name = "Effect Invoker";
 			}
 			return _effectInvoker;
@@ -19,13 +22,13 @@ public static class Effect2 {
 	}
 	
 	private static Coroutine StartCoroutine (IEnumerator routine) {
+		StopCoroutine();
 		return effectInvoker.StartCoroutine(RunCoroutine(routine));
 	}
 
 	//エフェクトの同時実行は許されない
 	private static IEnumerator RunCoroutine(IEnumerator routine) {
 		isRunning = true;
-		StopCoroutine();
 		
 		//routineが終わるまでエフェクトインボーカーで待つ
 		yield return effectInvoker.StartCoroutine(routine);
