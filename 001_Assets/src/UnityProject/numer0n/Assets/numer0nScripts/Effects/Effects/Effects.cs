@@ -43,6 +43,10 @@ public class Effects : MonoBehaviour {
 	// 文字列を数値に変換する
 	//--------------------------------------------------------------------------------
 	public static int StringDigitToInt(string digit) {
-		return digit.IndexOf('1') - (digit.Length - CardEffects.digitCount);
+		int index = digit.IndexOf('1');
+		if (index < 0) {
+			return -1;
+		}
+		return index - (digit.Length - CardEffects.digitCount);
 	}
 }
