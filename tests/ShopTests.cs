@@ -38,7 +38,10 @@ namespace Numer0n.Tests
         /// <summary>Opens the shop, picks the battle items and puts the last one the user can pay for in the basket.</summary>
         private static void BasketOneItem(Player.Player player)
         {
-            Assert.True(player.Load("Shop"));
+            if (player.Scene != "Shop")
+            {
+                Assert.True(player.Load("Shop"));
+            }
             player.Frames(3);
             Assert.True(player.Tap("Shop_ItemButton"));
             player.Frames(30);
@@ -172,6 +175,59 @@ namespace Numer0n.Tests
                 popup.Show(app.StampInfo);
                 player.Frames(10);
                 Assert.True(player.Shows(StampCacheManager.getStampFilePath(pack.Stamp[0].StampID, pack.Stamp[0].StampVersion, locale)));
+            }
+        }
+
+        [Fact]
+        public void StampPack_BoughtWithAnItemInTheBasket_ShopGoldKeepsTheBasketsPrice()
+        {
+            using (GameServer server = GameServer.Start(10060, 0))
+            using (Player.Player player = new Player.Player())
+            {
+                string userID = LogIn(server);
+                INumer0nApp app = Numer0nSystem.Numer0nApp;
+                app.PlayerInfo.Gold = server.Users.WithUser(userID, user => user.Gold = 1000);
+                app.StampInfo = null;
+                string locale = LangManager.GetCurrentLanguage().ToString();
+                Assert.True(player.Load("MainMenu"));
+                Func<bool> unpacked = () => app.StampInfo != null && app.StampInfo.All(p => p.Stamp.All(s => StampCacheManager.isStampFileExists(s.StampID, s.StampVersion, locale)));
+                for (int i = 0; i < MaxFrames && !unpacked(); i++)
+                {
+                    player.Step();
+                }
+                StampInfo pack = app.StampInfo.First(p => p.PkgID == 3);
+                // the hub's popups closed, then its shop button
+                while (player.WaitText("OkButton", 30))
+                {
+                    Assert.True(player.Tap("OkButton"));
+                }
+                Assert.True(player.Tap("main/btn_shop"));
+                Assert.True(player.WaitScene("Shop", MaxFrames));
+
+                BasketOneItem(player);
+                Assert.True(player.Tap("Shop_StampTitle"));
+                player.Frames(30);
+                Assert.True(player.Tap(StampCacheManager.getPackFilePath(3, pack.PkgVersion, locale)));
+                player.Frames(30);
+                Assert.True(player.Tap("Shop_Buy"));
+                player.Frames(1);
+                Assert.True(player.Tap("Shop_ConfirmBuyButton"));
+                for (int i = 0; i < MaxFrames && !app.PlayerInfo.StampPkgIDList.Contains(3); i++)
+                {
+                    player.Step();
+                }
+                player.Frames(2);
+                string[] shown = Engine.Drawn.Select(d => d.Text).ToArray();
+
+                // The basket, sent on leaving, is paid from the gold left after the pack: the shop showed that gold.
+                Assert.True(player.Tap("Common_Back"));
+                player.Frames(30);
+                Assert.True(player.Tap("Common_Back"));
+                Assert.True(player.WaitScene("MainMenu", MaxFrames) || player.RequestedScene == "MainMenu");
+                Assert.Equal(app.PlayerInfo.Gold, server.Users.WithUser(userID, user => user.Gold));
+                Assert.Contains(app.PlayerInfo.Gold.ToString(), shown);
+                // the hub's fade-in ends, so that the next test starts with SceneChanger's static fade at rest
+                player.Frames(30);
             }
         }
 

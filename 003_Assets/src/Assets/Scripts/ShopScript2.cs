@@ -565,7 +565,7 @@ public class ShopScript2 : MonoBehaviour
             //灰色にベールを貼る
             Color initColor = GUI.color;
             bool contains = Numer0n.Core.Numer0nSystem.Numer0nApp.PlayerInfo.StampPkgIDList.Contains(selectedStampPkg.PkgID);
-            bool chipExceedsGold = Numer0n.Core.Numer0nSystem.Numer0nApp.PlayerInfo.Gold < selectedStampPkg.PkgPrice;
+            bool chipExceedsGold = this.playerInfo.Gold < selectedStampPkg.PkgPrice;
             bool buttonEnabled = (contains || chipExceedsGold);
             if(buttonEnabled){
                 GUI.color = new Color(1.0f, 1.0f, 1.0f, 0.4f);
@@ -985,6 +985,11 @@ public class ShopScript2 : MonoBehaviour
 			var app = Numer0nSystem.Numer0nApp;
             //十分なゴールドがあることになる
             playerInfo.Gold = app.PlayerInfo.Gold;
+            //カートに入れた商品の分は引いたままにする
+            foreach (ShopItem item in lstShopItem)
+            {
+                playerInfo.Gold -= item.Price;
+            }
             //スタンプ所有リストは判断しない前提!
         }else{
 
