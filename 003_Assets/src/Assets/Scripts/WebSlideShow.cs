@@ -189,10 +189,10 @@ public class WebSlideShowScript : MonoBehaviour
 	/// <summary>
 	/// オブジェクトを破棄する
 	/// </summary>
-	private void OnDestory()
+	private void OnDestroy()
 	{
 		for (int i = 0; i < arrWWW.Length; i++)
-		arrWWW[i].Dispose();
+		if (arrWWW[i] != null) arrWWW[i].Dispose();
 		if (texImage != null)
 		{
 			Destroy(texImage);
