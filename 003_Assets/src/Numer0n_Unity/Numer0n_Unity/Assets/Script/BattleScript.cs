@@ -226,7 +226,10 @@ public class BattleScript : MonoBehaviour
 		intWindowLeft = CommonFunc.ClientWidth;
 
 		StartGameStateReceive();
-		queGameState.Clear();
+		lock (queGameState)
+		{
+			queGameState.Clear();
+		}
 		ReceiveMessage = true;
         timeleft = updateInterval;
 
@@ -439,7 +442,10 @@ public class BattleScript : MonoBehaviour
 			return;
 		}
 
-		queGameState.Enqueue(new MngGameState(status, strParam1, strParam2));
+		lock (queGameState)
+		{
+			queGameState.Enqueue(new MngGameState(status, strParam1, strParam2));
+		}
 	}
 
 	private void StartGameStateReceive()
@@ -464,14 +470,21 @@ public class BattleScript : MonoBehaviour
     {
 		while (bolRunGameStateReceive)
         {
-			if (queGameState.Count==0 || !ReceiveMessage)
+			MngGameState mgs = null;
+			lock (queGameState)
+			{
+				if (queGameState.Count > 0 && ReceiveMessage && pendingGameState == null)
+				{
+					mgs = queGameState.Dequeue();
+					pendingGameState = mgs;
+				}
+			}
+			if (mgs == null)
             {
 				Thread.Sleep(100);
 			}
             else
             {
-				MngGameState mgs = queGameState.Dequeue();
-				AppChangeGameStatus(mgs.Status, mgs.Param1, mgs.Param2);//メインスレッドで実行してください
 				Thread.Sleep(500);
 			}
 		}
@@ -580,6 +593,17 @@ public class BattleScript : MonoBehaviour
 
     private void Update()
     {
+        MngGameState pending;
+        lock (queGameState)
+        {
+            pending = pendingGameState;
+            pendingGameState = null;
+        }
+        if (pending != null)
+        {
+            AppChangeGameStatus(pending.Status, pending.Param1, pending.Param2);//メインスレッドで実行してください
+        }
+
         timeleft -= Time.deltaTime;
         accum += Time.timeScale / Time.deltaTime;
         ++frames;
@@ -3996,6 +4020,7 @@ public class BattleScript : MonoBehaviour
 	};
 
 	private Queue<MngGameState> queGameState; 
+	private MngGameState pendingGameState;
 	private bool bolRunGameStateReceive;
 	private Thread trdNextGameState;
 
