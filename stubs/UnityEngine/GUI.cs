@@ -9,6 +9,14 @@ namespace UnityEngine
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum TextClipping { Overflow, Clip }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum EventType { Repaint = 7 }
+
+    // The one OnGUI pass a frame both takes the taps and draws, so the event it reports is always the repaint.
+    public sealed class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type { get { return EventType.Repaint; } }
+    }
 
     public static class GUI
     {

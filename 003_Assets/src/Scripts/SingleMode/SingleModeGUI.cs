@@ -305,7 +305,7 @@ public class SingleModeGUI : MonoBehaviour {
 		// フィードバック表示
 		//-------------------------------------------------------
 		if (state == GameState.kResultWait) {
-			display_cnt += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) display_cnt += Time.deltaTime;
 
 			GUI.DrawTexture(myRect(tex_result_box_pos.x, tex_result_box_pos.y, 640.0f, 300.0f), tex_result_box);
 			GUI.DrawTexture(myRect(tex_result_eatbite_pos.x, tex_result_eatbite_pos.y, 395.0f, 57.0f), tex_result_eatbite);
