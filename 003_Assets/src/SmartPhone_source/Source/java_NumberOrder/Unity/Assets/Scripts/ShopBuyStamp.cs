@@ -257,7 +257,7 @@ public class ShopBuyStamp : MonoBehaviour
 
                     Texture2D smallTexture = Resources.Load("stamp/sp" + si.PkgID) as Texture2D;
 
-                    if (GUI.Button(new Rect((int)imgRect.x + (iSmallCol * stampPkgWidth), (iSmallRow * stampPkgHeight), stampPkgWidth, stampPkgWidth), (Texture2D)smallTexture, stampStyle))
+                    if (GUI.Button(new Rect((iSmallCol * stampPkgWidth), (iSmallRow * stampPkgHeight), stampPkgWidth, stampPkgWidth), (Texture2D)smallTexture, stampStyle))
                     {
                         useItem = si.PkgID;
                         bolVisible = false;
@@ -294,7 +294,7 @@ public class ShopBuyStamp : MonoBehaviour
                     StampInfo si = (StampInfo)stampPanel[j];
 
                     Texture2D smallTexture = Resources.Load("stamp/sp" + si.PkgID) as Texture2D;
-                    if (GUI.Button(new Rect((int)imgRect.x + (iSmallCol * stampPkgWidth), (iSmallRow * stampPkgHeight), stampPkgWidth, stampPkgWidth), (Texture2D)smallTexture, stampStyle))
+                    if (GUI.Button(new Rect((iSmallCol * stampPkgWidth), (iSmallRow * stampPkgHeight), stampPkgWidth, stampPkgWidth), (Texture2D)smallTexture, stampStyle))
                     {
                         useItem = si.PkgID;
                         bolVisible = false;
@@ -331,7 +331,7 @@ public class ShopBuyStamp : MonoBehaviour
                     StampInfo si = (StampInfo)stampPanel[j];
 
                     Texture2D smallTexture = Resources.Load("stamp/sp" + si.PkgID) as Texture2D;
-                    if (GUI.Button(new Rect((int)imgRect.x + (iSmallCol * stampPkgWidth), (iSmallRow * stampPkgHeight), stampPkgWidth, stampPkgWidth), (Texture2D)smallTexture, stampStyle))
+                    if (GUI.Button(new Rect((iSmallCol * stampPkgWidth), (iSmallRow * stampPkgHeight), stampPkgWidth, stampPkgWidth), (Texture2D)smallTexture, stampStyle))
                     {
                         useItem = si.PkgID;
                         bolVisible = false;
