@@ -351,7 +351,7 @@ public class QuestMenuScript : MonoBehaviour {
 			//一部の機種で”￥u3042”などの"u"で始まるunicodeエスケープのサーバからの文字列にゴミが入り途中で遮断されるので、
 			//いったん"U"にすり替えunescape処理後"u"に戻す
 			src = src.Replace("/u", "/U");
-			src = System.Text.RegularExpressions.Regex.Unescape(src.Replace("u", "\\u"));
+			src = System.Text.RegularExpressions.Regex.Unescape(System.Text.RegularExpressions.Regex.Replace(src, "u(?=[0-9a-fA-F]{4})", "\\u"));
 			src = src.Replace("/U", "u");
 			src = src.Replace("/$", "\n");
 		}catch{			
