@@ -195,6 +195,9 @@ public class BattleSelectStampPopup : MonoBehaviour {
         if(type1PageCounter < 1 && type2PageCounter > 0){
             isShowingText = true;
         }
+        else if(type2PageCounter < 1){
+            isShowingText = false;
+        }
 
         if (isShowingText)
         {
