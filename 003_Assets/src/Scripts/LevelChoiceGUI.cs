@@ -15,8 +15,8 @@ public class LevelChoiceGUI : MonoBehaviour {
 	public AudioSource gAudioSE;
 	Numer0nSetting comNmSetting;
 	private bool isLoading;
-	private int aaa_cnt;
-	private int aaa_flag;
+	private int fadeOutFrameCount;
+	private int fadeOutFlag;
 	private CameraFade csScript;
 	private GlobalValue gval;
 	private static string nextScene;
@@ -50,47 +50,47 @@ public class LevelChoiceGUI : MonoBehaviour {
 		LangManager.DrawLabel(LangMsg.select_bg, new Rect(0.0f, 0.0f, Screen.width, Screen.height));
 		LangManager.DrawLabel(LangMsg.select_caption, myRect(tex_caption_pos.x, tex_caption_pos.y, 392.0f, 37.0f));
 		LangManager.DrawLabel(LangMsg.select_description, myRect(tex_discription_pos.x, tex_discription_pos.y, 512.0f, 128.0f));
-		if (LangManager.DrawButton( LangMsg.select_no3, myRect(btn_no3_btl_pos.x, btn_no3_btl_pos.y, 614.0f, 160.0f)) && aaa_flag == 0) {
+		if (LangManager.DrawButton( LangMsg.select_no3, myRect(btn_no3_btl_pos.x, btn_no3_btl_pos.y, 614.0f, 160.0f)) && fadeOutFlag == 0) {
 			GlobalValue.gameMode = 0;
 			nextScene = "SingleMode";
-			aaa_flag = 1;
+			fadeOutFlag = 1;
 			csScript.FadeOut();
 
 			// 効果音
 			gAudioSE.audio.Play();
 		}
-		if (LangManager.DrawButton( LangMsg.select_no4, myRect(btn_no4_btl_pos.x, btn_no4_btl_pos.y, 614.0f, 160.0f)) && aaa_flag == 0) {
+		if (LangManager.DrawButton( LangMsg.select_no4, myRect(btn_no4_btl_pos.x, btn_no4_btl_pos.y, 614.0f, 160.0f)) && fadeOutFlag == 0) {
 			GlobalValue.gameMode = 1;
 			nextScene = "SingleMode";
-			aaa_flag = 1;
+			fadeOutFlag = 1;
 			csScript.FadeOut();
 
 			// 効果音
 			gAudioSE.audio.Play();
 		}
-		if (LangManager.DrawButton( LangMsg.select_no5, myRect(btn_no5_btl_pos.x, btn_no5_btl_pos.y, 614.0f, 160.0f)) && aaa_flag == 0) {
+		if (LangManager.DrawButton( LangMsg.select_no5, myRect(btn_no5_btl_pos.x, btn_no5_btl_pos.y, 614.0f, 160.0f)) && fadeOutFlag == 0) {
 			GlobalValue.gameMode = 2;
 			nextScene = "SingleMode";
-			aaa_flag = 1;
+			fadeOutFlag = 1;
 			csScript.FadeOut();
 
 			// 効果音
 			gAudioSE.audio.Play();
 		}
 		if (LangManager.DrawButton( LangMsg.common_back, myRect(btn_back_pos.x, btn_back_pos.y, 318.0f, 116.0f))) {
-			if(aaa_flag == 0) {
+			if(fadeOutFlag == 0) {
 				isLoading = true;
 				csScript.FadeOut();
 				nextScene = "MainMenu";
 			}
-			aaa_flag = 1;
+			fadeOutFlag = 1;
 		}
 
-		if(aaa_flag == 1) {
-			++aaa_cnt;
+		if(fadeOutFlag == 1) {
+			++fadeOutFrameCount;
 			if( csScript.fadeEnd ) {
-				aaa_flag = 0;
-				aaa_cnt = 0;
+				fadeOutFlag = 0;
+				fadeOutFrameCount = 0;
 				Application.LoadLevel(nextScene);
 				if (nextScene == "MainMenu") {
 					Numer0n.Core.Numer0nSystem.StartIndicator();

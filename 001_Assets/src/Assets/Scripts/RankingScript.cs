@@ -29,7 +29,7 @@ public class RankingScript : MonoBehaviour {
 	private Vector2 scrollPosition;
 	private Rect scrollRect;
 	private Vector2 vecPosition = new Vector2(0,0);
-	private int avecPointX;
+	private int windowLeft;
 
 	private int intViewCnt = 10;
 
@@ -45,7 +45,7 @@ public class RankingScript : MonoBehaviour {
 		IsEnable = true;
 		intViewCnt = 10;
 		fAlpha = 1.0f;
-		avecPointX = CommonFunc.ClientWidth;
+		windowLeft = CommonFunc.ClientWidth;
 	}
 
 	public void Close() {
@@ -150,15 +150,15 @@ public class RankingScript : MonoBehaviour {
 
 		//座標の移動
 		//イージング
-		if(avecPointX > lmTallWindow.x + 100){
-			avecPointX -= 60;
+		if(windowLeft > lmTallWindow.x + 100){
+			windowLeft -= 60;
 		}else{
-			avecPointX -= 2;
+			windowLeft -= 2;
 		}
-		if(avecPointX < lmTallWindow.x){
-			avecPointX = (int)lmTallWindow.x;
+		if(windowLeft < lmTallWindow.x){
+			windowLeft = (int)lmTallWindow.x;
 		}
-		lmTallWindow.x = avecPointX;
+		lmTallWindow.x = windowLeft;
 
 		LangManager.DrawLabel(LangMsg.TallWindow, (int)lmTallWindow.x, (int)lmTallWindow.y);
 

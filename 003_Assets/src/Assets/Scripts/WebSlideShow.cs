@@ -13,7 +13,7 @@ public class WebSlideShowScript : MonoBehaviour
 	private Numer0nSetting comNmSetting;
 
 	//表示情報
-	private WebSlideShowInfo webjSlideShowInfo;
+	private WebSlideShowInfo webSlideShowInfo;
 	private WWW[] arrWWW;
 	private Texture2D texImage;
 	private int intIndex;
@@ -44,9 +44,9 @@ public class WebSlideShowScript : MonoBehaviour
 
 		//表示情報の取得
 		//スクリプト間受け渡しデータ
-		webjSlideShowInfo = comSceneChanger.RelayObject as WebSlideShowInfo;
+		webSlideShowInfo = comSceneChanger.RelayObject as WebSlideShowInfo;
 		comSceneChanger.RelayObject = null;
-		arrWWW = new WWW[webjSlideShowInfo.Count];
+		arrWWW = new WWW[webSlideShowInfo.Count];
 		intIndex = -1;
 		texImage = null;
 		bolScroll = false;
@@ -60,13 +60,13 @@ public class WebSlideShowScript : MonoBehaviour
 	/// </summary>
 	private IEnumerator<WaitForSeconds> LoadSlideCoroutine()
 	{
-		for (int i = 0; i < webjSlideShowInfo.Count; i++)
+		for (int i = 0; i < webSlideShowInfo.Count; i++)
 		{
 			//前に表示している画像より先を取得するな
 			while (intIndex + 1 < i)
 				yield return new WaitForSeconds(0);
 			//通信
-			arrWWW[i] = new WWW(webjSlideShowInfo[i]);
+			arrWWW[i] = new WWW(webSlideShowInfo[i]);
 			//待機
 			while (!arrWWW[i].isDone)
 				yield return new WaitForSeconds(0);
@@ -86,7 +86,7 @@ public class WebSlideShowScript : MonoBehaviour
 			if (arrWWW.Length <= intIndex)
 			{
 				//すべて表示したら次のシーンへ
-				string strNextSceneName = webjSlideShowInfo.NextSceneName;
+				string strNextSceneName = webSlideShowInfo.NextSceneName;
 				if (string.IsNullOrEmpty(strNextSceneName))
 					strNextSceneName = "MainMenu";
 				comSceneChanger.Change(strNextSceneName);

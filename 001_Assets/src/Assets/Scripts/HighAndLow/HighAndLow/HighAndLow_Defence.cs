@@ -13,7 +13,7 @@ public class HighAndLow_Defence : MonoBehaviour {
 /// </summary>
 public class HighAndLow_Defence_DispHighOrLow : EffectBehavior {
 
-	private int goriosi = 0;
+	private int flippedCardCount = 0;
 
 	/// <summary>
 	/// 開始
@@ -40,14 +40,14 @@ public class HighAndLow_Defence_DispHighOrLow : EffectBehavior {
 		Effects.discriptionLogoEffects.StartEffect("item/production/high&low/text001", 46.0f);
 
 		float nowTime = 0.05f;
-		goriosi = 0;
+		flippedCardCount = 0;
 
 		for(int i=0;i<Effects.CardEffects.digitCount;i++) {
 			StartCoroutine(DispHighOrLowCard(newHighOrLow,i));
 			yield return new WaitForSeconds(nowTime);
 		}
 
-		while (goriosi < Effects.CardEffects.digitCount) { yield return new WaitForSeconds(0.0f); }
+		while (flippedCardCount < Effects.CardEffects.digitCount) { yield return new WaitForSeconds(0.0f); }
 		Effects.discriptionLogoEffects.EndEffect();
 		Effects.CardEffects.EffectEnd();
 		Effect.HighAndLow.Result.SetHighOrLow(newHighOrLow);
@@ -101,7 +101,7 @@ public class HighAndLow_Defence_DispHighOrLow : EffectBehavior {
 		nowCard.move.ToDefault(nowTime);
 		while (nowCard.move.isRunning) { yield return new WaitForSeconds(0.0f); }
 
-		goriosi ++;
+		flippedCardCount ++;
 
 	}
 

@@ -3276,13 +3276,13 @@ public class BattleScript : MonoBehaviour
 
 			LangManager.Draw(LangMsg.I177, w_left + (int)rcWindow.x, 227 + (int)rcWindow.y - icon_height);
 
-			int opelemny = (int)rcWindow.y + 225 - icon_height;
+			int opponentNumberTop = (int)rcWindow.y + 225 - icon_height;
 			if (LangManager.GetCurrentLanguage() == NmLang.English)
 			{
-				opelemny += 23;
+				opponentNumberTop += 23;
 			}
 			
-			LangManager.DrawText(app.GameInfo.OpponentNumber.ToString(), NmLang.English, 34, new Rect(w_left + 270 + rcWindow.x, opelemny, 300, 50));
+			LangManager.DrawText(app.GameInfo.OpponentNumber.ToString(), NmLang.English, 34, new Rect(w_left + 270 + rcWindow.x, opponentNumberTop, 300, 50));
 
             if (battleInfo.BetChip > 0)
             {
