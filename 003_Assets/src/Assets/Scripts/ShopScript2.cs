@@ -756,8 +756,8 @@ public class ShopScript2 : MonoBehaviour
         {
             ShopItem item = shopItems[i];
             int intTempX = (i % 4) * (intWidth + padding) + intLeft;
-            float intTempY = (float)(i / 4) * 22;
-            int intTempY2 = CommonFunc.GetYFromPercent(intTempY);
+            float fltTempY = (float)(i / 4) * 22;
+            int intTempY2 = CommonFunc.GetYFromPercent(fltTempY);
 
             Color initColor = GUI.color;
             bool enabled = this.IsEnableBuyItemButton(item);

@@ -135,8 +135,8 @@ public class OpponentProfilePopup : PopupBaseScript
 			GUI.DrawTexture(new Rect(center - (LangManager.GetTextureWidth(titleTextEnum) / 2) - 15, 673, LangManager.GetTextureWidth(titleTextEnum), LangManager.GetTextureHeight(titleTextEnum)), titleIcon);
 		}
 		
-		int strBtnOk = CommonFunc.ClientWidth / 2 - LangManager.GetTextureWidth(LangMsg.OkButton) / 2 - 16;
-		if (LangManager.DrawButton(LangMsg.OkButton, strBtnOk, 734))
+		int intBtnOk = CommonFunc.ClientWidth / 2 - LangManager.GetTextureWidth(LangMsg.OkButton) / 2 - 16;
+		if (LangManager.DrawButton(LangMsg.OkButton, intBtnOk, 734))
 		{
 			//閉じる
 			base.Close();

@@ -1024,7 +1024,7 @@ namespace Numer0n.Core.App
         {
             Thread.Sleep(2000);
 
-            string bolChange = "0";
+            string strChange = "0";
             if (string.IsNullOrEmpty(this.GameInfo.OpponentNumber))
             {
                 Random r = new Random();
@@ -1036,12 +1036,12 @@ namespace Numer0n.Core.App
                         num += digit;
                 } while (num.Length < 3);
                 this.GameInfo.OpponentNumber = num;
-                bolChange = "1";
+                strChange = "1";
             }
 
             if (this.AppChangeGameStatusNotify != null)
             {
-                this.AppChangeGameStatusNotify(GameStatus.DefenceItemUse, this.GameInfo.OpponentNumber, bolChange);
+                this.AppChangeGameStatusNotify(GameStatus.DefenceItemUse, this.GameInfo.OpponentNumber, strChange);
             }
         }
 

@@ -216,8 +216,8 @@ public class ShopPresentStamp : MonoBehaviour
             GUI.DrawTexture(new Rect(0, 0, CommonFunc.ClientWidth, CommonFunc.ClientHeight), this.texBack);
 
             // 「ともだち」ラベル
-            int strTextTerm = LangManager.GetLeftCenter(LangMsg.NativeProfTeamtop);
-            LangManager.DrawLabel(LangMsg.NativeProfTeamtop, strTextTerm, 30);
+            int intTextTerm = LangManager.GetLeftCenter(LangMsg.NativeProfTeamtop);
+            LangManager.DrawLabel(LangMsg.NativeProfTeamtop, intTextTerm, 30);
 
             int intTop = HeaderHeight;
 
