@@ -88,7 +88,7 @@ namespace Numer0n.Player
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool inspector = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), true);
-                    if (!inspector || f.IsInitOnly || (object)f.GetValue(c) != null) continue;
+                    if (!inspector || f.IsInitOnly || f.GetValue(c) != null) continue;
                     object value = Placeholder(f.FieldType, f.Name);
                     if (value != null) f.SetValue(c, value);
                 }

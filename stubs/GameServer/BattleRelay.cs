@@ -482,8 +482,7 @@ namespace Numer0n.Stubs
 
             MsgAppSelectItemNt items = new MsgAppSelectItemNt();
             Prepare(items, other);
-            int count = 0;
-            int.TryParse(rq.GetStringValue("Body/ItemNum").Trim(), out count);
+            int.TryParse(rq.GetStringValue("Body/ItemNum").Trim(), out int count);
             int sent = 0;
             for (int i = 0; i < count && i < 10; i++)
             {

@@ -209,7 +209,7 @@ namespace Numer0n.Stubs
             string itemID;
             if (kind == "1065" || kind == "1033")
             {
-                MsgNumer0nBase msg = kind == "1065" ? (MsgNumer0nBase)new MsgApp1StepItemSelNt() : new MsgAppDefenceItemUseRe();
+                MsgNumer0nBase msg = kind == "1065" ? new MsgApp1StepItemSelNt() : new MsgAppDefenceItemUseRe();
                 msg.ClearNm();
                 msg.SetByteValue(message);
                 itemID = msg.GetStringValue("Body/ItemID").Trim();

@@ -154,8 +154,7 @@ namespace Numer0n.Stubs
             {
                 if (account.Length == 0 && password.Length == 0)
                 {
-                    UserRecord created = CreateLocked(null, null, language, platform);
-                    return LoginOutcome.Ok(created, true);
+                    return LoginOutcome.Ok(CreateLocked(null, null, language, platform), true);
                 }
 
                 UserRecord user;

@@ -95,8 +95,7 @@ namespace Numer0n.Stubs
                 {
                     break;
                 }
-                Thread t = new Thread(() => serve(client)) { IsBackground = true, Name = threadName };
-                t.Start();
+                new Thread(() => serve(client)) { IsBackground = true, Name = threadName }.Start();
             }
         }
 

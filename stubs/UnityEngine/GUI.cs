@@ -102,7 +102,7 @@ namespace UnityEngine
             float x0 = Math.Max(r.xMin, 0), y0 = Math.Max(r.yMin, 0), x1 = Math.Min(r.xMax, Screen.width), y1 = Math.Min(r.yMax, Screen.height);
             foreach (Clip c in s_groups) { x0 = Math.Max(x0, c.screen.xMin); y0 = Math.Max(y0, c.screen.yMin); x1 = Math.Min(x1, c.screen.xMax); y1 = Math.Min(y1, c.screen.yMax); }
             bool shown = (x1 > x0 || r.width == 0 && x1 == x0) && (y1 > y0 || r.height == 0 && y1 == y0);
-            return shown ? Rect.MinMaxRect(x0, y0, x1, y1) : (Rect?)null;
+            return shown ? Rect.MinMaxRect(x0, y0, x1, y1) : null;
         }
 
         // True once per frame for the first enabled control under this frame's tap.

@@ -41,8 +41,7 @@ namespace UnityEngine
             GameObject go = original as GameObject ?? (original as Component)?.gameObject;
             if (go != null)
             {
-                Dictionary<Object, Object> map = Cloner.Clone(go, position, rotation);
-                return (Object)map[original];
+                return Cloner.Clone(go, position, rotation)[original];
             }
             Object copy = (Object)original.MemberwiseClone();
             copy.m_name = original.m_name + "(Clone)";

@@ -73,8 +73,7 @@ namespace UnityEngine
                     if (b.m_started || !b.enabled || !Alive(b)) continue;
                     b.m_started = true;
                     any = true;
-                    object r = Send(b, "Start");
-                    if (r is IEnumerator e) StartCoroutine(b, e);
+                    if (Send(b, "Start") is IEnumerator e) StartCoroutine(b, e);
                 }
                 if (!any) break;
             }
