@@ -72,7 +72,6 @@ namespace Numer0n.Stubs
             return cut;
         }
 
-        /// <summary>Zero-padded number of the given width (the client parses numbers with int.TryParse).</summary>
         /// <summary>Accepts connections until stopped, each served on a thread of its own.</summary>
         public static void AcceptLoop(TcpListener listener, Func<bool> stopping, Action<TcpClient> serve, string threadName)
         {
@@ -99,6 +98,7 @@ namespace Numer0n.Stubs
             }
         }
 
+        /// <summary>Zero-padded number of the given width (the client parses numbers with int.TryParse).</summary>
         public static string Num(long value, int width)
         {
             return value.ToString(new string('0', width));

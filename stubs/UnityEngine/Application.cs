@@ -62,9 +62,8 @@ namespace UnityEngine
     public static class Screen
     {
         // A 640x960 portrait phone: the 3:2 screen the game's CommonFunc.ClientWidth/ClientHeight (640x960) are made for.
-        public static int width { get; private set; } = 640;
-        public static int height { get; private set; } = 960;
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+        public static int width { get; } = 640;
+        public static int height { get; } = 960;
     }
 
     // Kept in <persistentDataPath>/PlayerPrefs.json; Save writes it, and it is read back on first use after a restart.

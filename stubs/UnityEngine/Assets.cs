@@ -17,23 +17,11 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        Color[] m_pixels;
-
         public Texture2D(int width, int height) { m_width = width; m_height = height; }
         internal Texture2D(string name, int width, int height) : this(width, height) { this.name = name; }
 
-        // Pixels are kept only so that GetPixel reads back what SetPixel wrote (the game makes 1x1 colour textures).
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_width || y >= m_height) return;
-            if (m_pixels == null) m_pixels = new Color[m_width * m_height];
-            m_pixels[y * m_width + x] = color;
-        }
-        public Color GetPixel(int x, int y)
-        {
-            if (m_pixels == null || x < 0 || y < 0 || x >= m_width || y >= m_height) return Color.clear;
-            return m_pixels[y * m_width + x];
-        }
+        // Nothing is drawn, so the pixels are not kept.
+        public void SetPixel(int x, int y, Color color) { }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
 

@@ -33,7 +33,6 @@ namespace UnityEngine
             }
             set { m_material = value; m_owner = new System.Runtime.CompilerServices.StrongBox<Renderer>(this); }
         }
-        public Material sharedMaterial { get { return m_material ?? material; } set { m_material = value; m_owner = null; } }
     }
 
     public sealed class MeshFilter : Component
