@@ -48,40 +48,40 @@ public class RoomErrScript : MonoBehaviour {
 		
 		NmStyle winstyle = MngStyle.GetStyle(StyleName.Window);
 
-		StyleName strver;
-		StyleName strstr;
-		StyleName strtime;
+		StyleName possessionStyle;
+		StyleName wordStyle;
+		StyleName timeStyle;
 
 		switch(astrChoice)
 		{
 		case "ticket":
-			strver = StyleName.RoomSelect_TicketPossession;
-                    strstr = (string.Equals(astrLng, "ja")) ? StyleName.RoomSelect_TicketWordJa : StyleName.RoomSelect_TicketWordEn;
-                    strtime = StyleName.RoomSelect_TicketTime;
+			possessionStyle = StyleName.RoomSelect_TicketPossession;
+                    wordStyle = (string.Equals(astrLng, "ja")) ? StyleName.RoomSelect_TicketWordJa : StyleName.RoomSelect_TicketWordEn;
+                    timeStyle = StyleName.RoomSelect_TicketTime;
 			break;
 		case "chip":
-			strver = StyleName.RoomSelect_ChipPossession;
-                    strstr = (string.Equals(astrLng, "ja")) ? StyleName.RoomSelect_TicketWordJa : StyleName.RoomSelect_ChipWordEn;
-                    strtime = StyleName.RoomSelect_ChipTime;
+			possessionStyle = StyleName.RoomSelect_ChipPossession;
+                    wordStyle = (string.Equals(astrLng, "ja")) ? StyleName.RoomSelect_TicketWordJa : StyleName.RoomSelect_ChipWordEn;
+                    timeStyle = StyleName.RoomSelect_ChipTime;
 			break;
 		case "gold":
-			strver = StyleName.Shop_GoldEmpty;
-			strstr = StyleName.RoomSelect_ShopWordJa;
-			strtime = StyleName.None;
+			possessionStyle = StyleName.Shop_GoldEmpty;
+			wordStyle = StyleName.RoomSelect_ShopWordJa;
+			timeStyle = StyleName.None;
 			break;
 		default:
-			strver = StyleName.RoomSelect_TicketChipPossession;
-                    strstr = (string.Equals(astrLng, "ja")) ? StyleName.RoomSelect_TicketWordJa : StyleName.RoomSelect_TicketWordEn;
-                    strtime = StyleName.RoomSelect_TicketTime;
+			possessionStyle = StyleName.RoomSelect_TicketChipPossession;
+                    wordStyle = (string.Equals(astrLng, "ja")) ? StyleName.RoomSelect_TicketWordJa : StyleName.RoomSelect_TicketWordEn;
+                    timeStyle = StyleName.RoomSelect_TicketTime;
 			break;
 		}
 
 		// 持っているチケット挿入
-		int xCenter = MngStyle.GetLeftCenter(strver, winstyle.Width);
-              MngStyle.DrawLabel(strver, xCenter, 50);
+		int xCenter = MngStyle.GetLeftCenter(possessionStyle, winstyle.Width);
+              MngStyle.DrawLabel(possessionStyle, xCenter, 50);
 
-              xCenter = MngStyle.GetLeftCenter(strstr, winstyle.Width);
-              MngStyle.DrawLabel(strstr, xCenter, 90);
+              xCenter = MngStyle.GetLeftCenter(wordStyle, winstyle.Width);
+              MngStyle.DrawLabel(wordStyle, xCenter, 90);
 
 		xCenter = MngStyle.GetLeftCenter(StyleName.RoomSelect_ShopButton, winstyle.Width);
 
@@ -99,9 +99,9 @@ public class RoomErrScript : MonoBehaviour {
 			}
 			else
 			{
-				if (strtime != StyleName.None) {
-                        xCenter = MngStyle.GetLeftCenter(strtime, winstyle.Width);
-                        MngStyle.DrawLabel(strtime, xCenter, 300);
+				if (timeStyle != StyleName.None) {
+                        xCenter = MngStyle.GetLeftCenter(timeStyle, winstyle.Width);
+                        MngStyle.DrawLabel(timeStyle, xCenter, 300);
 					int deltaX1;
 					int deltaX2;
 					int deltaX3;
