@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Numer0n.Core;
+using Numer0n.Core.Common;
 using Numer0n.Core.Msg;
 
 namespace Numer0n.Stubs
@@ -66,7 +67,7 @@ namespace Numer0n.Stubs
                 user.IconImage = iconID;
                 return true;
             });
-            return SendResult(session, new MsgAppChangeIconCf(), "1081", userID, ok ? null : ErrorIcon, "icon " + iconID);
+            return SendResult(session, new MsgAppChangeIconCf(), MsgKind.APP_CHANGE_ICON, userID, ok ? null : ErrorIcon, "icon " + iconID);
         }
 
         /// <summary>1082 RQ {UserID, UserName} -> 1082 CF: the user's name, unless it is empty or another user's.</summary>
@@ -88,7 +89,7 @@ namespace Numer0n.Stubs
                 self.UserName = name;
                 return true;
             });
-            return SendResult(session, new MsgAppChangeUserNameCf(), "1082", userID, ok ? null : ErrorUserName, "name '" + name + "'");
+            return SendResult(session, new MsgAppChangeUserNameCf(), MsgKind.APP_CHANGE_USER_NAME, userID, ok ? null : ErrorUserName, "name '" + name + "'");
         }
 
         /// <summary>A CF with Result and ErrorCode: "OK" when errorCode is null, else "NG" and the code.</summary>
@@ -97,7 +98,7 @@ namespace Numer0n.Stubs
             Wire.Initialize(cf, kind, userID);
             cf.SetStringValue("Body/Result", errorCode == null ? "OK" : "NG");
             cf.SetStringValue("Body/ErrorCode", errorCode ?? "0000");
-            Send(session, kind, "CF", userID, Wire.Finish(cf), (errorCode == null ? "OK: " : "NG " + errorCode + ": ") + note);
+            Send(session, kind, MsgClass.CONFIRM, userID, Wire.Finish(cf), (errorCode == null ? "OK: " : "NG " + errorCode + ": ") + note);
             return true;
         }
 
@@ -122,7 +123,7 @@ namespace Numer0n.Stubs
         {
             string userID = session.UserID ?? header.UserID;
             MsgAppGetRankingInfoCf cf = new MsgAppGetRankingInfoCf();
-            Wire.Initialize(cf, "1083", userID);
+            Wire.Initialize(cf, MsgKind.APP_GET_RANKING, userID);
             int rows = _owner.Users.WithAll(users =>
             {
                 List<KeyValuePair<int, UserRecord>> ranked = Rank(users, u => u.Chip);
@@ -136,7 +137,7 @@ namespace Numer0n.Stubs
                 }
                 return n;
             });
-            Send(session, "1083", "CF", userID, Wire.Finish(cf), rows + " users");
+            Send(session, MsgKind.APP_GET_RANKING, MsgClass.CONFIRM, userID, Wire.Finish(cf), rows + " users");
             return true;
         }
 
@@ -145,7 +146,7 @@ namespace Numer0n.Stubs
         {
             string userID = session.UserID ?? header.UserID;
             MsgAppGetGoldRoomRankingInfoCf cf = new MsgAppGetGoldRoomRankingInfoCf();
-            Wire.Initialize(cf, "1086", userID);
+            Wire.Initialize(cf, MsgKind.APP_GET_GOLD_ROOM_RANKING, userID);
             int rows = _owner.Users.WithAll(users =>
             {
                 List<KeyValuePair<int, UserRecord>> ranked = Rank(users.Where(u => u.GoldRoomBattleCount > 0), u => u.GoldRoomWinCount);
@@ -160,7 +161,7 @@ namespace Numer0n.Stubs
                 }
                 return n;
             });
-            Send(session, "1086", "CF", userID, Wire.Finish(cf), rows + " users");
+            Send(session, MsgKind.APP_GET_GOLD_ROOM_RANKING, MsgClass.CONFIRM, userID, Wire.Finish(cf), rows + " users");
             return true;
         }
 
@@ -172,7 +173,7 @@ namespace Numer0n.Stubs
         {
             string userID = session.UserID ?? header.UserID;
             MsgAppUnconfirmedRewardResultCf cf = new MsgAppUnconfirmedRewardResultCf();
-            Wire.Initialize(cf, "1201", userID);
+            Wire.Initialize(cf, MsgKind.APP_UNCONFIRMED_REWARD_RESULT, userID);
             cf.SetStringValue("Body/GaveItemKind", RewardItemKind);
             cf.SetStringValue("Body/ItemUnconfirmedNum", Wire.Num(0, 9));
             cf.SetStringValue("Body/ItemGaveNum", Wire.Num(0, 9));
@@ -196,7 +197,7 @@ namespace Numer0n.Stubs
                 cf.SetStringValue("Body/ItemInfo/ItemNum", Wire.Num(i, 5));
                 return true;
             });
-            Send(session, "1201", "CF", userID, Wire.Finish(cf), "no unconfirmed rewards");
+            Send(session, MsgKind.APP_UNCONFIRMED_REWARD_RESULT, MsgClass.CONFIRM, userID, Wire.Finish(cf), "no unconfirmed rewards");
             return true;
         }
     }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Numer0n.Core.Common;
 using Numer0n.Core.Msg;
 
 namespace Numer0n.Stubs
@@ -128,29 +129,29 @@ namespace Numer0n.Stubs
         {
             switch (header.Kind)
             {
-                case "1001":
+                case MsgKind.APP_CONNECT:
                     return OnConnect(session, header, message);
-                case "1002":
+                case MsgKind.APP_DISCONNECT:
                     return OnDisconnect(session, header);
-                case "1801":
+                case MsgKind.APP_PRACTICE_DATA_SYNC_RQ:
                     return QuestService.OnPracticeDataSync(this, _owner, session, header, message);
-                case "1901":
+                case MsgKind.APP_BATTLE_QUEST_MODE_NT:
                     return QuestService.OnQuestMode(_owner, session, header);
-                case "2001":
+                case MsgKind.APP_PLAY_CYCLE_COMPLETE_RQ:
                     return QuestService.OnPlayCycleComplete(this, _owner, session, header, message);
-                case "1081":
+                case MsgKind.APP_CHANGE_ICON:
                     return OnChangeIcon(session, header, message);
-                case "1082":
+                case MsgKind.APP_CHANGE_USER_NAME:
                     return OnChangeUserName(session, header, message);
-                case "1083":
+                case MsgKind.APP_GET_RANKING:
                     return OnChipRanking(session, header);
-                case "1086":
+                case MsgKind.APP_GET_GOLD_ROOM_RANKING:
                     return OnGoldRoomRanking(session, header);
-                case "1201":
+                case MsgKind.APP_UNCONFIRMED_REWARD_RESULT:
                     return OnUnconfirmedReward(session, header);
-                case "1084":
+                case MsgKind.APP_BUY_ITEM:
                     return Shop.BuyItem(_owner, session, header, message);
-                case "1401":
+                case MsgKind.APP_BUY_STAMP:
                     return Shop.BuyStamp(_owner, session, header, message);
                 default:
                     if (_battles.Handle(session, header, message))
@@ -201,14 +202,14 @@ namespace Numer0n.Stubs
 
             if (!known)
             {
-                Wire.Initialize(cf, "1001", userID);
+                Wire.Initialize(cf, MsgKind.APP_CONNECT, userID);
                 cf.SetStringValue("Body/Result", "NG");
-                Send(session, "1001", "CF", userID, Wire.Finish(cf), "NG: unknown user");
+                Send(session, MsgKind.APP_CONNECT, MsgClass.CONFIRM, userID, Wire.Finish(cf), "NG: unknown user");
                 return true;
             }
 
             Bind(session, userID);
-            Send(session, "1001", "CF", userID, Wire.Finish(cf), "OK (tutorial flag '" + tutorial + "')");
+            Send(session, MsgKind.APP_CONNECT, MsgClass.CONFIRM, userID, Wire.Finish(cf), "OK (tutorial flag '" + tutorial + "')");
             return true;
         }
 
@@ -252,7 +253,7 @@ namespace Numer0n.Stubs
         /// <summary>Fills 1001 CF from the user (called under the store's lock).</summary>
         private static void WriteConnectCf(MsgAppConnectCf cf, UserRecord user)
         {
-            Wire.Initialize(cf, "1001", user.UserID);
+            Wire.Initialize(cf, MsgKind.APP_CONNECT, user.UserID);
             cf.SetStringValue("Body/Result", "OK");
             cf.SetStringValue("Body/GetTitle", new string('0', 512));
             WriteLoginBonus(cf, user);

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using Numer0n.Core;
 using Numer0n.Core.App;
+using Numer0n.Core.Common;
 using Numer0n.Core.Ms;
 using Numer0n.Core.Msg;
 using Numer0n.Lib.Msg;
@@ -56,28 +57,28 @@ namespace Numer0n.Stubs
         /// <summary>Kind of each attacker/defender message -> the kind the opponent gets, its message classes and fields.</summary>
         private static readonly Dictionary<string, Func<MsgNumer0nBase>> UseMessages = new Dictionary<string, Func<MsgNumer0nBase>>
         {
-            { "1037", () => new MsgAppHighAndLowUseNt() },
-            { "1065", () => new MsgApp1StepItemUseNt() },
-            { "1053", () => new MsgAppTargetStartUseNt() },
-            { "1047", () => new MsgAppTargetUseNt() },
-            { "1049", () => new MsgAppTimeUseNt() },
-            { "1039", () => new MsgAppDoubleUseNt() },
-            { "1041", () => new MsgAppDoubleOpenUseNt() },
-            { "1043", () => new MsgAppDoubleCall1UseNt() },
-            { "1045", () => new MsgAppDoubleCall2UseNt() },
+            { MsgKind.APP_HIGH_AND_LOW_SEL, () => new MsgAppHighAndLowUseNt() },
+            { MsgKind.APP_1STEP_ITEM_SEL, () => new MsgApp1StepItemUseNt() },
+            { MsgKind.APP_TARGET_START_SEL, () => new MsgAppTargetStartUseNt() },
+            { MsgKind.APP_TARGET_SEL, () => new MsgAppTargetUseNt() },
+            { MsgKind.APP_TIME_SEL, () => new MsgAppTimeUseNt() },
+            { MsgKind.APP_DOUBLE_SEL, () => new MsgAppDoubleUseNt() },
+            { MsgKind.APP_DOUBLE_OPEN, () => new MsgAppDoubleOpenUseNt() },
+            { MsgKind.APP_DOUBLE_CALL1_SEL, () => new MsgAppDoubleCall1UseNt() },
+            { MsgKind.APP_DOUBLE_CALL2_SEL, () => new MsgAppDoubleCall2UseNt() },
         };
 
         private static readonly Dictionary<string, Func<MsgNumer0nBase>> SelMessages = new Dictionary<string, Func<MsgNumer0nBase>>
         {
-            { "1037", () => new MsgAppHighAndLowSelNt() },
-            { "1065", () => new MsgApp1StepItemSelNt() },
-            { "1053", () => new MsgAppTargetStartSelNt() },
-            { "1047", () => new MsgAppTargetSelNt() },
-            { "1049", () => new MsgAppTimeSelNt() },
-            { "1039", () => new MsgAppDoubleSelNt() },
-            { "1041", () => new MsgAppDoubleOpenSelNt() },
-            { "1043", () => new MsgAppDoubleCall1SelNt() },
-            { "1045", () => new MsgAppDoubleCall2SelNt() },
+            { MsgKind.APP_HIGH_AND_LOW_SEL, () => new MsgAppHighAndLowSelNt() },
+            { MsgKind.APP_1STEP_ITEM_SEL, () => new MsgApp1StepItemSelNt() },
+            { MsgKind.APP_TARGET_START_SEL, () => new MsgAppTargetStartSelNt() },
+            { MsgKind.APP_TARGET_SEL, () => new MsgAppTargetSelNt() },
+            { MsgKind.APP_TIME_SEL, () => new MsgAppTimeSelNt() },
+            { MsgKind.APP_DOUBLE_SEL, () => new MsgAppDoubleSelNt() },
+            { MsgKind.APP_DOUBLE_OPEN, () => new MsgAppDoubleOpenSelNt() },
+            { MsgKind.APP_DOUBLE_CALL1_SEL, () => new MsgAppDoubleCall1SelNt() },
+            { MsgKind.APP_DOUBLE_CALL2_SEL, () => new MsgAppDoubleCall2SelNt() },
         };
 
         private static readonly string[] RelayedFields = { "ItemID", "TargetNumber", "OpenDigit", "CallValue" };
@@ -105,75 +106,75 @@ namespace Numer0n.Stubs
                 QuestService.OnQuestItem(session, header.Kind, message);
                 switch (header.Kind)
                 {
-                    case "1021":
+                    case MsgKind.APP_SELECT_ROOM:
                         SelectRoom(session, message);
                         return true;
-                    case "1024":
+                    case MsgKind.APP_CANCEL_SELECT_ROOM:
                         CancelRoom(session, seat, message);
                         return true;
-                    case "1562":
+                    case MsgKind.APP_BATTLE_RESUME:
                         Resume(session, header.UserID);
                         return true;
-                    case "1062":
+                    case MsgKind.APP_CPU_GAME:
                         StartCpuBattle(session, seat);
                         return true;
-                    case "1023":
+                    case MsgKind.APP_SET_NUMBER:
                         SetNumber(seat, message);
                         return true;
-                    case "1033":
+                    case MsgKind.APP_DEFENCE_ITEM_USE:
                         DefenceItem(seat, message);
                         return true;
-                    case "1035":
-                    case "1036":
+                    case MsgKind.APP_SHUFFLE_SEL:
+                    case MsgKind.APP_CHANGE_SEL:
                         NewNumber(seat, header.Kind, message);
                         return true;
-                    case "1051":
+                    case MsgKind.APP_CALL_SEL:
                         Call(seat, message);
                         return true;
-                    case "1037":
-                    case "1065":
-                    case "1053":
-                    case "1047":
-                    case "1049":
-                    case "1039":
-                    case "1041":
-                    case "1043":
-                    case "1045":
+                    case MsgKind.APP_HIGH_AND_LOW_SEL:
+                    case MsgKind.APP_1STEP_ITEM_SEL:
+                    case MsgKind.APP_TARGET_START_SEL:
+                    case MsgKind.APP_TARGET_SEL:
+                    case MsgKind.APP_TIME_SEL:
+                    case MsgKind.APP_DOUBLE_SEL:
+                    case MsgKind.APP_DOUBLE_OPEN:
+                    case MsgKind.APP_DOUBLE_CALL1_SEL:
+                    case MsgKind.APP_DOUBLE_CALL2_SEL:
                         Relay(seat, header.Kind, message);
                         return true;
-                    case "1071":
-                    case "1701":
-                        End(seat, header.Kind == "1071");
+                    case MsgKind.APP_WIN:
+                    case MsgKind.APP_BATTLE_CPU_WIN_NT:
+                        End(seat, header.Kind == MsgKind.APP_WIN);
                         return true;
-                    case "1073":
+                    case MsgKind.APP_GIVE_UP:
                         GiveUp(seat);
                         return true;
-                    case "1075":
+                    case MsgKind.APP_CONTINUE:
                         Continue(session, seat, message);
                         return true;
-                    case "1301":
+                    case MsgKind.APP_ID_BATTLE_STAMP:
                         string stampID = Read<MsgAppIdBattleStampCt>(message).GetStringValue("Body/Stamp/StampID").Trim();
                         KeepAlive(session, message, stampID);
                         if (seat != null && seat.Battle != null && seat.Battle.Other(seat) != null)
                         {
                             Seat other = seat.Battle.Other(seat);
-                            _app.Send(other.Session, "1301", "CT", other.UserID, message, "stamp " + stampID + (stampID == "999" ? " (keep-alive)" : string.Empty) + " from " + seat.UserID);
+                            _app.Send(other.Session, MsgKind.APP_ID_BATTLE_STAMP, MsgClass.STAMP, other.UserID, message, "stamp " + stampID + (stampID == "999" ? " (keep-alive)" : string.Empty) + " from " + seat.UserID);
                         }
                         return true;
-                    case "1601":
-                    case "1602":
+                    case MsgKind.APP_BATTLE_CPU_SELECT_CALL_LG:
+                    case MsgKind.APP_BATTLE_CPU_ITEM_USE_LG:
                         return true;
-                    case "1101":
-                    case "1102":
-                        RegistFriend(session, header.Kind == "1101", message);
+                    case MsgKind.APP_ID_REGIST:
+                    case MsgKind.APP_ID_DELETE:
+                        RegistFriend(session, header.Kind == MsgKind.APP_ID_REGIST, message);
                         return true;
-                    case "1103":
+                    case MsgKind.APP_REGIST_ID_LIST:
                         SendFriendList(session);
                         return true;
-                    case "1104":
+                    case MsgKind.APP_GET_FACEBOOK_STATUS:
                         SendFacebookFriends(session);
                         return true;
-                    case "1107":
+                    case MsgKind.APP_ID_BATTLE_DENIAL:
                         DenyFriendBattle(session);
                         return true;
                     default:
@@ -290,7 +291,7 @@ namespace Numer0n.Stubs
         {
             if (stampID == "999")
             {
-                _app.Send(session, "1301", "CT", session.UserID, message, "keep-alive back to its sender");
+                _app.Send(session, MsgKind.APP_ID_BATTLE_STAMP, MsgClass.STAMP, session.UserID, message, "keep-alive back to its sender");
             }
         }
 
@@ -337,7 +338,7 @@ namespace Numer0n.Stubs
                 nt.SetStringValue("Body/RoomID", roomID);
                 nt.SetStringValue("Body/BetNum", Wire.Num(bet, 9));
                 nt.SetStringValue("Body/TreatFlag", seat.TreatMode);
-                _app.Send(friend, "1105", "NT", friend.UserID, Wire.Finish(nt), "battle request from " + seat.UserID);
+                _app.Send(friend, MsgKind.APP_ID_BATTLE, MsgClass.NOTIFY, friend.UserID, Wire.Finish(nt), "battle request from " + seat.UserID);
                 return;
             }
 
@@ -406,7 +407,7 @@ namespace Numer0n.Stubs
             Prepare(cf, session.UserID, session);
             cf.SetStringValue("Body/RoomID", rq.GetStringValue("Body/RoomID").Trim());
             cf.SetStringValue("Body/Result", "OK");
-            _app.Send(session, "1024", "CF", session.UserID, Wire.Finish(cf), null);
+            _app.Send(session, MsgKind.APP_CANCEL_SELECT_ROOM, MsgClass.CONFIRM, session.UserID, Wire.Finish(cf), null);
         }
 
         private void NotifyFriendCancel(Seat seat)
@@ -418,7 +419,7 @@ namespace Numer0n.Stubs
                 Prepare(nt, friend.UserID, friend);
                 WriteFriendUser(nt, "Body/UserInfo/", seat.UserID);
                 nt.SetStringValue("Body/BetNum", Wire.Num(seat.Battle.Room.MessageBet, 9));
-                _app.Send(friend, "1106", "NT", friend.UserID, Wire.Finish(nt), "request of " + seat.UserID + " withdrawn");
+                _app.Send(friend, MsgKind.APP_ID_BATTLE_CANCEL, MsgClass.NOTIFY, friend.UserID, Wire.Finish(nt), "request of " + seat.UserID + " withdrawn");
             }
             seat.FriendID = null;
         }
@@ -537,7 +538,7 @@ namespace Numer0n.Stubs
             {
                 return;
             }
-            if (kind == "1035")
+            if (kind == MsgKind.APP_SHUFFLE_SEL)
             {
                 seat.Number = Read<MsgAppShuffleSelNt>(message).GetStringValue("Body/PlayerAnser").Trim();
                 SendOffence(other, seat.Number, "00150", null, null, null);
@@ -710,7 +711,7 @@ namespace Numer0n.Stubs
                 i++;
             }
             cf.SetStringValue("Body/UserInfoNum", Wire.Num(i, 5));
-            _app.Send(session, "1103", "CF", session.UserID, Wire.Finish(cf), i + " friends");
+            _app.Send(session, MsgKind.APP_REGIST_ID_LIST, MsgClass.CONFIRM, session.UserID, Wire.Finish(cf), i + " friends");
         }
 
         /// <summary>1104 RQ -> 1104 CF with no users: nobody signs in with Facebook here.</summary>
@@ -719,7 +720,7 @@ namespace Numer0n.Stubs
             MsgAppGetFacebookStatusCf cf = new MsgAppGetFacebookStatusCf();
             Prepare(cf, session.UserID, session);
             cf.SetStringValue("Body/UserInfoNum", "00000");
-            _app.Send(session, "1104", "CF", session.UserID, Wire.Finish(cf), "0 Facebook friends");
+            _app.Send(session, MsgKind.APP_GET_FACEBOOK_STATUS, MsgClass.CONFIRM, session.UserID, Wire.Finish(cf), "0 Facebook friends");
         }
 
         /// <summary>1107 RE from a friend who was asked: each request to it is refused (1107 CF to the requester).</summary>
@@ -815,7 +816,7 @@ namespace Numer0n.Stubs
             MsgAppContinueCf cf = new MsgAppContinueCf();
             Prepare(cf, session.UserID, session);
             cf.SetStringValue("Body/Result", result);
-            _app.Send(session, "1075", "CF", session.UserID, Wire.Finish(cf), result);
+            _app.Send(session, MsgKind.APP_CONTINUE, MsgClass.CONFIRM, session.UserID, Wire.Finish(cf), result);
         }
 
         /// <summary>1031 NT {OpponentAnser, OpponentCall}: the opponent's number and its call ("*****": this player goes first).</summary>

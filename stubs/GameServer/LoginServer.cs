@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Numer0n.Core.Common;
 using Numer0n.Core.Ms;
 using Numer0n.Core.Msg;
 
@@ -100,11 +101,11 @@ namespace Numer0n.Stubs
         {
             switch (header.Kind)
             {
-                case "0101":
+                case MsgKind.NUMER0N_LOGIN:
                     return AnswerLogin(request);
-                case "0102":
+                case MsgKind.NUMER0N_USER_CREATE:
                     return AnswerCreate(request);
-                case "0103":
+                case MsgKind.FACEBOOK_LOGIN:
                     return AnswerFacebook(request);
                 default:
                     _owner.Log("login: kind " + header.Kind + " " + header.Class + " is not a login request; ignored");
@@ -133,7 +134,7 @@ namespace Numer0n.Stubs
             {
                 _owner.Log(string.Format("login: 0101 account '{0}' refused ({1})", account, outcome.ErrorCode));
             }
-            return BuildAnswer("0101", outcome);
+            return BuildAnswer(MsgKind.NUMER0N_LOGIN, outcome);
         }
 
         /// <summary>0102 RQ {UserAccount, Password, InvitationID, Language, Platform}.</summary>
@@ -158,7 +159,7 @@ namespace Numer0n.Stubs
             {
                 _owner.Log(string.Format("login: 0102 account '{0}' refused ({1})", account, outcome.ErrorCode));
             }
-            return BuildAnswer("0102", outcome);
+            return BuildAnswer(MsgKind.NUMER0N_USER_CREATE, outcome);
         }
 
         /// <summary>0103 RQ {FacebookID, FacebookName, Language, Platform}: always refused.</summary>
@@ -169,7 +170,7 @@ namespace Numer0n.Stubs
             rq.SetByteValue(request);
             _owner.Log(string.Format("login: 0103 Facebook ID '{0}' refused ({1}): Facebook sign-in is not rebuilt",
                 rq.GetStringValue("Body/FacebookID").Trim(), UserStore.ErrorFacebookUnsupported));
-            return BuildAnswer("0103", LoginOutcome.Error(UserStore.ErrorFacebookUnsupported));
+            return BuildAnswer(MsgKind.FACEBOOK_LOGIN, LoginOutcome.Error(UserStore.ErrorFacebookUnsupported));
         }
 
         /// <summary>
@@ -188,7 +189,7 @@ namespace Numer0n.Stubs
                 cf.SetStringValue("Body/HostNum", "00");
                 MasterData.WriteEmpty(cf);
                 byte[] refused = Wire.Finish(cf);
-                _owner.LogMessage("login", "send", kind, "CF", string.Empty, "NG " + outcome.ErrorCode);
+                _owner.LogMessage("login", "send", kind, MsgClass.CONFIRM, string.Empty, "NG " + outcome.ErrorCode);
                 return refused;
             }
 
@@ -203,7 +204,7 @@ namespace Numer0n.Stubs
             cf.SetStringValue("Body/HostList/0/Port", Wire.Num(_owner.AppPort, 5));
             MasterData.Write(cf, _master);
             byte[] answer = Wire.Finish(cf);
-            _owner.LogMessage("login", "send", kind, "CF", userID, "OK, app " + GameServer.Host + ":" + _owner.AppPort);
+            _owner.LogMessage("login", "send", kind, MsgClass.CONFIRM, userID, "OK, app " + GameServer.Host + ":" + _owner.AppPort);
             return answer;
         }
 

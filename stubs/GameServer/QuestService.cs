@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text.Json;
 using Numer0n.Core;
 using Numer0n.Core.App;
+using Numer0n.Core.Common;
 using Numer0n.Core.Msg;
 
 namespace Numer0n.Stubs
@@ -117,7 +118,7 @@ namespace Numer0n.Stubs
                 {
                     user.IconImage = icon;
                 }
-                WriteResult(cf, "2002", user, 0, 0);
+                WriteResult(cf, MsgKind.APP_PLAY_CYCLE_COMPLETE_CF, user, 0, 0);
                 return true;
             });
             if (!known)
@@ -125,7 +126,7 @@ namespace Numer0n.Stubs
                 owner.Log("app: 2001 from unknown user " + userID + "; ignored");
                 return true;
             }
-            app.Send(session, "2002", "NT", userID, Wire.Finish(cf), "play cycle complete (" + skipped + ")");
+            app.Send(session, MsgKind.APP_PLAY_CYCLE_COMPLETE_CF, MsgClass.NOTIFY, userID, Wire.Finish(cf), "play cycle complete (" + skipped + ")");
             return true;
         }
 
@@ -163,7 +164,7 @@ namespace Numer0n.Stubs
                     user.LostCount++;
                     user.Chip = Math.Max(0, user.Chip - PracticeChip);
                 }
-                WriteResult(cf, "1802", user, win ? PracticeChip : 0, win ? 0 : PracticeChip);
+                WriteResult(cf, MsgKind.APP_PRACTICE_DATA_SYNC_CF, user, win ? PracticeChip : 0, win ? 0 : PracticeChip);
                 return true;
             });
             if (!known)
@@ -171,7 +172,7 @@ namespace Numer0n.Stubs
                 owner.Log("app: 1801 from unknown user " + userID + "; ignored");
                 return true;
             }
-            app.Send(session, "1802", "NT", userID, Wire.Finish(cf), "practice " + (win ? "win" : "lost") + " synced (" + info + ")");
+            app.Send(session, MsgKind.APP_PRACTICE_DATA_SYNC_CF, MsgClass.NOTIFY, userID, Wire.Finish(cf), "practice " + (win ? "win" : "lost") + " synced (" + info + ")");
             return true;
         }
 
@@ -184,10 +185,10 @@ namespace Numer0n.Stubs
         /// <summary>Attack item messages (kind -> item ID); Slash (1065) and the defence items (1033) carry theirs.</summary>
         private static readonly Dictionary<string, string> ItemKinds = new Dictionary<string, string>
         {
-            { "1037", "00110" },
-            { "1039", "00120" },
-            { "1053", "00130" },
-            { "1049", "00140" },
+            { MsgKind.APP_HIGH_AND_LOW_SEL, "00110" },
+            { MsgKind.APP_DOUBLE_SEL, "00120" },
+            { MsgKind.APP_TARGET_START_SEL, "00130" },
+            { MsgKind.APP_TIME_SEL, "00140" },
         };
 
         /// <summary>1901 NT (no body): the user's CPU battle is a quest battle.</summary>
@@ -207,9 +208,9 @@ namespace Numer0n.Stubs
                 return;
             }
             string itemID;
-            if (kind == "1065" || kind == "1033")
+            if (kind == MsgKind.APP_1STEP_ITEM_SEL || kind == MsgKind.APP_DEFENCE_ITEM_USE)
             {
-                MsgNumer0nBase msg = kind == "1065" ? new MsgApp1StepItemSelNt() : new MsgAppDefenceItemUseRe();
+                MsgNumer0nBase msg = kind == MsgKind.APP_1STEP_ITEM_SEL ? new MsgApp1StepItemSelNt() : new MsgAppDefenceItemUseRe();
                 msg.ClearNm();
                 msg.SetByteValue(message);
                 itemID = msg.GetStringValue("Body/ItemID").Trim();

@@ -8,6 +8,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using Numer0n.Core.Common;
 using Numer0n.Core.Ms;
 using Numer0n.Core.Msg;
 
@@ -113,10 +114,10 @@ namespace Numer0n.Stubs
                 string.Join(" ", user.Items.Select(x => x.Key + ":" + x.Value))));
 
             MsgAppBuyItemCf cf = new MsgAppBuyItemCf();
-            Wire.Initialize(cf, "1084", header.UserID);
+            Wire.Initialize(cf, MsgKind.APP_BUY_ITEM, header.UserID);
             cf.SetStringValue("Body/Result", error == null ? "OK" : "NG");
             cf.SetStringValue("Body/ErrorCode", error ?? "0000");
-            server.App.Send(session, "1084", "CF", header.UserID, Wire.Finish(cf),
+            server.App.Send(session, MsgKind.APP_BUY_ITEM, MsgClass.CONFIRM, header.UserID, Wire.Finish(cf),
                 (error == null ? "OK: " : "NG " + error + ": ") + basket.Count + " item(s)" + balance);
             return true;
         }
@@ -160,12 +161,12 @@ namespace Numer0n.Stubs
             });
 
             MsgAppBuyStampCf cf = new MsgAppBuyStampCf();
-            Wire.Initialize(cf, "1401", header.UserID);
+            Wire.Initialize(cf, MsgKind.APP_BUY_STAMP, header.UserID);
             cf.SetStringValue("Body/StampPkgID", Wire.Num(pkgID, 2));
             cf.SetStringValue("Body/Result", error == null ? "OK" : "NG");
             cf.SetStringValue("Body/ErrorCode", error ?? "0000");
             cf.SetStringValue("Body/GoldLeft", Wire.Num(goldLeft, 9));
-            server.App.Send(session, "1401", "CF", header.UserID, Wire.Finish(cf),
+            server.App.Send(session, MsgKind.APP_BUY_STAMP, MsgClass.CONFIRM, header.UserID, Wire.Finish(cf),
                 (error == null ? "OK" : "NG " + error) + ": pack " + pkgID + " for user " + intended);
             return true;
         }
