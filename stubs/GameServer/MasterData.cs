@@ -3,6 +3,7 @@
 // loop groups in the formats Numer0nLogin.CreateMsManager parses.
 using System;
 using Numer0n.Core;
+using Numer0n.Core.Common;
 using Numer0n.Core.Ms;
 using Numer0n.Core.Msg;
 
@@ -56,23 +57,23 @@ namespace Numer0n.Stubs
             DateTime end = new DateTime(2100, 12, 23, 23, 59, 59);
             string[,] rows = new string[,]
             {
-                { "0001", "10001", "10000" }, // set number
-                { "0001", "10002", "10000" }, // defence-item decision
-                { "0001", "10003", "20000" }, // offence
-                { "0001", "10004", "2000" },  // EAT/BITE popup
-                { "0001", "10005", "2000" },  // turn notice
-                { "0001", "10006", "10000" }, // item thinking
-                { "0001", "10007", "40000" }, // continue wait
-                { "0002", "00001", "999999999" }, // ticket upper limit
-                { "0002", "00002", "999999999" }, // chip upper limit
-                { "0002", "00003", "999999999" }, // gold upper limit
-                { "0002", "00110", "99" }, // most High&Low a user may hold (the shop checks it)
-                { "0002", "00120", "99" }, // Double
-                { "0002", "00130", "99" }, // Target
-                { "0002", "00140", "99" }, // Time
-                { "0002", "00150", "99" }, // Shuffle
-                { "0002", "00160", "99" }, // Change
-                { "0002", "00170", "99" }, // Slash
+                { "0001", MsSettingConst.SetNumberTime, "10000" },
+                { "0001", MsSettingConst.DefenceItemUseTime, "10000" },
+                { "0001", MsSettingConst.OffenceTime, "20000" },
+                { "0001", MsSettingConst.ShowEatBiteTime, "2000" },
+                { "0001", MsSettingConst.TurnNotifyTime, "2000" },
+                { "0001", MsSettingConst.ItemThinkTime, "10000" },
+                { "0001", MsSettingConst.ContinueWaitTime, "40000" },
+                { "0002", MsSettingConst.TicketUpperLimit, "999999999" },
+                { "0002", MsSettingConst.ChipUpperLimit, "999999999" },
+                { "0002", MsSettingConst.GoldUpperLimit, "999999999" },
+                { "0002", MsSettingConst.HighLowLimit, "99" }, // most High&Low a user may hold (the shop checks it)
+                { "0002", MsSettingConst.DoubleLimit, "99" },
+                { "0002", MsSettingConst.TargetLimit, "99" },
+                { "0002", MsSettingConst.TimeLimit, "99" },
+                { "0002", MsSettingConst.ShuffleLimit, "99" },
+                { "0002", MsSettingConst.ChangeLimit, "99" },
+                { "0002", MsSettingConst.SlashLimit, "99" },
             };
             for (int i = 0; i < rows.GetLength(0); i++)
             {
