@@ -22,7 +22,7 @@ namespace Numer0n.Stubs
         public const int RankingRows = 100;
 
         /// <summary>1082 CF ErrorCode for a name that is empty or held by another user (MessageBox.DUPLICATE_USERNAME_ERR).</summary>
-        public const string ErrorUserName = "0101";
+        public const string ErrorUserName = MessageBox.DUPLICATE_USERNAME_ERR;
         /// <summary>1081 CF ErrorCode for an icon ID that is not 3 digits.</summary>
         public const string ErrorIcon = "0002";
 

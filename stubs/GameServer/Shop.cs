@@ -32,9 +32,9 @@ namespace Numer0n.Stubs
     public static class Shop
     {
         /// <summary>1084 / 1401 refusal when the balance is short (MessageBox "0007").</summary>
-        public const string ErrorShort = "0007";
+        public const string ErrorShort = MessageBox.CON_INSHUFFICIENCY_GOLD_ERR;
         /// <summary>1401 refusal: unknown pack, unknown user, or the pack is held already.</summary>
-        public const string ErrorNotPossible = "0011";
+        public const string ErrorNotPossible = MessageBox.CON_PURCHASE_NOT_POSSIBLE_ERR;
 
         /// <summary>The packs sold for gold (type "1"); pack 12 is the one ShopPresentStamp presents.</summary>
         public static readonly StampPack[] Packs = new StampPack[]

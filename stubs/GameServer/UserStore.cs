@@ -91,13 +91,13 @@ namespace Numer0n.Stubs
     public sealed class UserStore
     {
         /// <summary>Unknown account, or wrong password.</summary>
-        public const string ErrorUnknownAccount = "0003";
+        public const string ErrorUnknownAccount = MessageBox.CON_LOGIN_ERR;
         /// <summary>0102 for an account name that is taken.</summary>
-        public const string ErrorAccountExists = "0004";
+        public const string ErrorAccountExists = MessageBox.CON_ACCOUNT_REPETITION_ERR;
         /// <summary>Facebook sign-in (0103) is not rebuilt.</summary>
         public const string ErrorFacebookUnsupported = "0005";
         /// <summary>0102 with an empty account name or password (the client's own input-error code).</summary>
-        public const string ErrorBadInput = "0002";
+        public const string ErrorBadInput = MessageBox.CON_ID_PW_ERR;
 
         /// <summary>Battle items a new user starts with: each kind (item class "01").</summary>
         public static readonly string[] BattleItemIDs = new string[]
