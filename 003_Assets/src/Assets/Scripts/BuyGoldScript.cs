@@ -9,9 +9,6 @@ using Numer0n.Core.App;
 /// </summary>
 public class BuyGoldScript : MonoBehaviour
 {
-    /// <summary>購入未完了</summary>
-    private const string CON_PURCHASE_NOT_COMPLETE_ERR = "0008";
-
     private const int ROW_HEIGHT = 80;
 
     MessageBox comMsgBox;
@@ -85,7 +82,7 @@ public class BuyGoldScript : MonoBehaviour
             }
             else
             {
-                comMsgBox.Show(strLng, CON_PURCHASE_NOT_COMPLETE_ERR);
+                comMsgBox.Show(strLng, MessageBox.CON_PURCHASE_NOT_COMPLETE_ERR);
             }
             return;
         }
