@@ -177,7 +177,7 @@ namespace Numer0n.Stubs
         }
 
         /// <summary>Chips won or lost by one CPU practice battle (as the client's offline result shows).</summary>
-        public const int PracticeChip = 10;
+        public const int PracticeChip = PracticeBattleInfo.PracticeBattleBetChip;
 
         /// <summary>The practice table (CPULevelScript: room "0001" or "4001", a normal room: one ticket a battle).</summary>
         public static readonly RoomInfo PracticeRoom = new RoomInfo("0001", PracticeChip);
