@@ -84,7 +84,7 @@ namespace Numer0n.Tests
                     Environment.SetEnvironmentVariable("NUMER0N_DATA", Path.Combine(Path.GetTempPath(), "numer0n-tests-" + Environment.ProcessId));
                 }
                 Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
-                server = GameServer.Start(10060, 0);
+                server = GameServer.Start(GameServer.DefaultLoginPort, 0);
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);
                 if (level > 0)
                 {

@@ -31,7 +31,7 @@ namespace Numer0n.Tests
         [Fact]
         public void NewUser_NumerOnLogin_CreatesUserConnectsAndChangesScene()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 Assert.True(player.Load("Login"));
@@ -52,7 +52,7 @@ namespace Numer0n.Tests
         [Fact]
         public void UnknownAccount_IsRefused_AndTheMessageBoxSaysSo()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 // a cached ID the server does not know: LoginScript logs in with it and shows the refusal (0003) as its text

@@ -47,7 +47,7 @@ namespace Numer0n.Tests
         public void Ranking_ListsTheServersUsersByChips()
         {
             UserStore users = new UserStore();
-            using (GameServer server = GameServer.Start(10060, 0, users))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0, users))
             using (Player.Player player = new Player.Player())
             {
                 AddUser(users, "Middle", 500);
@@ -91,7 +91,7 @@ namespace Numer0n.Tests
         public void Logout_ReleasesTheSessionAndGoesToLogin()
         {
             UserStore users = new UserStore();
-            using (GameServer server = GameServer.Start(10060, 0, users))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0, users))
             using (Player.Player player = new Player.Player())
             {
                 UserRecord user = AddUser(users, "Leaving", 100);

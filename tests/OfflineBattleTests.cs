@@ -30,7 +30,7 @@ namespace Numer0n.Tests
             public Practice(int level, bool cpuHasItems, params string[] items)
             {
                 Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
-                server = GameServer.Start(10060, 0, null, null);
+                server = GameServer.Start(GameServer.DefaultLoginPort, 0, null, null);
                 try
                 {
                     Start(level, cpuHasItems, items);

@@ -72,7 +72,7 @@ namespace Numer0n.Tests
         private static GameServer StartServer()
         {
             Environment.SetEnvironmentVariable("NUMER0N_HOST", GameServer.Host);
-            return GameServer.Start(10060, 0, null, line =>
+            return GameServer.Start(GameServer.DefaultLoginPort, 0, null, line =>
             {
                 if (line.Contains("app: send"))
                 {

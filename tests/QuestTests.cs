@@ -44,7 +44,7 @@ namespace Numer0n.Tests
         public void NewUser_QuestMenu_ListsTheServersQuests()
         {
             PlayerPrefs.SetInt("Numer0nQuestLevel", 0);
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 player.Load("Login");
@@ -95,7 +95,7 @@ namespace Numer0n.Tests
             PlayerPrefs.SetInt("Numer0nQuestLevel", 6);
             PlayerPrefs.SetString("Numer0nUserName", "Haruka");
             PlayerPrefs.SetString("Numer0nUserIcon", "005");
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 player.Load("Login");
@@ -110,7 +110,7 @@ namespace Numer0n.Tests
                 Assert.Equal(0, PlayerPrefs.GetInt("Numer0nQuestLevel"));
                 using (HttpClient http = new HttpClient())
                 {
-                    string check = http.GetStringAsync("http://127.0.0.1/~game/quest/quest_complete_check.php?user_id=" + user.UserID).Result;
+                    string check = http.GetStringAsync("http://" + GameServer.Host + "/~game/quest/quest_complete_check.php?user_id=" + user.UserID).Result;
                     Assert.Equal("1", check);
                 }
             }
@@ -119,7 +119,7 @@ namespace Numer0n.Tests
         [Fact]
         public void QuestBattle_WonAgainstTheCpu_ServerMovesTheQuestOn()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 Assert.True(ServerLoginTests.Login(server, string.Empty, string.Empty).Result);

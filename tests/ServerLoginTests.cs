@@ -29,7 +29,7 @@ namespace Numer0n.Tests
     public class ServerLoginTests : IDisposable
     {
         /// <summary>Numer0nLogin connects to "login.example", 10060; NUMER0N_HOST sends it to 127.0.0.1.</summary>
-        private const int LoginPort = 10060;
+        private const int LoginPort = GameServer.DefaultLoginPort;
         internal const int WaitMilliseconds = 10000;
 
         private readonly ITestOutputHelper _output;

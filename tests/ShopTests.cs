@@ -57,7 +57,7 @@ namespace Numer0n.Tests
         [Fact]
         public void BuyItem_BasketSentOnBack_ServerAndClientApplyIt()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 string userID = LogIn(server);
@@ -83,7 +83,7 @@ namespace Numer0n.Tests
         [Fact]
         public void BuyItem_GoldSpentElsewhere_ServerRefusesAndShopShowsTheError()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 string userID = LogIn(server);
@@ -101,7 +101,7 @@ namespace Numer0n.Tests
         [Fact]
         public void BuyGold_EndsUnpaid()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 LogIn(server);
@@ -121,7 +121,7 @@ namespace Numer0n.Tests
         [Fact]
         public void StampPack_LibraryFetchedAndUnpacked_BoughtInTheShop_ShowsInTheBattleStampList()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 string userID = LogIn(server);
@@ -181,7 +181,7 @@ namespace Numer0n.Tests
         [Fact]
         public void StampPack_BoughtWithAnItemInTheBasket_ShopGoldKeepsTheBasketsPrice()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 string userID = LogIn(server);
@@ -234,7 +234,7 @@ namespace Numer0n.Tests
         [Fact]
         public void PresentStamp_ToARegisteredFriend_FriendGetsThePack()
         {
-            using (GameServer server = GameServer.Start(10060, 0))
+            using (GameServer server = GameServer.Start(GameServer.DefaultLoginPort, 0))
             using (Player.Player player = new Player.Player())
             {
                 string friendID = server.Users.Login(string.Empty, string.Empty, "ja", "android").User.UserID;
