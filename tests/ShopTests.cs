@@ -54,6 +54,38 @@ namespace Numer0n.Tests
             player.Frames(30);
         }
 
+        /// <summary>The hub fetches the stamp library and the packs' files, as before the shop; the library's pack 3.</summary>
+        private static StampInfo FetchStampLibrary(Player.Player player, string locale)
+        {
+            INumer0nApp app = Numer0nSystem.Numer0nApp;
+            app.StampInfo = null;
+            Assert.True(player.Load("MainMenu"));
+            Func<bool> unpacked = () => app.StampInfo != null && app.StampInfo.All(p => p.Stamp.All(s => StampCacheManager.isStampFileExists(s.StampID, s.StampVersion, locale)));
+            for (int i = 0; i < MaxFrames && !unpacked(); i++)
+            {
+                player.Step();
+            }
+            Assert.True(unpacked());
+            return app.StampInfo.First(p => p.PkgID == 3);
+        }
+
+        /// <summary>From the shop's index, buys the pack and waits until the app holds it.</summary>
+        private static void BuyStampPack(Player.Player player, StampInfo pack, string locale)
+        {
+            INumer0nApp app = Numer0nSystem.Numer0nApp;
+            Assert.True(player.Tap("Shop_StampTitle"));
+            player.Frames(30);
+            Assert.True(player.Tap(StampCacheManager.getPackFilePath(pack.PkgID, pack.PkgVersion, locale)));
+            player.Frames(30);
+            Assert.True(player.Tap("Shop_Buy"));
+            player.Frames(1);
+            Assert.True(player.Tap("Shop_ConfirmBuyButton"));
+            for (int i = 0; i < MaxFrames && !app.PlayerInfo.StampPkgIDList.Contains(pack.PkgID); i++)
+            {
+                player.Step();
+            }
+        }
+
         [Fact]
         public void BuyItem_BasketSentOnBack_ServerAndClientApplyIt()
         {
@@ -126,7 +158,6 @@ namespace Numer0n.Tests
             {
                 string userID = LogIn(server);
                 INumer0nApp app = Numer0nSystem.Numer0nApp;
-                app.StampInfo = null;
                 string locale = LangManager.GetCurrentLanguage().ToString();
                 string cache = Path.Combine(Application.persistentDataPath, locale);
                 if (Directory.Exists(cache))
@@ -134,29 +165,10 @@ namespace Numer0n.Tests
                     Directory.Delete(cache, true);
                 }
 
-                // The hub before the shop fetches the library and the packs' files.
-                Assert.True(player.Load("MainMenu"));
-                Func<bool> unpacked = () => app.StampInfo != null && app.StampInfo.All(p => p.Stamp.All(s => StampCacheManager.isStampFileExists(s.StampID, s.StampVersion, locale)));
-                for (int i = 0; i < MaxFrames && !unpacked(); i++)
-                {
-                    player.Step();
-                }
-                Assert.True(unpacked());
-                StampInfo pack = app.StampInfo.First(p => p.PkgID == 3);
-
+                StampInfo pack = FetchStampLibrary(player, locale);
                 Assert.True(player.Load("Shop"));
                 player.Frames(3);
-                Assert.True(player.Tap("Shop_StampTitle"));
-                player.Frames(30);
-                Assert.True(player.Tap(StampCacheManager.getPackFilePath(3, pack.PkgVersion, locale)));
-                player.Frames(30);
-                Assert.True(player.Tap("Shop_Buy"));
-                player.Frames(1);
-                Assert.True(player.Tap("Shop_ConfirmBuyButton"));
-                for (int i = 0; i < MaxFrames && !app.PlayerInfo.StampPkgIDList.Contains(3); i++)
-                {
-                    player.Step();
-                }
+                BuyStampPack(player, pack, locale);
 
                 Assert.Contains(3, app.PlayerInfo.StampPkgIDList);
                 Assert.Contains(3, server.Users.WithUser(userID, user => user.StampPkgIDs));
@@ -187,15 +199,8 @@ namespace Numer0n.Tests
                 string userID = LogIn(server);
                 INumer0nApp app = Numer0nSystem.Numer0nApp;
                 app.PlayerInfo.Gold = server.Users.WithUser(userID, user => user.Gold = 1000);
-                app.StampInfo = null;
                 string locale = LangManager.GetCurrentLanguage().ToString();
-                Assert.True(player.Load("MainMenu"));
-                Func<bool> unpacked = () => app.StampInfo != null && app.StampInfo.All(p => p.Stamp.All(s => StampCacheManager.isStampFileExists(s.StampID, s.StampVersion, locale)));
-                for (int i = 0; i < MaxFrames && !unpacked(); i++)
-                {
-                    player.Step();
-                }
-                StampInfo pack = app.StampInfo.First(p => p.PkgID == 3);
+                StampInfo pack = FetchStampLibrary(player, locale);
                 // the hub's popups closed, then its shop button
                 while (player.WaitText("OkButton", 30))
                 {
@@ -205,17 +210,7 @@ namespace Numer0n.Tests
                 Assert.True(player.WaitScene("Shop", MaxFrames));
 
                 BasketOneItem(player);
-                Assert.True(player.Tap("Shop_StampTitle"));
-                player.Frames(30);
-                Assert.True(player.Tap(StampCacheManager.getPackFilePath(3, pack.PkgVersion, locale)));
-                player.Frames(30);
-                Assert.True(player.Tap("Shop_Buy"));
-                player.Frames(1);
-                Assert.True(player.Tap("Shop_ConfirmBuyButton"));
-                for (int i = 0; i < MaxFrames && !app.PlayerInfo.StampPkgIDList.Contains(3); i++)
-                {
-                    player.Step();
-                }
+                BuyStampPack(player, pack, locale);
                 player.Frames(2);
                 string[] shown = Engine.Drawn.Select(d => d.Text).ToArray();
 
