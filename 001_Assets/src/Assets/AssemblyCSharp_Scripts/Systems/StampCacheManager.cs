@@ -341,6 +341,7 @@ public class StampCacheManager : MonoBehaviour
 						    zf.Password = password; // AES encrypted entries are handled automatically
 						}
 						
+						string rootPath = Path.GetFullPath(outFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 						foreach (ZipEntry zipEntry in zf) {
 								if (!zipEntry.IsFile) {
 				            //ディレクトリは無視
@@ -356,7 +357,6 @@ public class StampCacheManager : MonoBehaviour
 				
 				        //ファイルパス作成
 				        String fullZipToPath = Path.Combine(outFolder, entryFileName);
-				        string rootPath = Path.GetFullPath(outFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 				        if (!Path.GetFullPath(fullZipToPath).StartsWith(rootPath)) {
 				            zipStream.Close();
 				            continue;
