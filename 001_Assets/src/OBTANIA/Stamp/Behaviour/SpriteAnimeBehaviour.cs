@@ -41,7 +41,7 @@ public abstract class SpriteAnimeBehaviour : ActivityBehaviour {
         }
 
         // スプライトの作成
-        SpriteBehaviour newSprite = SpriteScreenBehaviour.CreateNewSprite(mainTexture);
+        SpriteBehaviour newSprite = (mainTexture != null) ? SpriteScreenBehaviour.CreateNewSprite(mainTexture) : SpriteScreenBehaviour.CreateNewSprite();
         AnimatableSpriteBehaviour newSpriteAnime = newSprite.gameObject.AddComponent<AnimatableSpriteBehaviour>();
 
         // オーバーテクスチャのセット
