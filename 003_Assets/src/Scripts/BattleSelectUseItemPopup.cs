@@ -499,7 +499,7 @@ public class BattleSelectUseItemPopup : MonoBehaviour
 		else
 		{
 			popupType = PopupType.Error;
-			comMsgBox.Show(LangManager.GetCurrentLanguage().ToString(), "0008");
+			comMsgBox.Show(LangManager.GetCurrentLanguage().ToName(), "0008");
 		}
 	}
 	
@@ -523,7 +523,7 @@ public class BattleSelectUseItemPopup : MonoBehaviour
 	{
 		if (bolShowErrorPopup)
 		{
-			comMsgBox.Show(LangManager.GetCurrentLanguage().ToString(), "0008");
+			comMsgBox.Show(LangManager.GetCurrentLanguage().ToName(), "0008");
 			
 			bolShowErrorPopup = false;
 		}

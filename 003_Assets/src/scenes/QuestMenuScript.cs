@@ -57,7 +57,7 @@ public class QuestMenuScript : MonoBehaviour {
 		Numer0n.Core.App.INumer0nApp nmApp = Numer0n.Core.Numer0nSystem.Numer0nApp;
 		nmApp.ServerDisconnect = (Numer0n.Core.App.AppDisconnectDelegate)this.ServerDisconnect;
 		gAudio.audio.mute = !comNmSetting.EnableBGM;
-		Effect.SetLanguage (LangManager.GetCurrentLanguage().ToString());
+		Effect.SetLanguage (LangManager.GetCurrentLanguage().ToName());
 		StartCoroutine(CallCameraRotate());
 		PlayerPrefs.SetString("QUEST_" + Numer0n.Core.Numer0nSystem.Numer0nApp.PlayerInfo.UserID + "_" + Numer0n.Core.Numer0nSystem.Numer0nApp.PlayerInfo.CurrentQuestLevel, "1");
         PlayerPrefs.Save();

@@ -304,14 +304,14 @@ public static class LangManager
     public static void SetTerminalLanguage(NmLang languageType)
     {
         //端末側に言語の設定を記録
-        PlayerPrefs.SetString(PLAYER_PREFS_LANG_KEY, languageType.ToString());
+        PlayerPrefs.SetString(PLAYER_PREFS_LANG_KEY, languageType.ToName());
     }
 
     //現在選択中の言語を記録
     public static void SetTerminalLanguage()
     {
         //端末側に言語の設定を記録
-        PlayerPrefs.SetString(PLAYER_PREFS_LANG_KEY, GetCurrentLanguage().ToString());
+        PlayerPrefs.SetString(PLAYER_PREFS_LANG_KEY, GetCurrentLanguage().ToName());
     }
 
 	#endregion

@@ -5,9 +5,8 @@
 /// <summary>
 /// 言語の種類
 /// 同じ言語の別名は同じ値を持つ(ja = JA = Japanese = JAPANESE = dnsLangJP)。
-/// ToString()はリソースフォルダ名とPlayerPrefsの言語キーに使われるため、
-/// 値は昇順に、各値の最初の名前(ja/en/ko)を先頭に宣言すること。
-/// (値の順に並んでいれば、.NETのEnum.ToString()は最初に宣言した名前を返す)
+/// 同じ値の名前のうちToString()がどれを返すかは決まっていないため、
+/// リソースフォルダ名などの文字列にはToName()(ja/en/ko)を使うこと。
 /// </summary>
 public enum NmLang
 {
@@ -63,4 +62,28 @@ public enum NmLang
 	dnsLangKO = 2,
 	ES = 2,
 	SCHINESE = 2,
+}
+
+/// <summary>
+/// 言語の種類の名前
+/// </summary>
+public static class NmLangExtension
+{
+	/// <summary>
+	/// 各値の最初の名前(ja/en/ko)を返す
+	/// </summary>
+	public static string ToName(this NmLang lang)
+	{
+		switch (lang)
+		{
+		case NmLang.ja:
+			return "ja";
+		case NmLang.en:
+			return "en";
+		case NmLang.ko:
+			return "ko";
+		default:
+			return lang.ToString();
+		}
+	}
 }

@@ -19,7 +19,7 @@ public class RulesScript : MonoBehaviour
     void Start()
     {
         gAudio.audio.mute = !comNmSetting.EnableBGM;
-        strLang = LangManager.GetCurrentLanguage().ToString();
+        strLang = LangManager.GetCurrentLanguage().ToName();
     }
 
     void Update()

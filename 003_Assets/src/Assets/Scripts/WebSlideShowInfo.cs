@@ -14,7 +14,7 @@ public class WebSlideShowInfo
 	{
 		for (int i = 1; i <= intCount; i++)
 		{
-			lstUrl.Add(string.Format(CON_SLIDE_URL, lang, strKind, i));
+			lstUrl.Add(string.Format(CON_SLIDE_URL, lang.ToName(), strKind, i));
 		}
 		NextSceneName = strNextSceneName;
 	}

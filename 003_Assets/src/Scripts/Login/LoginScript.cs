@@ -110,7 +110,7 @@ public class LoginScript : Numer0nFacebookBehaviour
     public void Start()
     {
         strFacebookFriends = null;
-        strLng = LangManager.GetCurrentLanguage().ToString();
+        strLng = LangManager.GetCurrentLanguage().ToName();
 
         //BGMのステート更新
         gAudio.audio.mute = !comNmSetting.EnableBGM;

@@ -65,7 +65,7 @@ public class UserStatusChange : MonoBehaviour
     /// </summary>
     public void Show()
     {
-        strLng = LangManager.GetCurrentLanguage().ToString();
+        strLng = LangManager.GetCurrentLanguage().ToName();
         strUserName = Numer0nSystem.Numer0nApp.PlayerInfo.UserName ?? string.Empty;
         intIconIndex = System.Math.Max(0, System.Array.IndexOf(CommonFunc.IconID, Numer0nSystem.Numer0nApp.PlayerInfo.IconImage));
         bolWaitName = false;

@@ -62,7 +62,7 @@ public static class CommonFunc
         get
         {
             return string.Format(_OpeningBannerLabelURL
-                                    , LangManager.GetCurrentLanguage().ToString());
+                                    , LangManager.GetCurrentLanguage().ToName());
         }
     }
 
@@ -71,7 +71,7 @@ public static class CommonFunc
         get
         {
             return string.Format(_OpeningBannerButtonURL
-                                    , LangManager.GetCurrentLanguage().ToString());
+                                    , LangManager.GetCurrentLanguage().ToName());
         }
     }
 
@@ -80,7 +80,7 @@ public static class CommonFunc
         get
         {
             return string.Format(_OpeningBannerDestinationURL
-                                    , LangManager.GetCurrentLanguage().ToString());
+                                    , LangManager.GetCurrentLanguage().ToName());
         }
     }
 

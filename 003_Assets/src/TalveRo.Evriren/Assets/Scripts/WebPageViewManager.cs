@@ -65,7 +65,7 @@ public class WebPageViewManager
 		string strUrl = string.Format(CON_PAGE_URL, CON_PAGE_NAME[(int)loadPageType]);
 		if (bolWithUser)
 		{
-			strUrl += "?user_id=" + strUserId + "&lang=" + lang.ToString();
+			strUrl += "?user_id=" + strUserId + "&lang=" + lang.ToName();
 		}
 		return strUrl;
 	}

@@ -571,7 +571,7 @@ public class BattleRequestScript : MonoBehaviour {
 
 	void ServerDisconnect() {
 		bolServerDisconnect = true;
-		comMsgBox.Show(LangManager.GetCurrentLanguage().ToString(), "0014");
+		comMsgBox.Show(LangManager.GetCurrentLanguage().ToName(), "0014");
 	}
 
 	void OnDestroy() {

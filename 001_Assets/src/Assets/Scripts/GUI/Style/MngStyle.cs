@@ -706,10 +706,10 @@ public static class MngStyle
 
 			// 画像の取得
 			if (!string.IsNullOrEmpty(fmt.Normal)) {
-				guist.normal.background = Resources.Load(_NmLang.ToString() + "/" + fmt.Normal) as Texture2D;
+				guist.normal.background = Resources.Load(_NmLang.ToName() + "/" + fmt.Normal) as Texture2D;
 			}
 			if (!string.IsNullOrEmpty(fmt.Active)) {
-				guist.active.background = Resources.Load(_NmLang.ToString() + "/" + fmt.Active) as Texture2D;
+				guist.active.background = Resources.Load(_NmLang.ToName() + "/" + fmt.Active) as Texture2D;
 			}
 
 			NmStyle st = new NmStyle();
@@ -739,7 +739,7 @@ public static class MngStyle
 			return st;
 
 		} catch (Exception e) {
-			Debug.Log(string.Format("Read Texture Error : {0}/{1} {2}/{3}", _NmLang.ToString(), fmt.Normal, _NmLang.ToString(), fmt.Active));
+			Debug.Log(string.Format("Read Texture Error : {0}/{1} {2}/{3}", _NmLang.ToName(), fmt.Normal, _NmLang.ToName(), fmt.Active));
 			throw e;
 		}
 	}

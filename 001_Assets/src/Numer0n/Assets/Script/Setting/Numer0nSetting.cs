@@ -121,7 +121,7 @@ public class Numer0nSetting : MonoBehaviour {
 	
 	public NmLang Language {
 		get {
-			string tmp = PlayerPrefs.GetString("Language", NmLang.ja.ToString());
+			string tmp = PlayerPrefs.GetString("Language", NmLang.ja.ToName());
 			if (Enum.IsDefined(typeof(NmLang), tmp) == false) {
 				return NmLang.ja;
 			}
@@ -549,7 +549,7 @@ public class Numer0nSetting : MonoBehaviour {
 	void Update ()
 	{
 		if (_Language != null) {
-			PlayerPrefs.SetString("Language", _Language.ToString());
+			PlayerPrefs.SetString("Language", _Language.Value.ToName());
 			PlayerPrefs.Save ();
 			_Language = null;
 		}

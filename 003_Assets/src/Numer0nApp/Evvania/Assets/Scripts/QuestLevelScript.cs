@@ -89,7 +89,7 @@ public class QuestLevelScript : MonoBehaviour
     gAudioSE.audio.mute = !comNmSetting.EnableSE;
     Effect.EnableSound = comNmSetting.EnableSE;
 
-    Effect.SetLanguage( LangManager.GetCurrentLanguage().ToString() );
+    Effect.SetLanguage( LangManager.GetCurrentLanguage().ToName() );
 
     // initialize all possible combination of 3 digits unique numbers
     GenerateThreeDigitCallSet();

@@ -187,7 +187,7 @@ public class BattleScript : MonoBehaviour
 			intContinueWaitTime = msGameSetting.GetIntValue("10007", 40000);
 		}
 
-		strLng = LangManager.GetCurrentLanguage().ToString();
+		strLng = LangManager.GetCurrentLanguage().ToName();
 
 		bolCPU = false;
 		isOpponenetDisconnted = false;
@@ -215,7 +215,7 @@ public class BattleScript : MonoBehaviour
 
 		HintScript.SetRandomHint();
 
-		Effect.SetLanguage(LangManager.GetCurrentLanguage().ToString());
+		Effect.SetLanguage(LangManager.GetCurrentLanguage().ToName());
 
 		StartCoroutine(CallCameraRotate());
 

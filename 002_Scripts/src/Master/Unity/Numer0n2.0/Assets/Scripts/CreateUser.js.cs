@@ -37,7 +37,7 @@ public class @CreateUser : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         bool bolOn = true;
-        strLng = LangManager.GetCurrentLanguage().ToString();
+        strLng = LangManager.GetCurrentLanguage().ToName();
 
         gAudio.mute = !comNmSetting.EnableBGM;
 

@@ -55,7 +55,7 @@ public class LoginScript : Numer0nFacebookBehaviour
     public virtual void Start()
     {
         strFacebookFriends = null;
-        strLng = LangManager.GetCurrentLanguage().ToString();
+        strLng = LangManager.GetCurrentLanguage().ToName();
 
         gAudio.mute = !comNmSetting.EnableBGM;
         Effect.BattleStart.CameraRotate.StartEffect();

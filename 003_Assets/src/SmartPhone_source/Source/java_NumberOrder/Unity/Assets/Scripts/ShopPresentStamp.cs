@@ -436,7 +436,7 @@ public class ShopPresentStamp : MonoBehaviour
     private void ServerDisconnect()
     {
         this.bolServerDisconnect = true;
-        this.comMsgBox.Show(LangManager.GetCurrentLanguage().ToString(), "0014");
+        this.comMsgBox.Show(LangManager.GetCurrentLanguage().ToName(), "0014");
     }
 
     private void OnDestroy()
